@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SevenDayRetentionZone : MonoBehaviour {
+	public GameObject[] sevenDayObjects;
+	public Sprite weekDayOn;
+	public Sprite weekDayDone;
+	public Sprite weekDayOff;
+	public Sprite weekendOn;
+	public Sprite weekendDone;
+	public Sprite weekendOff;
+	public Button ClaimButton;
+	public Sprite CredIcon;
+	public Sprite DiamondIcon;
+	public Sprite BagIcon;
+	public GameObject credFly;
+	public GameObject diamondFly;
+
+	public Image BG;
+	public Animator exitAnimator;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Com.Quavovel.Bowling.Gameplay
+{
+	public class ThrowMesh : MonoBehaviour 
+	{
+
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Feature : MonoBehaviour
+{
+    public enum Module
+    {
+        Enable,
+        Disable
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using Com.Quavovel.GameStateRecorder;
+
+namespace Com.Quavovel.Bowling.Gameplay
+{
+    public class ArtificialIntelligenceModel : MonoBehaviour
+    {
+        public GameStateRecorderController.GameRecordedDatabase aIRecordDatabase;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Com.Quavovel.Bowling.Gameplay;
+
+public class LossWinShortcut : MonoBehaviour
+{
+    public bool useLossWinShortcut;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Com.Quavovel.Bowling.GameUI {
+	public class TextureReference : MonoBehaviour {
+
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ArenaParent : MonoBehaviour
+{
+    public static ArenaParent instance;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Dot : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ReloadGame : MonoBehaviour
+{
+    public GameObject relaunchPanel;
+    public void OnReloadGame()
+    {
+        relaunchPanel.SetActive(false);
+        GameSceneManager.LoadSplashScreenScene();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Com.Quavovel.Bowling.Gameplay {
+    public class CameraOptionMenu : MonoBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AvatarHand : MonoBehaviour
+{
+    public GameObject avtarRightBall;
+    public GameObject avatarLeftBall;
+}
