@@ -2,7 +2,7 @@ using Com.Quavovel.GameStateRecorder;
 using Com.Quavovel.Bowling.Utils;
 using Com.Quavovel.Bowling.Gameplay;
 using Com.Quavovel.Bowling.CameraManage;
-using GameModel;
+using static GameModel;
 
 using UnityEngine;
 

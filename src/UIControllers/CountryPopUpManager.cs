@@ -59,7 +59,7 @@ public class CountryPopUpManager : BallDataModel
         BallType ballType = MyBag.instance.GetBallTypeForPromoPack(ball_Name);
         int ballIndex = MyBag.instance.GetBallIndexInList(ballType, ball_Name);
 
-        if (ballType == BallType.Amateur)
+        if (ballType == BallType.Basic)
         {
             thisIndex = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[ballIndex].stats.power - 1;
             powerFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];

@@ -105,7 +105,7 @@ public class StarterPackManager : BallDataModel
         BallType ballType = MyBag.instance.GetBallTypeForPromoPack(ball_Name);
         int ballIndex = MyBag.instance.GetBallIndexInList(ballType, ball_Name);
 
-        if (ballType == BallType.Amateur)
+        if (ballType == BallType.Basic)
         {
             ballName.text = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[ballIndex].ballDisplayName;
             ballImage.sprite = ClassReferencesData.instance.ballDataReferences.ballDatabase[0].ballInfoList[ballIndex].ballSprite;

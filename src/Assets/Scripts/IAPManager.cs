@@ -441,7 +441,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
                         break;
                     }
                     // Country pack
-                    else if (promotionData[i].promotionID == Packtype.CanadaPack.ToString())
+                    else if (promotionData[i].promotionID == Packtype.CountryPack.ToString())
                     {
                         DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.itemPurchased.Add(promotionData[i].clothesID);
                         DashboardManager.Instance.AnalyticsClaimEvent("CANADAPACK_BALL", "BALL", promotionData[i].ball_Name);
@@ -538,7 +538,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         BallType bType = MyBag.instance.GetBallTypeForPromoPack(ball_Name);
         int indexOfBallForPromo = MyBag.instance.GetBallIndexInList(bType, ball_Name);
         MyBall ball = new MyBall();
-        if (bType == BallType.Starter)
+        if (bType == BallType.Basic)
         {
             ball.chargeRemaining = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[indexOfBallForPromo].fullCharge;
             ball.ballName = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[indexOfBallForPromo].ballNameText;

@@ -530,7 +530,7 @@ namespace Com.Quavovel.Bowling.GameUI
 			{
 				int ballIndex = MyBag.instance.GetBallIndexInList(MyStats.instance.currentUsingBallType,MyStats.instance.currentUsingBallName);
 				int listIndex = 0;
-				if(MyStats.instance.currentUsingBallType == BallType.Standard)
+				if(MyStats.instance.currentUsingBallType == BallType.Basic)
 				{
 					listIndex = 0;
 				}

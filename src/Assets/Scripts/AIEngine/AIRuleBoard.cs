@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Com.Quavovel.Bowling.Gameplay.RuleEngineModel;
+using static Com.Quavovel.Bowling.Gameplay.RuleEngineModel;
 
 namespace Com.Quavovel.Bowling.AIEngine
 {

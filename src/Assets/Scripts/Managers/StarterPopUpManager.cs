@@ -96,7 +96,7 @@ public class StarterPopUpManager : BallDataModel
 		BallType value = MyBag.instance.GetBallTypeForPromoPack (ball_Name);
 		int ballIndexInList = MyBag.instance.GetBallIndexInList (value, ball_Name);
 
-		if (value == BallType.Normal) {
+		if (value == BallType.Basic) {
 			ballImage.sprite = ClassReferencesData.instance.ballDataReferences.ballDatabase [0].ballInfoList [ballIndexInList].ballSprite;
 
 			thisIndex = ClassReferencesData.instance.ballData.ballDatabase [0].ballInfoList [ballIndexInList].stats.power - 1;

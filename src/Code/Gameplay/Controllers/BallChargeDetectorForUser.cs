@@ -34,7 +34,7 @@ public class BallChargeDetectorForUser : MonoBehaviour {
 		int thisInitialCharge = 0;
 		int finalCharge = 0;
 
-		if(thisBallType == BallType.Legacy)
+		if(thisBallType == BallType.Basic)
 		{
 			thisBallAssetBundle = 0;
 		}
@@ -113,7 +113,7 @@ public class BallChargeDetectorForUser : MonoBehaviour {
 
 		int thisBallAssetBundle = 0;
 
-		if(thisBallType == BallType.Legacy)
+		if(thisBallType == BallType.Basic)
 		{
 			thisBallAssetBundle = 0;
 		}
@@ -203,7 +203,7 @@ public class BallChargeDetectorForUser : MonoBehaviour {
 		int thisBallIndex = MyBag.instance.GetBallIndexInList(thisBallType, thisBallName);
 		int thisBallAssetBundle = 0;
 
-		if(thisBallType == BallType.Legacy)
+		if(thisBallType == BallType.Basic)
 		{
 			thisBallAssetBundle = 0;
 		}

@@ -147,7 +147,7 @@ public class GamePlayNotifier : MonoBehaviour {
             return;
 
 
-        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == RuleEngineType.STANDARD && ClassReferencesGamePlayModel.instance.ruleBoardScript.IsLastFrame()) {
+        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy && ClassReferencesGamePlayModel.instance.ruleBoardScript.IsLastFrame()) {
             frameNotifier[3].SetActive(true);
         } else if (thisFrameNumber >= frameNotifier.Length - 1) {
             frameNotifier[2].SetActive(true);

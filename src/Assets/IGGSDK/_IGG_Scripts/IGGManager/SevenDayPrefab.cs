@@ -29,7 +29,7 @@ public class SevenDayPrefab : MonoBehaviour
 			SevenDayRetentionZone myZone = SevenDayRetentionManager._Instance.myZone;
 
 			switch (info.itemType) {
-			case Com.Quavovel.Bowling.Shop.ShopItemType.CRED:
+			case Com.Quavovel.Bowling.Shop.ShopItemType.CREDS:
 				Icon.sprite = myZone.CredIcon;
 				break;
 			case Com.Quavovel.Bowling.Shop.ShopItemType.DIAMONDS:

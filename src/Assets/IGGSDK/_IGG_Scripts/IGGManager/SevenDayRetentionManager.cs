@@ -209,7 +209,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 
 				if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.DIAMONDS) {
 					ParticlesController.instance.DiamondCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 17.38f, 0f, 0f);
-				} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CRED) {
+				} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CREDS) {
 					ParticlesController.instance.CoinCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 37.06f, 0f, 0f);
 				} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.BOTH) {
 					ParticlesController.instance.DiamondCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 17.38f, 0f, 0f);
@@ -232,7 +232,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 			SevenDayPrizeInfo sinfo = returnSevenDayRetentionData (dayIndexForPrize);
 			if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.DIAMONDS) {
 				ParticlesController.instance.DiamondCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 17.38f, 0f, 0f);
-			} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CRED) {
+			} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CREDS) {
 				ParticlesController.instance.CoinCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 37.06f, 0f, 0f);
 			} else if (sinfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.BOTH) {
 				ParticlesController.instance.DiamondCollectParticle (myZone.sevenDayObjects [dayIndexForPrize].GetComponent<Button> ().transform.GetComponent<RectTransform> (), 17.38f, 0f, 0f);
@@ -264,9 +264,9 @@ public class SevenDayRetentionManager : MonoBehaviour
 		Debug.Log ("clicked and should get prize for day: " + dayIndexForPrize);
 		SevenDayPrizeInfo prizeInfo = returnSevenDayRetentionData (dayIndexForPrize);
 
-		if (prizeInfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CRED || prizeInfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.DIAMONDS) {
+		if (prizeInfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.CREDS || prizeInfo.itemType == Com.Quavovel.Bowling.Shop.ShopItemType.DIAMONDS) {
 			switch (prizeInfo.itemType) {
-			case Com.Quavovel.Bowling.Shop.ShopItemType.CRED:
+			case Com.Quavovel.Bowling.Shop.ShopItemType.CREDS:
 				float addCoins = prizeInfo.amount;
 				DashboardProfile.Instance.AddCoins (addCoins, 3f);
 				DashboardManager.Instance.AnalyticsClaimEvent ("DAILYBONUS", Currency.SOFTCURRENCY.ToString ().ToUpper (), prizeInfo.amount.ToString ());

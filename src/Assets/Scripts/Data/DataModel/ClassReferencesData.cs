@@ -381,7 +381,7 @@ namespace Com.Quavovel.Bowling.Data
 			for (int i = 0; i < size; ++i) 
 			{
 				ShopItemType type = ClassReferencesData.instance.shopData.shopData[i].Type;
-				if(type == ShopItemType.DIAMONDS || type == ShopItemType.COINS)
+				if(type == ShopItemType.DIAMONDS || type == ShopItemType.CREDS)
 				{
 					int catSize = ClassReferencesData.instance.shopData.shopData[i].ShopCatData.Length;
 					ShopCategoryData[] catData = ClassReferencesData.instance.shopData.shopData[i].ShopCatData;

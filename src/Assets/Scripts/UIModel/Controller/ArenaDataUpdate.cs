@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using BallStatsZone;
+using static BallStatsZone;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Data;
 using Com.Quavovel.Bowling.Gameplay;

@@ -1,0 +1,7 @@
+namespace com.quavovel.util
+{
+    // Marks the game's manager components (SocketManager is one).
+    public interface IManager
+    {
+    }
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class Achievements
+{
+    public bool ShowAchievement;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "IAPPurchaseData", menuName = "Bowling ScritableObject/IAPPurchaseData", order = 4)]
+public class IAPPurchaseData : ScriptableObject
+{
+}

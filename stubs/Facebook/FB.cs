@@ -1,0 +1,114 @@
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity: sign-in and Graph calls): not the vendor's code.
+// A login answers for one local test profile given by environment variables (BOWLING_FB_USER_ID, BOWLING_FB_NAME,
+// optional BOWLING_FB_EMAIL) and is cancelled when none is set. The Graph answers only from that profile.
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace Facebook.Unity
+{
+    public delegate void InitDelegate();
+    public delegate void HideUnityDelegate(bool isUnityShown);
+    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+
+    public enum HttpMethod { GET, POST, DELETE }
+
+    public class AccessToken
+    {
+        public static AccessToken CurrentAccessToken { get; internal set; }
+
+        public AccessToken(string tokenString, string userId)
+        {
+            TokenString = tokenString;
+            UserId = userId;
+        }
+
+        public string TokenString { get; }
+        public string UserId { get; }
+    }
+
+    public interface IResult
+    {
+        string Error { get; }
+        bool Cancelled { get; }
+        string RawResult { get; }
+        IDictionary<string, object> ResultDictionary { get; }
+    }
+
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+
+    public interface IGraphResult : IResult { }
+
+    class Result : ILoginResult, IGraphResult
+    {
+        public string Error { get; set; }
+        public bool Cancelled { get; set; }
+        public string RawResult { get; set; }
+        public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
+        public AccessToken AccessToken { get; set; }
+    }
+
+    public static class FB
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
+
+        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
+        {
+            IsInitialized = true;
+            onInitComplete?.Invoke();
+        }
+
+        public static void ActivateApp() { }
+
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        {
+            var result = new Result();
+            string id = Environment.GetEnvironmentVariable("BOWLING_FB_USER_ID");
+            if (string.IsNullOrEmpty(id))
+            {
+                result.Cancelled = true;
+                result.RawResult = "{\"cancelled\":true}";
+            }
+            else
+            {
+                AccessToken.CurrentAccessToken = new AccessToken("local-test-token-" + id, id);
+                result.AccessToken = AccessToken.CurrentAccessToken;
+                result.ResultDictionary["user_id"] = id;
+                result.ResultDictionary["access_token"] = result.AccessToken.TokenString;
+                result.RawResult = JsonConvert.SerializeObject(result.ResultDictionary);
+            }
+            callback?.Invoke(result);
+        }
+
+        public static void LogOut() { AccessToken.CurrentAccessToken = null; }
+
+        // "me" (and its fields) answers with the test profile; a "friends" edge with an empty list; anything else fails.
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null)
+        {
+            var result = new Result();
+            if (!IsLoggedIn)
+                result.Error = "not logged in";
+            else if (query.Contains("friends"))
+                result.ResultDictionary["data"] = new List<object>();
+            else if (query.TrimStart('/').StartsWith("me"))
+            {
+                string name = Environment.GetEnvironmentVariable("BOWLING_FB_NAME") ?? "";
+                int space = name.IndexOf(' ');
+                result.ResultDictionary["id"] = AccessToken.CurrentAccessToken.UserId;
+                result.ResultDictionary["name"] = name;
+                result.ResultDictionary["first_name"] = space < 0 ? name : name.Substring(0, space);
+                result.ResultDictionary["last_name"] = space < 0 ? "" : name.Substring(space + 1);
+                result.ResultDictionary["email"] = Environment.GetEnvironmentVariable("BOWLING_FB_EMAIL") ?? "";
+            }
+            else
+                result.Error = "not available in the stand-in: " + query;
+            result.RawResult = result.Error == null ? JsonConvert.SerializeObject(result.ResultDictionary) : null;
+            callback?.Invoke(result);
+        }
+    }
+}

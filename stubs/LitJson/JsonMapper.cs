@@ -1,0 +1,12 @@
+// Stand-in for LitJson (JSON mapping): not the vendor's code. Hands on to Newtonsoft.Json.
+using Newtonsoft.Json;
+
+namespace LitJson
+{
+    public static class JsonMapper
+    {
+        public static T ToObject<T>(string json) => JsonConvert.DeserializeObject<T>(json);
+
+        public static string ToJson(object obj) => JsonConvert.SerializeObject(obj);
+    }
+}
