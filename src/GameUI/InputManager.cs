@@ -112,7 +112,7 @@ namespace Com.Quavovel.Bowling.GameUI
 			if (GameManager.CreateFactory ().GetGameState () == GameModel.GameState.GameRunning 
 				&& GameController.controlType == GameController.ControlType.ControlType_4 
 				&& ClassReferencesGamePlayModel.instance.playerControllerScript.IsCollsionWithAlley () 
-				&& GameManager.CreateFactory ().GetUserType () == GameModel.UserType.Player) {
+				&& GameManager.CreateFactory ().GetUserType () == GameModel.UserType.Human) {
 				if (!lockSpin && !ClassReferencesGamePlayModel.instance.gameControllerScript.slowMotionEffect && ClassReferencesGamePlayModel.instance.playerControllerScript.AtEndOfOilPart ()) {
 					LockSpin ();
 				} else if (freeDirectionMode && !lockSpin) {
@@ -230,7 +230,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		public void UserInput ()
 		{
 			Debug.Log ("UserInput");
-			if (GameManager.CreateFactory ().firstTurn == GameModel.UserType.Player && AIEngine.AIEngine.instance != null && GameManager.CreateFactory ().GetGameType () == GameModel.GameType.MultiPlayer_Bot) {
+			if (GameManager.CreateFactory ().firstTurn == GameModel.FirstTurn.UserType_1 && AIEngine.AIEngine.instance != null && GameManager.CreateFactory ().GetGameType () == GameModel.GameType.MultiPlayer_Bot) {
 				AIEngineDatabaseReferences.instance.SaveDatabase ();
 				AIEngineDatabaseReferences.instance.DeleteDatabaseObject ();
 				AIRuleBoard.instance.DeleteBoard ();
@@ -257,7 +257,7 @@ namespace Com.Quavovel.Bowling.GameUI
 
 		IEnumerator WaitAndPlayFirstTurn ()
 		{
-			if (GameManager.CreateFactory ().firstTurn == GameModel.UserType.Player && AIEngine.AIEngine.instance != null && GameManager.CreateFactory ().GetGameType () == GameModel.GameType.MultiPlayer_Bot) {
+			if (GameManager.CreateFactory ().firstTurn == GameModel.FirstTurn.UserType_1 && AIEngine.AIEngine.instance != null && GameManager.CreateFactory ().GetGameType () == GameModel.GameType.MultiPlayer_Bot) {
 				AIEngineDatabaseReferences.instance.SaveDatabase ();
 				AIEngineDatabaseReferences.instance.DeleteDatabaseObject ();
 				AIRuleBoard.instance.DeleteBoard ();
@@ -295,7 +295,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		public void StartControls ()
 		{
 
-			if (GameManager.CreateFactory ().GetUserType () == GameModel.UserType.Player || ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser () == GameModel.CurrentUser.User_1) {
+			if (GameManager.CreateFactory ().GetUserType () == GameModel.UserType.Human || ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser () == GameModel.CurrentUser.User_1) {
 				if (gestureContols) {
 
 					ClassReferencesUIModel.instance.gestureScript.StartGestrueInput ();	

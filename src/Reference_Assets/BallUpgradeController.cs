@@ -112,7 +112,7 @@ namespace Com.Quavovel.Bowling.Gameplay
                     ClassReferencesUIModel.instance.resultScreenScript.PlayersBallDetails();
                 }
 
-                DashboardManager.Instance.dashboardInfo.save();
+                DashboardManager.Instance.dashboardInfo.save(false);
             
         }
 
@@ -124,7 +124,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             MyStats.instance.currentUsingBallName = thisBallName;
             MyStats.instance.currentIndexInDashboardList = index;
 
-            DashboardManager.Instance.dashboardInfo.save();
+            DashboardManager.Instance.dashboardInfo.save(false);
         }
 
         public void ApplyBallTierForUser(BallType thisBallType, string thisBallName)

@@ -42,7 +42,11 @@ namespace Facebook.Unity
 
     public interface IGraphResult : IResult { }
 
-    class Result : ILoginResult, IGraphResult
+    public interface IAppRequestResult : IResult { }
+
+    public interface IShareResult : IResult { }
+
+    class Result : ILoginResult, IGraphResult, IAppRequestResult, IShareResult
     {
         public string Error { get; set; }
         public bool Cancelled { get; set; }
@@ -83,6 +87,18 @@ namespace Facebook.Unity
                 result.RawResult = JsonConvert.SerializeObject(result.ResultDictionary);
             }
             callback?.Invoke(result);
+        }
+
+        // The invite and share dialogs need a person at the screen: the stand-in answers them as cancelled.
+        public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null,
+            int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
+        {
+            callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
+        }
+
+        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        {
+            callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
         }
 
         public static void LogOut() { AccessToken.CurrentAccessToken = null; }

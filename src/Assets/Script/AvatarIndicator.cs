@@ -10,7 +10,7 @@ namespace Com.Quavovel.Bowling.Gameplay
         // Use this for initialization
         void Start()
         {
-            if (GameController.controlType == GameController.ControlType.ControlType_0)
+            if (GameController.controlType == GameController.ControlType.ControlType_1)
             {
                 offset = 0.2f;
             }

@@ -20,7 +20,7 @@ public class MouserRender : MonoBehaviour {
 
     void Update() 
     {
-        if (Input.GetMouseButton(0) && ClassReferencesUIModel.instance.inputManagerScript.userCanThrowBall && GameController.controlType == GameController.ControlType.ControlType_0 && InputManager.swipeControls) 
+        if (Input.GetMouseButton(0) && ClassReferencesUIModel.instance.inputManagerScript.userCanThrowBall && GameController.controlType == GameController.ControlType.ControlType_1 && InputManager.swipeControls) 
         {
             if (!ClassReferencesUIModel.instance.swipeScript.isUnderSwipeArea)
             {

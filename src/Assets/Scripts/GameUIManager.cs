@@ -774,10 +774,10 @@ namespace Com.Quavovel.Bowling.GameUI
 			if (ShopScreen.instance && ShopScreen.instance.isPacksPanelOpen)
 			{
 				if (CountryPackManager.instance)
-					CountryPackManager.instance.ManageParticleEffectForCountry(enable: true, showLoading: false);
+					CountryPackManager.instance.ManageParticleEffectForCountry(true, false);
 
 				if (StarterPackManager.instance)
-					StarterPackManager.instance.ManageParticleEffectForStarter(enable: true, showLoading: false);
+					StarterPackManager.instance.ManageParticleEffectForStarter(true, false);
 			}
 
 			Destroy(gameObject);

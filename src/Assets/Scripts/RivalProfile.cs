@@ -150,7 +150,7 @@ public class RivalProfile : PlayerStats
 		thisUserLevel = userLevel;
 		SelectBallAndLevelForBot();
 		if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine ==
-		    BallStatsZone.RuleEngine.Original &&
+		    BallStatsZone.RuleEngine.Legacy &&
 		    AIAlgorithm.instance.virtualMatchConditionForBot == BotData.MatchCondition.Win_Condition &&
 		    dummyLevelForBot < userLevel)
 		{
@@ -192,7 +192,7 @@ public class RivalProfile : PlayerStats
 			ballName = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[i].ballNameText;
 
 			if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine ==
-			    BallStatsZone.RuleEngine.Original &&
+			    BallStatsZone.RuleEngine.Legacy &&
 			    AIAlgorithm.instance.gameAIBallStats == MyBag.instance.GetBallRating(ballTypeValue, ballName))
 			{
 				basicBallIndexList.Add(i);
@@ -210,7 +210,7 @@ public class RivalProfile : PlayerStats
 			ballTypeValue = ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[i].ballType;
 			ballName = ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[i].ballNameText;
 			if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine ==
-			    BallStatsZone.RuleEngine.Original &&
+			    BallStatsZone.RuleEngine.Legacy &&
 			    AIAlgorithm.instance.gameAIBallStats == MyBag.instance.GetBallRating(ballTypeValue, ballName))
 			{
 				proBallIndexList.Add(i);

@@ -67,7 +67,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		}
 		public void TapToSetPosition()
 		{
-			if(InputManager.gestureContols == true && tapOnAngle == false && tapOnPostion == false && GameManager.CreateFactory().GetUserType() == GameModel.UserType.User && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameController.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
+			if(InputManager.gestureContols == true && tapOnAngle == false && tapOnPostion == false && GameManager.CreateFactory().GetUserType() == GameModel.UserType.Human && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
 			{
 				tapOnPostion = true;
 				setThrowPosition = true;
@@ -83,9 +83,9 @@ namespace Com.Quavovel.Bowling.GameUI
 		{
 			if(InputManager.gestureContols == true 
 				&& tapOnPostion == false && tapOnAngle == false 
-				&& GameManager.CreateFactory().GetUserType() == GameModel.UserType.User 
+				&& GameManager.CreateFactory().GetUserType() == GameModel.UserType.Human 
 				&& GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning 
-				&& ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameController.CurrentUser.User_1 
+				&& ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1 
 				&& GameController.controlType == GameController.ControlType.ControlType_4 
 				&& canTakeGestureInput)
 			{
@@ -124,7 +124,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		}
 		public void RemoveTap()
 		{
-			if(InputManager.gestureContols == true && GameManager.CreateFactory().GetUserType() == GameModel.UserType.User && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameController.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
+			if(InputManager.gestureContols == true && GameManager.CreateFactory().GetUserType() == GameModel.UserType.Human && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
 			{
 				
 				if(tapOnAngle == true)
@@ -192,7 +192,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		}
 		private void Update()
 		{			
-			if(InputManager.gestureContols == true && GameManager.CreateFactory().GetUserType() == GameModel.UserType.User && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameController.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
+			if(InputManager.gestureContols == true && GameManager.CreateFactory().GetUserType() == GameModel.UserType.Human && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1 && GameController.controlType == GameController.ControlType.ControlType_4 && canTakeGestureInput)
 			{
 				if(tapOnPostion == true && ClassReferencesUIModel.instance.inputManagerScript.userCanSetBall && setThrowPosition == true)
 				{

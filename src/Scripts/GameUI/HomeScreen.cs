@@ -199,7 +199,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 else if (PlayerPrefs.GetString("Login_Type") != LoginType.FB.ToString() && !GameManager.CreateFactory().isFTUE && !GameManager.CreateFactory().isFTUE_First_Match && this.gameObject.activeSelf && SevenDayRetentionManager._Instance.isRetentionPopUpEnabled)
                 {
                     DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.sessionCounter--;
-                    DashboardManager.Instance.dashboardInfo.save();
+                    DashboardManager.Instance.dashboardInfo.save(false);
                 }
 
                 isFBPopUpShown = true;
@@ -561,7 +561,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 DashboardProfile.Instance.ApplyDetails();
             }
 
-            DashboardManager.Instance.dashboardInfo.save();
+            DashboardManager.Instance.dashboardInfo.save(false);
         }
         public void OnCloseBonusPopUpButton()
         {

@@ -98,7 +98,7 @@ public class MyStats : PlayerStats
                 }
             }
 
-            DashboardManager.Instance.dashboardInfo.save();
+            DashboardManager.Instance.dashboardInfo.save(false);
         }
     }
 

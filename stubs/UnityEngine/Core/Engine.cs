@@ -37,6 +37,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.Reset();
             Input.Reset();
             Random.Reset();
+            Resources.Reset();
             PlayerPrefs.Reload();
         }
 
@@ -113,6 +114,20 @@ namespace UnityEngine
                 deferred = outer;
                 foreach (var b in list)
                     if (!b.destroyed && b.gameObject.activeInHierarchy) b.HierarchyActiveChanged(true);
+            }
+        }
+
+        // A prefab asset: built without Awake, outside every scene, only to be instantiated.
+        internal static GameObject BuildPrefab(Func<GameObject> build)
+        {
+            var outer = deferred;
+            deferred = new List<Behaviour>();
+            int before = objects.Count;
+            try { return build(); }
+            finally
+            {
+                deferred = outer;
+                objects.RemoveRange(before, objects.Count - before);
             }
         }
 

@@ -255,8 +255,9 @@ namespace UnityEngine
             if (destroyed) return;
             if (activeInHierarchy) Activated(false);
             foreach (var child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (var c in components.ToArray()) c.DestroyNow();
+            foreach (var c in components.Skip(1).ToArray()) c.DestroyNow();
             transform.parent?.children.Remove(transform);
+            transform.destroyed = true;
             base.DestroyNow();
             Engine.RemoveRoot(this);
         }

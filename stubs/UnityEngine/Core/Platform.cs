@@ -144,6 +144,9 @@ namespace UnityEngine
             {
                 var p = base.CreateProperty(member, memberSerialization);
                 p.Readable = p.Writable = true;
+                // Unity writes into nested objects in place, and replaces arrays and lists whole.
+                if (typeof(System.Collections.IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string))
+                    p.ObjectCreationHandling = ObjectCreationHandling.Replace;
                 return p;
             }
         }
@@ -151,7 +154,6 @@ namespace UnityEngine
         static readonly JsonSerializerSettings settings = new JsonSerializerSettings
         {
             ContractResolver = new UnityFields(),
-            ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
         };
 
@@ -178,6 +180,11 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
+
+        /// <summary>Stand-in only: what a prefab under Resources holds, built in code (the host's table).</summary>
+        public static void Register(string path, Func<GameObject> build) { prefabs[path] = build; }
+        internal static void Reset() { loaded.Clear(); }
 
         /// <summary>Where the shipped data files are: the Resources folder beside the game's assembly.</summary>
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
@@ -194,7 +201,9 @@ namespace UnityEngine
             var dir = Path.GetDirectoryName(Path.Combine(Root, path));
             var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             Object asset;
-            if (file != null && file.EndsWith(".asset"))
+            if (prefabs.TryGetValue(path, out var build) && (type == null || type == typeof(GameObject)))
+                asset = Engine.BuildPrefab(build);
+            else if (file != null && file.EndsWith(".asset"))
             {
                 var json = JObject.Parse(File.ReadAllText(file));
                 var typeName = (string)json["$type"];
@@ -209,9 +218,9 @@ namespace UnityEngine
             else if (type != null && typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(TextAsset))
                 return null;
             else
-                asset = Engine.Placeholder(type ?? typeof(GameObject), Path.GetFileName(path));
+                asset = type == null || type == typeof(GameObject) ? Engine.BuildPrefab(() => new GameObject())
+                    : Engine.Placeholder(type, Path.GetFileName(path));
             asset.name = Path.GetFileName(path);
-            if (asset is GameObject go) go.SetActive(false);
             return loaded[key] = asset;
         }
 

@@ -157,6 +157,17 @@ namespace Com.Quavovel.Bowling.Gameplay
 			this.gameObject.SetActive(false);
 		}
 
+		// Called by FollowBall when it starts/stops following the ball
+		public void StartFollow_1 (float thisSwingSpeed) 
+		{
+			StartFollow(thisSwingSpeed);
+		}
+
+		public void StopFollow_1 () 
+		{
+			StopFollow();
+		}
+
 		public void Reset()
 		{
 			Debug.Log("********************** Reset Player Mesh Parent **********************");

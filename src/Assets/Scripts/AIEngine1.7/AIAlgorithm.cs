@@ -943,7 +943,7 @@ public class AIAlgorithm : MonoBehaviour
         {
             UpdateResultInBotDatabase();
         }
-        else if (conditionAgainst == BotData.ConditionAgainst.No_Condition)
+        else if (conditionAgainst == BotData.ConditionAgainst.No_One)
         {
             if(ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer)
             {
@@ -1148,7 +1148,7 @@ public class AIAlgorithm : MonoBehaviour
         {
             UpdateTotalInRealPlayerDatabase();
         }
-        else if (conditionAgainst == BotData.ConditionAgainst.No_Condition)
+        else if (conditionAgainst == BotData.ConditionAgainst.No_One)
         {
             if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer)
             {

@@ -21,5 +21,9 @@ namespace Com.Quavovel.Bowling.Api
         public static string PURCHASE_ITEMS_URL { get { return SERVER_URL + "/purchase"; } }
         public static string SAVEGIFTUSER_URL { get { return SERVER_URL + "/savegiftuser"; } }
         public static string REMOVEGIFTUSER_URL { get { return SERVER_URL + "/removegiftuser"; } }
+        public static string DASHBOARD_URL { get { return SERVER_URL + "/dashboard"; } }
+        public static string LEADERBOARD_URL { get { return SERVER_URL + "/leaderboard"; } }
+        public static string IAP_URL { get { return SERVER_URL + "/iap"; } }
+        public static string ANALYTICS_URL { get { return SERVER_URL + "/analytics"; } }
     }
 }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class InputControlHandler : MonoBehaviour {
     private void OnEnable()
     {
-        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.User.PLAYER)
+        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
            if(GameManager.CreateFactory().GetGameState() == GameModel.GameState.GameRunning)
             ClassReferencesUIModel.instance.gestureScript.canTakeGestureInput = false;
@@ -25,7 +25,7 @@ public class InputControlHandler : MonoBehaviour {
 
     private void Awake()
     {
-        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.User.PLAYER)
+        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
             if (GameManager.CreateFactory().GetGameState() == GameModel.GameState.GameRunning)
                 ClassReferencesUIModel.instance.gestureScript.canTakeGestureInput = false;
@@ -44,7 +44,7 @@ public class InputControlHandler : MonoBehaviour {
 
     private void Update()
     {
-        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.User.PLAYER)
+        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
             if (GameManager.CreateFactory().GetGameState() == GameModel.GameState.GameRunning)
                 ClassReferencesUIModel.instance.gestureScript.canTakeGestureInput = false;
@@ -63,7 +63,7 @@ public class InputControlHandler : MonoBehaviour {
 
     private void OnDisable()
     {
-        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.User.PLAYER)
+        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
             if (GameManager.CreateFactory().GetGameState() == GameModel.GameState.GameRunning)
                 ClassReferencesUIModel.instance.gestureScript.canTakeGestureInput = true;
@@ -72,7 +72,7 @@ public class InputControlHandler : MonoBehaviour {
 
     private void OnDestroy()
     {
-        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.User.PLAYER)
+        if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
             if (GameManager.CreateFactory().GetGameState() == GameModel.GameState.GameRunning)
                 ClassReferencesUIModel.instance.gestureScript.canTakeGestureInput = true;

@@ -44,7 +44,7 @@ public class RuleBoardUIFrame : MonoBehaviour
 
                 SetFrameTied();
 
-            }else if(_frameCondition == BotData.MatchCondition.No_Result){
+            }else if(_frameCondition == BotData.MatchCondition.No_Condition){
 
                 SetFrameNoResult();
 
@@ -57,7 +57,7 @@ public class RuleBoardUIFrame : MonoBehaviour
 
     void Start(){
 
-        if(notifier != null && frameCondition == BotData.MatchCondition.No_Result){
+        if(notifier != null && frameCondition == BotData.MatchCondition.No_Condition){
 
             notifier.gameObject.SetActive(false);
         }

@@ -36,7 +36,7 @@ public class Swipe : BowlingInputModel
     }
     private void Update()
     {
-        if (InputManager.swipeControls == true && GameManager.CreateFactory().GetUserType() == GameModel.User.CURRENT_USER && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentPlayer.USER)
+        if (InputManager.swipeControls == true && GameManager.CreateFactory().GetUserType() == GameModel.UserType.Human && GameManager.CreateFactory().gameState == GameModel.GameState.GameRunning && ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
         {
             SwipeControlsWithMouse();
         }
@@ -61,7 +61,7 @@ public class Swipe : BowlingInputModel
         {
             if (Input.GetMouseButtonDown(0) && (Input.mousePosition.y < (Screen.height / 2)))
             {
-                if (GameController.controlType == GameController.ControlType.SingleControl)
+                if (GameController.controlType == GameController.ControlType.ControlType_1)
                 {
                     startPosition = currentPosition = previousPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                     swipeStartTime = Time.time;
@@ -88,7 +88,7 @@ public class Swipe : BowlingInputModel
     }
     void OnStay()
     {
-        if (GameController.controlType == GameController.ControlType.SingleControl)
+        if (GameController.controlType == GameController.ControlType.ControlType_1)
         {
             OnStayControl_1();
         }
@@ -341,7 +341,7 @@ public class Swipe : BowlingInputModel
     }
     void OnSwipeInputCompletedSuccesfully(PlayerModel.SwingDirection thisDirection)
     {
-        if (GameController.controlType == GameController.ControlType.SingleControl)
+        if (GameController.controlType == GameController.ControlType.ControlType_1)
         {
 
         }

@@ -297,7 +297,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 
 		DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.lastDailyLockerClaim = DashboardManager.Instance.dashboardInfo.ServerTime + DateDayDividerSymbol + dayIndexForPrize;
 		ApplicationManager.instance.SyncAll ();
-		DashboardManager.Instance.dashboardInfo.save ();
+		DashboardManager.Instance.dashboardInfo.save (false);
 		yield return new WaitForSeconds (2.5f);
 		LeaderBoardRewardManager.Instance.SDR_InAction = false;
 		DashboardProfile.Instance.ShowDashBoard ();

@@ -61,7 +61,7 @@ namespace Com.Quavovel.Bowling.Gameplay
 
         void SubmitScoreToScoreBoard_ModernSystem (int boardNumber, int frameNumber, int turnNumber, int fallenPins) 
         {
-            if(GameManager.CreateFactory().frameType == GameModel.FrameType.Standard){
+            if(GameManager.CreateFactory().frameType == GameModel.FrameType.NormalFrame){
                 ClassReferencesGamePlayModel.instance.ruleBoardScript.ruleBoard[boardNumber].frame[frameNumber].turn[turnNumber].fallenPins = fallenPins;         
                 switch(turnNumber){
                     case 0 :
@@ -582,7 +582,7 @@ namespace Com.Quavovel.Bowling.Gameplay
 
         public void UpdateTotalInScoreBoard (int boardNumber) 
         {
-            if(GameManager.CreateFactory().frameType == GameModel.FrameType.Standard){
+            if(GameManager.CreateFactory().frameType == GameModel.FrameType.NormalFrame){
                 int extraScore = 0;
                 if(ClassReferencesUIModel.instance.scoreBoardScript.IsSecondHalf()){
                     extraScore = 2;

@@ -20,7 +20,7 @@ public class ClassReferencesUIModel : MonoBehaviour {
 		public UIBoard uIBoardScript {get;set;}
 		public HomeScreen homeScreenScript {get;set;}
 		public RivalFind rivalFindScript {get;set;}
-		public ResultScreen resultScreenScript {get;set;}
+		public GameResult resultScreenScript {get;set;}
 		public ArenaManager arenaManagerScript {get;set;}
 		public GamePlayUI gamePlayUIScript {get;set;}
 		public CanvasGamePlay canvasGamePlayScript {get;set;}

@@ -101,7 +101,7 @@ namespace Com.Quavovel.Bowling.AIEngine
 
         void Start()
         {
-            if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStateZoneData.GameSystem.RuleEngine.LEGACY)
+            if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy)
                 StartCoroutine(WaitAndInitializeBot_Legacy());
             else
                 StartCoroutine(WaitAndInitializeBot_Modern());

@@ -91,7 +91,7 @@ namespace Com.Quavovel.Bowling.GameUI
             {
                 GameObject tmpArenaBg;
 
-                if (currentArenaField[i].ruleEngine== ArenaData.RuleEngine.Legacy)
+                if (currentArenaField[i].ruleEngine== BallStatsZone.RuleEngine.Legacy)
                 {
                     tmpArenaBg = ObjectGenerator.GenerateUI("UI/Arena Legacy");
                 }

@@ -363,8 +363,8 @@ namespace Com.Quavovel.Bowling.GameUI
 
         public void ShowYourTurnEffect()
         {
-            if ((ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Classic 
-                && ClassReferencesGamePlayModel.instance.gameControllerScript.playerChance_1 == GameModel.PlayerChance.Player_1) 
+            if ((ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy 
+                && ClassReferencesGamePlayModel.instance.gameControllerScript.playerChance_1 == 0) 
                 || ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Modern) {
 
                 youTurnText.text = "YOUR TURN";
@@ -428,7 +428,7 @@ namespace Com.Quavovel.Bowling.GameUI
         }
 
         private void ShowBonusPinNotifier() {
-            if (!DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.bonusNotifierSeen && BonusController.instance.selectedBonusPattern.Count > 0 && ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Classic 
+            if (!DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.bonusNotifierSeen && BonusController.instance.selectedBonusPattern.Count > 0 && ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy 
                 && BonusController.instance.selectedBonusPattern[0].frameNumber == ClassReferencesGamePlayModel.instance.gameControllerScript.frame_User_1 + 1){
                 Debug.Log("Show Bonus pin toster");
                 GameObject toast = ObjectGenerator.GenerateUI("UI/GameplayInfoToast");
@@ -441,8 +441,8 @@ namespace Com.Quavovel.Bowling.GameUI
 
         public void ShowOpponentTurnEffect()
         {
-            if ((ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Classic 
-                && ClassReferencesGamePlayModel.instance.gameControllerScript.playerChance_2 == GameModel.PlayerChance.Player_1) 
+            if ((ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy 
+                && ClassReferencesGamePlayModel.instance.gameControllerScript.playerChance_2 == 0) 
                 || ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Modern) {
                 if (!RivalProfile.instance.IsOpponentFromFB()) {
                     opponentTurnText.text = "OPPONENT'S \nTURN";

@@ -2,4 +2,5 @@
 public class Achievements
 {
     public bool ShowAchievement;
+    public int[] starRequirement;
 }

@@ -281,7 +281,7 @@ public class ServerDatabase : MonoBehaviour
     void SetAIVariables()
     {
 
-        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Classic)
+        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy)
         {
             gameStatsAtEnd.adjustmentFactor = AIAlgorithm.instance.GetAdjustmentFactor().ToString();
             gameStatsAtEnd.targetWinP = AIAlgorithm.instance.GetWinPercentage().ToString();
@@ -444,7 +444,7 @@ public class ServerDatabase : MonoBehaviour
             instance.gameStatsAtEnd.playWithFriends = "N";
         }
 
-        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Classic)
+        if (ClassReferencesData.instance.ballStateZoneData.gameSystem.ruleEngine == BallStatsZone.RuleEngine.Legacy)
         {
             instance.gameStatsAtEnd.ruleType = "C";
         }

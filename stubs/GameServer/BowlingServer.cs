@@ -1,0 +1,238 @@
+// Stand-in for the game's server (not a rebuild of it): an HttpListener on 127.0.0.1 that answers each request the game
+// posts to APIConst's URLs with a success status and the data the game posted for that player (kept in memory by userID),
+// in the shape the game's response classes read; and, through the SocketIO stand-in's seam, its socket side, which
+// acknowledges joins and delivers to the game only what a test or the host sends with Send.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using SocketIO;
+
+namespace GameServer
+{
+    public class BowlingServer : ISocketServer
+    {
+        readonly int port;
+        HttpListener listener;
+        readonly object gate = new object();
+        // userID -> { userID, AC, emailID, LastUpdated, profile: {UserProfileData parts}, board: {leaderboard entry}, fb: {...} }
+        readonly Dictionary<string, JObject> users = new Dictionary<string, JObject>();
+        readonly Dictionary<string, List<JObject>> received = new Dictionary<string, List<JObject>>();
+        readonly List<JObject> gifts = new List<JObject>();
+        readonly List<SocketIOComponent> clients = new List<SocketIOComponent>();
+        readonly List<SocketIOEvent> socketReceived = new List<SocketIOEvent>();
+
+        public BowlingServer(int port = 0) { this.port = port; }
+
+        /// <summary>The base URL (for BOWLING_SERVER_URL), once started.</summary>
+        public string Url { get; private set; }
+
+        /// <summary>Starts listening (port 0: a free one) and joins the socket seam; returns the base URL.</summary>
+        public string Start()
+        {
+            int p = port;
+            if (p == 0)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                p = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + p + "/");
+            listener.Start();
+            Url = "http://127.0.0.1:" + p;
+            SocketIOComponent.Server = this;
+            var l = listener;
+            new Thread(() => Serve(l)) { IsBackground = true, Name = "GameServer" }.Start();
+            return Url;
+        }
+
+        public void Stop()
+        {
+            listener?.Close();
+            listener = null;
+            if (SocketIOComponent.Server == this) SocketIOComponent.Server = null;
+        }
+
+        /// <summary>What the server keeps for a player (a copy), or null.</summary>
+        public JObject User(string userID)
+        {
+            lock (gate) return userID != null && users.TryGetValue(userID, out var u) ? (JObject)u.DeepClone() : null;
+        }
+
+        public string[] UserIDs { get { lock (gate) return users.Keys.ToArray(); } }
+
+        /// <summary>Every request body received for a player, in order, as { path, body } ("" = no player named).</summary>
+        public List<JObject> Requests(string userID)
+        {
+            lock (gate) return received.TryGetValue(userID ?? "", out var l) ? l.Select(x => (JObject)x.DeepClone()).ToList() : new List<JObject>();
+        }
+
+        /// <summary>What the game emitted on its sockets, in order.</summary>
+        public List<SocketIOEvent> SocketReceived { get { lock (gate) return socketReceived.ToList(); } }
+
+        /// <summary>Pushes an event (JSON text, or null) to every connected game socket.</summary>
+        public void Send(string eventName, string json)
+        {
+            SocketIOComponent[] to;
+            lock (gate) to = clients.ToArray();
+            foreach (var c in to) c.Deliver(eventName, json == null ? null : new JSONObject(json));
+        }
+
+        void Serve(HttpListener l)
+        {
+            while (l.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = l.GetContext(); }
+                catch (Exception) { return; }
+                try
+                {
+                    string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    JObject req;
+                    try { req = JObject.Parse(body); }
+                    catch (Exception) { req = new JObject { ["body"] = body }; }
+                    string path = ctx.Request.Url.AbsolutePath.Trim('/');
+                    string action = (string)req["Action"] ?? ctx.Request.Headers["Action"] ?? path;
+                    JObject reply;
+                    lock (gate) reply = Answer(path, action, req);
+                    byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString(Newtonsoft.Json.Formatting.None));
+                    ctx.Response.ContentType = "application/json";
+                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                }
+                catch (Exception e) { Console.Error.WriteLine("GameServer: " + e.Message); ctx.Response.StatusCode = 500; }
+                ctx.Response.Close();
+            }
+        }
+
+        static string Now() { return DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"); }
+
+        JObject Answer(string path, string action, JObject req)
+        {
+            string email = (string)req["emailID"];
+            JObject user = null;
+            if (action == "REGISTER" || action == "LOGIN")
+            {
+                if (!string.IsNullOrEmpty(email)) user = users.Values.FirstOrDefault(u => (string)u["emailID"] == email);
+                if (user == null && action == "LOGIN") users.TryGetValue((string)req["userID"] ?? "", out user);
+                if (user == null)
+                {
+                    string id = (100001 + users.Count).ToString();
+                    users[id] = user = new JObject { ["userID"] = id, ["AC"] = Guid.NewGuid().ToString("N"), ["profile"] = new JObject() };
+                }
+                user["emailID"] = email;
+            }
+            else users.TryGetValue((string)req["userID"] ?? "", out user);
+
+            string userID = (string)user?["userID"] ?? "";
+            if (!received.ContainsKey(userID)) received[userID] = new List<JObject>();
+            received[userID].Add(new JObject { ["path"] = path, ["body"] = req.DeepClone() });
+
+            var reply = new JObject
+            {
+                ["Status"] = "1", ["StatusMsg"] = "Success", ["status"] = "1", ["statusMsg"] = "Success",
+                ["ServerTime"] = Now(), ["elapsedTime"] = "0"
+            };
+            if (path == "savegiftuser")
+            {
+                foreach (var r in req["receiverIDs"] ?? new JArray())
+                    gifts.Add(new JObject { ["receiverID"] = r, ["senderID"] = req["senderID"], ["senderNickName"] = req["senderNickName"], ["quantity"] = req["quantity"], ["type"] = req["type"] });
+            }
+            else if (path == "removegiftuser")
+            {
+                var senders = (req["senderIDs"] ?? new JArray()).Select(s => (string)s).ToList();
+                gifts.RemoveAll(g => (string)g["receiverID"] == (string)req["receiverID"] && senders.Contains((string)g["senderID"]));
+            }
+            else if ((action == "REGISTER" || action == "LOGIN") && user != null)
+            {
+                if (req["firstName"] != null)
+                    user["fb"] = new JObject { ["id"] = email, ["first_name"] = req["firstName"], ["last_name"] = req["lastName"], ["name"] = req["fullname"] };
+                reply["userID"] = userID;
+                reply["AC"] = user["AC"];
+                reply["LastUpdated"] = user["LastUpdated"] ?? Now();
+                var profile = (JObject)user["profile"].DeepClone();
+                if (profile.Count > 0)   // a new player has nothing kept yet: his own profile stays
+                {
+                    if (user["fb"] != null) profile["fbProfileData"] = user["fb"].DeepClone();
+                    var mine = gifts.Where(g => (string)g["receiverID"] == email).Select(g => g.DeepClone());
+                    profile["FBGifts"] = new JObject { ["status"] = "1", ["statusMsg"] = "Success", ["gifts"] = new JArray(mine) };
+                    reply["UserProfileData"] = profile;
+                }
+            }
+            else if (action == "SYNC_DATA" && user != null)
+            {
+                string type = (string)req["SyncType"];
+                if (path == "leaderboard") user["board"] = new JObject(req.Properties().Where(p => p.Name != "AC" && p.Name != "Action"));
+                else if (type == "LastUpdate") user["LastUpdated"] = req["lastUpdated"];
+                else if (type != null)
+                {
+                    JToken data;
+                    try { data = JToken.Parse((string)req["data"] ?? "{}"); } catch (Exception) { data = new JObject(); }
+                    var profile = (JObject)user["profile"];
+                    if (type == "Promotions")
+                    {
+                        var list = profile["PromotionsInfo"] as JArray ?? new JArray();
+                        list.Where(p => (string)p["PromotionID"] == (string)data["PromotionID"]).ToList().ForEach(p => p.Remove());
+                        list.Add(data);
+                        profile["PromotionsInfo"] = list;
+                    }
+                    else profile[type == "UserStash" ? "MyStash" : type == "Achievement" ? "AchievementStatusData" : type] = data;
+                }
+            }
+            else if (action == "OPPONENT")
+            {
+                reply["userID"] = userID;
+                reply["UserProfileData"] = user?["profile"].DeepClone() ?? new JObject();
+            }
+            else if (action == "GET" || action == "GET_PREVIOUS")
+            {
+                var entries = users.Values.Where(u => u["board"] != null).Select(u => (JObject)u["board"].DeepClone())
+                    .OrderByDescending(b => (int?)b["tournamentCurrency"] ?? 0).ToList();
+                for (int i = 0; i < entries.Count; i++) entries[i]["rank"] = i + 1;
+                var board = new JObject
+                {
+                    ["segmentSpecificData"] = new JArray(entries),
+                    ["userSpecificData"] = entries.FirstOrDefault(b => (string)b["userID"] == userID) ?? new JObject { ["userID"] = userID, ["rank"] = 0 }
+                };
+                var boards = new JObject();
+                foreach (var name in new[] { "league", "country", "world", "championship", "friends" }) boards[name] = board.DeepClone();
+                reply["Weekly"] = boards;
+                reply["AllTime"] = boards.DeepClone();
+                reply.Merge(boards.DeepClone());
+                var now = DateTime.UtcNow;   // the week's tournament ends next Monday 00:00 UTC
+                int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
+                reply["tournamentRemainingTime_InSecond"] = (now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds;
+            }
+            else if (action.EndsWith("_RANK"))
+            {
+                int currency = int.TryParse((string)req["tournamentCurrency"], out int c) ? c : 0;
+                reply["Rank"] = (1 + users.Values.Count(u => ((int?)u["board"]?["tournamentCurrency"] ?? 0) > currency)).ToString();
+                reply["Type"] = "Qualifier";
+            }
+            else if (action == "SAVE_ORDER")
+            {
+                reply["inAppValid"] = string.IsNullOrEmpty((string)req["transactionID"]) ? "0" : "1";
+            }
+            return reply;
+        }
+
+        // The socket side (SocketIO seam): joins are acknowledged; opponents arrive only through Send.
+        public void Connected(SocketIOComponent client) { lock (gate) clients.Add(client); }
+
+        public void Closed(SocketIOComponent client) { lock (gate) clients.Remove(client); }
+
+        public void Received(SocketIOComponent client, string eventName, JSONObject data)
+        {
+            lock (gate) socketReceived.Add(new SocketIOEvent(eventName, data));
+            if (eventName == "Find") client.Deliver("HUBCircleFound", data);
+            else if (eventName == "Join") client.Deliver("CircleFound", data);
+            else if (eventName == "Friend_Get_Online_Friends") client.Deliver("Current_Online_Friend", new JSONObject("{\"Facebook\":{\"active\":[]}}"));
+        }
+    }
+}
