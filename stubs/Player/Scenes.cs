@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string Start = GameSceneManager.SplashScene;
 
@@ -20,9 +20,30 @@ namespace Player
         {
             SceneManager.Register(Start, Splash);
             SceneManager.Register(GameSceneManager.GamePlayScene, GamePlay);
+            Resources.Register("UI/ArenaScreen", ArenaScreen);
+            Resources.Register("UI/Arena Legacy", () => Add<ArenaDataUpdate>("Arena Legacy").gameObject);
+            Resources.Register("UI/Arena Modern", () => Add<ArenaDataUpdate>("Arena Modern").gameObject);
+            RegisterShopPrefabs();
+            RegisterLeaderboardPrefabs();
+            RegisterMatchPrefabs();
+        }
+
+        static partial void RegisterShopPrefabs();
+        static partial void RegisterLeaderboardPrefabs();
+        static partial void RegisterMatchPrefabs();
+
+        static GameObject ArenaScreen()
+        {
+            var arena = Add<ArenaManager>("ArenaScreen");
+            Add<Transform>("Contents", arena.transform);
+            arena.arenaUICamera = CameraChild(arena.gameObject, "Arena UI Camera");
+            arena.sliderManager = Add<SliderManager>("Slider Manager", arena.transform);
+            arena.sliderManager.arenaBgController = Add<ArenaBgController>("Arena Bg", arena.transform);
+            return arena.gameObject;
         }
 
         static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+        static T Add<T>(GameObject owner) where T : Component { return owner.AddComponent<T>(); }
         static T Add<T>(string name, Transform parent) where T : Component
         {
             var c = Add<T>(name);
@@ -41,10 +62,79 @@ namespace Player
             Add<CanvasBowlingChamp>("Canvas Bowling Champ");
             Add<LoadingScreen>("Loading Screen");
             Add<AudioManager>("Audio Manager");
+            Add<DailyBonusPrefabScript>("Daily Bonus");
+        }
+
+        static Camera CameraChild(GameObject parent, string name = "UICamera")
+        {
+            return Add<Camera>(name, parent.transform);
+        }
+
+        static GameObject BowlingAvatar(string name, ThrowPosition.UserType user, BowlingAvatar.Gender gender)
+        {
+            var avatar = Add<BowlingAvatar>(name);
+            avatar.userType = user;
+            avatar.gender = gender;
+            avatar.avatarScript = Add<Com.Quavovel.Bowling.Gameplay.Avatar>("Avatar", avatar.transform);
+            avatar.avatarScript.bowlingAvatarScript = avatar;
+            avatar.AvatarObject = avatar.avatarScript.gameObject;
+            avatar.shotDirectionIndicatorScript = Add<ShotDirectionIndicator>("Shot Direction Indicator", avatar.transform);
+            avatar.shotDirectionIndicator = avatar.shotDirectionIndicatorScript.gameObject;
+            return avatar.gameObject;
         }
 
         static void GamePlay()
         {
+            Add<ClassReferencesGamePlayModel>("Class References GamePlay");
+            Add<ClassReferencesUIModel>("Class References UI");
+            Add<ClassReferencesData>("Class References Data");
+            Add<MyBag>("My Bag");
+            Add<MyStats>("My Stats");
+            Add<RivalProfile>("Rival Profile");
+            Add<SoundController>("Sound Controller");
+            Add<ApplicationManager>("Application Manager");
+            Add<EventManager>("Event Manager");
+            new GameObject("Arena Parent") { tag = "Arena Parent" };
+            Add<GameController>("Game Controller");
+            Add<PinSet>("Pin Set");
+            var references = Add<ObjectReferencesController>("Object References");
+            references.maleAvatar_User_1 = BowlingAvatar("Male Avatar 1", ThrowPosition.UserType.User_1, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.MALE);
+            references.femaleAvatar_User_1 = BowlingAvatar("Female Avatar 1", ThrowPosition.UserType.User_1, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.FEMALE);
+            references.maleAvatar_User_2 = BowlingAvatar("Male Avatar 2", ThrowPosition.UserType.User_2, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.MALE);
+            references.femaleAvatar_User_2 = BowlingAvatar("Female Avatar 2", ThrowPosition.UserType.User_2, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.FEMALE);
+            CameraChild(Add<CanvasScreen>("Canvas Screen").gameObject);
+
+            var uiModel = Add<UIModel>("UI Model");
+            uiModel.canvasPopUp = new GameObject("Canvas PopUp");
+            CameraChild(uiModel.canvasPopUp);
+            uiModel.model3DGUICamera = Add<Camera>("3D GUI Camera").gameObject;
+
+            var bar = Add<DashboardProfile>("Dashboard Profile");
+            bar.DashBoard = bar.gameObject;
+            bar.UICamera = CameraChild(bar.gameObject).gameObject;
+            var avatarUI = Add<AvatarUIController>("Avatar UI Controller");
+            foreach (var arena in Resources.Load<ArenaData>("BowlingData/ArenaData").arenaField)
+                avatarUI.myArenaField.Add(new AvatarUIController.MyArenaField { arenaCategory = arena.arenaCategory });
+            Add<BallCustom>("Ball Custom");
+            Add<BallUpgradeController>("Ball Upgrade Controller");
+            Add<SevenDayRetentionManager>("Seven Day Retention");
+            Add<FBManager>("FB Manager");
+            Add<FBHandler>("FB Handler");
+            Add<FBTracker>("FB Tracker");
+            var home = Add<HomeScreen>("Home Screen");
+            home.numberOfInboxNotifications.transform.SetParent(home.transform, false);
+            home.avatarIcon_Ticker.transform.SetParent(home.transform, false);
+            var uiModelNew = Add<UIModelNew>("UI Model New");
+            uiModelNew.homeScreen = home.gameObject;
+            uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
+            Add<UIView>("UI View");
+            Add<UIController>("UI Controller");
+            Add<InputManager>("Input Manager");
+            Add<Gesture>("Gesture");
+
+
+            Add<ServerDataController>("Server Data Controller");
+            Add<MultiplayerHandler>("Multiplayer Handler");
         }
     }
 }

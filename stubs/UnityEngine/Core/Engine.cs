@@ -25,6 +25,8 @@ namespace UnityEngine
         /// <summary>Drops every object, scene, coroutine and timer, and sets time back to zero.</summary>
         public static void Reset()
         {
+            // What was dropped is gone, as after a restart: a game's static reference to it (a singleton) is null now.
+            foreach (var go in objects) { foreach (var c in go.components) c.destroyed = true; go.destroyed = true; }
             objects = new List<GameObject>();
             behaviours = new List<Behaviour>();
             coroutines = new List<Coroutine>();
@@ -142,7 +144,8 @@ namespace UnityEngine
             foreach (var d in due) if (d.Value) d.Value.DestroyNow();
         }
 
-        // A placeholder for each engine-typed field of a game component that a scene would have filled.
+        // What a scene gives a game component's serialized fields: a blank placeholder for each engine-typed one, and,
+        // as Unity's serializer does, an empty array or list and a new object of a [Serializable] class for each null one.
         internal static void FillSceneFields(Component c)
         {
             var stubs = typeof(Object).Assembly;
@@ -150,12 +153,28 @@ namespace UnityEngine
             for (var t = c.GetType(); t != null && t.Assembly != stubs; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null || f.IsNotSerialized) continue;
                     var ft = f.FieldType;
-                    if (!typeof(Object).IsAssignableFrom(ft) || ft.Assembly != stubs || ft.IsAbstract) continue;
-                    if (f.GetValue(c) is Object existing && existing) continue;
-                    f.SetValue(c, Placeholder(ft, f.Name));
+                    if (typeof(Object).IsAssignableFrom(ft))
+                    {
+                        if (ft.Assembly != stubs || ft.IsAbstract || f.GetValue(c) is Object existing && existing) continue;
+                        f.SetValue(c, Placeholder(ft, f.Name));
+                    }
+                    else if (f.GetValue(c) == null) f.SetValue(c, Serialized(ft, 0));
                 }
+        }
+
+        static object Serialized(Type ft, int depth)
+        {
+            if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
+            if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+            if (depth > 6 || !ft.IsClass || ft == typeof(string) || !ft.IsDefined(typeof(SerializableAttribute), false)
+                || ft.GetConstructor(Type.EmptyTypes) == null) return null;
+            var o = Activator.CreateInstance(ft);
+            foreach (var f in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (!typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsNotSerialized && f.GetValue(o) == null)
+                    f.SetValue(o, Serialized(f.FieldType, depth + 1));
+            return o;
         }
 
         internal static Object Placeholder(Type type, string name)
