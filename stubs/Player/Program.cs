@@ -24,7 +24,7 @@ namespace Player
                     if (line.Length == 0 || line.StartsWith("#")) continue;
                     Console.WriteLine("> " + line);
                     try { if (!host.Command(line)) break; }
-                    catch (Exception e) when (!(e is TargetInvocationException)) { Console.WriteLine("! " + e.Message); }
+                    catch (Exception e) { Console.WriteLine("! " + ((e as TargetInvocationException)?.InnerException ?? e)); }
                 }
             }
             return 0;

@@ -9,6 +9,7 @@ using Com.Quavovel.Bowling.Gameplay;
 using Com.Quavovel.Bowling.Network;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -87,7 +88,7 @@ namespace Player
         {
             Add<ClassReferencesGamePlayModel>("Class References GamePlay");
             Add<ClassReferencesUIModel>("Class References UI");
-            Add<ClassReferencesData>("Class References Data");
+            Add<ClassReferencesData>("Class References Data").leaderBoardObj = null;
             Add<MyBag>("My Bag");
             Add<MyStats>("My Stats");
             Add<RivalProfile>("Rival Profile");
@@ -118,12 +119,17 @@ namespace Player
             Add<BallCustom>("Ball Custom");
             Add<BallUpgradeController>("Ball Upgrade Controller");
             Add<SevenDayRetentionManager>("Seven Day Retention");
-            Add<FBManager>("FB Manager");
+            Add<FBManager>("FB Manager").pwfScreen = null;
             Add<FBHandler>("FB Handler");
             Add<FBTracker>("FB Tracker");
             var home = Add<HomeScreen>("Home Screen");
-            home.numberOfInboxNotifications.transform.SetParent(home.transform, false);
-            home.avatarIcon_Ticker.transform.SetParent(home.transform, false);
+            home.numberOfInboxNotifications.transform.SetParent(Add<Transform>("Inbox Badge", home.transform), false);
+            home.avatarIcon_Ticker.transform.SetParent(Add<Transform>("Avatar Badge", home.transform), false);
+            home.achievementIcon_Ticker.transform.SetParent(Add<Transform>("Achievement Badge", home.transform), false);
+            var credBonus = Add<CredBonusManager>("Cred Bonus Manager");
+            Add<Image>(credBonus.collectCoinButton.gameObject);
+            Add<Image>(credBonus.freeCoinButtonOnHomeScreen);
+            Add<CheckShopNotification>("Check Shop Notification");
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;

@@ -54,7 +54,12 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.Advance(FrameTime);
-            foreach (var b in Live()) if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start"); }
+            foreach (var b in Live())
+                if (!b.started && b.isActiveAndEnabled)
+                {
+                    b.started = true;
+                    if (Call(b, "Start") is IEnumerator routine) StartCoroutine((MonoBehaviour)b, routine, null);   // a coroutine Start
+                }
             fixedTimeAccumulator += Time.deltaTime;
             while (fixedTimeAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
             {
@@ -125,10 +130,19 @@ namespace UnityEngine
             var outer = deferred;
             deferred = new List<Behaviour>();
             int before = objects.Count;
-            try { return build(); }
+            GameObject root = null;
+            try { return root = build(); }
             finally
             {
                 deferred = outer;
+                // Its placeholders belong to it (under one last child), so that each copy gets its own.
+                var loose = objects.Skip(before).Where(go => root != null && go != root && go.transform.parent == null).ToList();
+                if (loose.Count > 0)
+                {
+                    var holder = new GameObject("Placeholders").transform;
+                    holder.SetParent(root.transform, false);
+                    foreach (var go in loose) go.transform.SetParent(holder, false);
+                }
                 objects.RemoveRange(before, objects.Count - before);
             }
         }

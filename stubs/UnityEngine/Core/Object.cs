@@ -101,6 +101,13 @@ namespace UnityEngine
                     if (!serialized && t.Assembly != typeof(Object).Assembly) continue;
                     var v = f.GetValue(from);
                     if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
+                    else if (v is Object[] array)
+                    {
+                        // A copy gets its own array, its references inside the copy remapped as Unity does.
+                        var copy = (Object[])array.Clone();
+                        for (int i = 0; i < copy.Length; i++) if (copy[i] != null && map.TryGetValue(copy[i], out var m)) copy[i] = m;
+                        v = copy;
+                    }
                     f.SetValue(to, v);
                 }
         }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System;
 using UnityEngine;
 using Com.Quavovel.Bowling.Api;
@@ -23,8 +24,11 @@ namespace Com.Quavovel.Bowling.GameUI
             Instance = this;
         }
 
-        void Start()
+        IEnumerator Start()
         {
+            // Made at the splash: the config data comes with the game-play scene.
+            while (!ClassReferencesData.instance)
+                yield return null;
             SetValues();
         }
 

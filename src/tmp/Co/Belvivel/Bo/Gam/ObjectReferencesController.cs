@@ -58,6 +58,8 @@ namespace Com.Quavovel.Bowling.Gameplay{
 			maleAvatar_User_1.GetComponent<BowlingAvatar>().Init();
 			femaleAvatar_User_1.GetComponent<BowlingAvatar>().Init();
 			Initialize();
+			GenereateGoogleAnalytics();
+			GenerateNetworkConnection();
 
 		}
 

@@ -1,0 +1,127 @@
+// Stand-in for the game's shop and bag prefabs under Resources/UI, built in code (the host's table): the shop screen,
+// its ball, currency and packs panels, the element prefabs they instantiate and the shop's and bag's pop-ups.
+using Com.Quavovel.Bowling.GameUI;
+using Com.Quavovel.Bowling.Shop;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void RegisterShopPrefabs()
+        {
+            Resources.Register("UI/ShopScreen", Shop);
+            Resources.Register("UI/BuyBallPanel", BuyBallPanel);
+            Resources.Register("UI/CurrencyPanel", CurrencyPanel);
+            Resources.Register("UI/PacksPanel", PacksPanel);
+            Resources.Register("UI/BasicBallElements", () => Add<BallElementController>("BasicBallElements").gameObject);
+            Resources.Register("UI/ProBallElements", () => Add<BallElementController>("ProBallElements").gameObject);
+            Resources.Register("UI/Basic Ball Element Purchase pop up", () => Add<PurchaseActions>("Basic Ball Element Purchase pop up").gameObject);
+            Resources.Register("UI/Pro Ball Element Purchase pop up", () => Add<PurchaseActions>("Pro Ball Element Purchase pop up").gameObject);
+            Resources.Register("UI/MyBallElements", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
+            Resources.Register("UI/MyBallElements Gameplay", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
+            Resources.Register("UI/My Bag GamePlay", MyBagGamePlay);
+            Resources.Register("UI/OutOfChargePopUp", OutOfChargePopUp);
+            Resources.Register("UI/NotEnoughCD", NotEnoughCD);
+            Resources.Register("UI/StarterPack", () => Add<StarterPackManager>("StarterPack").gameObject);
+            Resources.Register("UI/CountryPackPopUp", () => Add<CountryPopUpManager>("CountryPackPopUp").gameObject);
+            Resources.Register("UI/Custom Ball Popup", () => Add<CustomBall>("Custom Ball Popup").gameObject);
+            Resources.Register("UI/Panel - Custom Balls", () => Add<CustomUIController>("Panel - Custom Balls").gameObject);
+            Resources.Register("UI/Panel - Custom UI", () => Add<GameCustom>(Add<TweenPosition>("Panel - Custom UI").gameObject).gameObject);
+        }
+
+        static GameObject Shop()
+        {
+            var shop = Add<ShopScreen>("ShopScreen");
+            shop.ballBtnPanel = Add<RectTransform>("Ball Panel", shop.transform);
+            shop.currencyBtnPanel = Add<RectTransform>("Currency Panel", shop.transform);
+            shop.packsbtnPanel = Add<RectTransform>("Packs Panel", shop.transform);
+            shop.topToggleGroup = Add<GraphicRaycaster>("Top Toggle Group", shop.transform).gameObject;
+            shop.backButtonParent = Add<GraphicRaycaster>("Back Button Parent", shop.transform).gameObject;
+            return shop.gameObject;
+        }
+
+        static GameObject BuyBallPanel()
+        {
+            var balls = Add<BuyBalls>("BuyBallPanel");
+            balls.basicContents = Add<RectTransform>("Basic Contents", balls.transform).gameObject;
+            balls.proContents = Add<RectTransform>("Pro Contents", balls.transform).gameObject;
+            balls.myBagContants = Add<RectTransform>("My Bag Contents", balls.transform).gameObject;
+            balls.ballToggleGroup = Add<GraphicRaycaster>("Ball Toggle Group", balls.transform).gameObject;
+            return balls.gameObject;
+        }
+
+        static GameObject CurrencyPanel()
+        {
+            var panel = new GameObject("CurrencyPanel");
+            Add<IAPManager>(panel);
+            ShopCards(panel);
+            return panel;
+        }
+
+        // A ShopManager with its ShopZone: a card container for creds and one for diamonds, each two levels deep
+        // (the zone shows a container's grandparent), and the prefab of a set of two cards, each with its own buy button.
+        static ShopManager ShopCards(GameObject owner)
+        {
+            var zone = Add<ShopZone>(owner);
+            zone.ccardContainer = Add<RectTransform>("Content", Add<RectTransform>("Viewport", Add<RectTransform>("Creds Scroll", owner.transform).transform).transform);
+            zone.dcardContainer = Add<RectTransform>("Content", Add<RectTransform>("Viewport", Add<RectTransform>("Diamonds Scroll", owner.transform).transform).transform);
+            var set = Add<ShopSetZone>("Card Set");
+            set.cards = new Transform[] { Card(set.transform), Card(set.transform) };
+            zone.cardSetPrefab = set.gameObject;
+            return Add<ShopManager>(owner);
+        }
+
+        static Transform Card(Transform set)
+        {
+            var card = Add<CardZone>("Card", set);
+            card.countToClaim = Add<Text>("Count To Claim", Add<RectTransform>("Claim", card.transform).transform);
+            card.click = Add<Button>("Buy Button", card.transform);
+            return card.transform;
+        }
+
+        static GameObject PacksPanel()
+        {
+            var packs = Add<PromoPackManager>("PacksPanel");
+            packs.container = Add<RectTransform>("Container", packs.transform);
+            return packs.gameObject;
+        }
+
+        // A bag element: its ball image is a sub-canvas (the bag raises it above the pop-up).
+        static PurchasedBallElementController MyBallElement(PurchasedBallElementController element)
+        {
+            element.ballImage = Add<Image>(Add<Canvas>("Ball Image", element.transform).gameObject);
+            return element;
+        }
+
+        static GameObject MyBagGamePlay()
+        {
+            var bag = Add<MyBagGamePlay>("My Bag GamePlay");
+            bag.myScrollView = Add<ScrollRect>("Scroll View", bag.transform).gameObject;
+            bag.content = Add<RectTransform>("Content", bag.myScrollView.transform).gameObject;
+            bag.topBar = Add<Canvas>("Top Bar", bag.transform).gameObject;
+            bag.bottomBar = Add<Canvas>("Bottom Bar", bag.transform).gameObject;
+            bag.crossButton = Add<Canvas>("Cross Button", bag.transform).gameObject;
+            bag.goToShopButton = Add<Canvas>("Go To Shop Button", bag.transform).gameObject;
+            bag.title = Add<Canvas>("Title", bag.transform).gameObject;
+            return bag.gameObject;
+        }
+
+        static GameObject OutOfChargePopUp()
+        {
+            var element = MyBallElement(Add<PurchasedBallElementController>("OutOfChargePopUp"));
+            Add<OutOfCharge>(element.gameObject).ballImage = element.ballImage;
+            return element.gameObject;
+        }
+
+        // The pop-up's child holds the message and its own card shop; closing it destroys the root.
+        static GameObject NotEnoughCD()
+        {
+            var root = Add<NotEnoughCD>("NotEnoughCD");
+            var popUp = Add<NotEnoughCoinsAndDimondManager>("Not Enough Coins And Diamonds", root.transform);
+            ShopCards(popUp.gameObject);
+            return root.gameObject;
+        }
+    }
+}
