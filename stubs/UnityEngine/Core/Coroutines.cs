@@ -24,13 +24,6 @@ namespace UnityEngine
         public void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
@@ -50,8 +43,6 @@ namespace UnityEngine
         bool completedSent;
         public bool isDone { get { return IsDone(); } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation = true;
-        public int priority;
         public event Action<AsyncOperation> completed;
 
         protected internal virtual bool IsDone() { return true; }
@@ -128,11 +119,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
-        static float levelLoadTime;
 
         internal static void Advance(float frame)
         {
@@ -142,10 +131,9 @@ namespace UnityEngine
             deltaTime = frame * timeScale;
             time += deltaTime;
         }
-        internal static void LevelLoaded() { levelLoadTime = time; }
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = levelLoadTime = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
             frameCount = 0;

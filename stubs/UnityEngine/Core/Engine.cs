@@ -83,12 +83,8 @@ namespace UnityEngine
             return behaviours.ToArray().Where(b => !b.destroyed);
         }
 
-        internal static void AddRoot(GameObject go)
-        {
-            go.sceneHandle = SceneManagement.SceneManager.BuildingHandle;
-            objects.Add(go);
-        }
-        internal static void RemoveRoot(GameObject go) { objects.Remove(go); }
+        internal static void Track(GameObject go) { objects.Add(go); }
+        internal static void Untrack(GameObject go) { objects.Remove(go); }
         internal static IEnumerable<GameObject> AllGameObjects() { return objects.ToArray().Where(g => !g.destroyed); }
 
         internal static IEnumerable<Object> Objects(Type type, bool includeInactive)

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool destroyed;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return id; }
@@ -118,7 +117,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool dontDestroy;
-        internal int sceneHandle;
         public string tag = "Untagged";
         public int layer;
 
@@ -132,7 +130,7 @@ namespace UnityEngine
         {
             this.name = name;
             components.Add(new Transform { gameObject = this });
-            Engine.AddRoot(this);
+            Engine.Track(this);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -142,8 +140,6 @@ namespace UnityEngine
         {
             get { return !destroyed && activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
-
         public void SetActive(bool value)
         {
             if (activeSelfValue == value) return;
@@ -227,7 +223,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.Objects(typeof(GameObject), false).Cast<GameObject>().Where(g => g.tag == tag).ToArray();
@@ -266,7 +261,7 @@ namespace UnityEngine
             transform.parent?.children.Remove(transform);
             transform.destroyed = true;
             base.DestroyNow();
-            Engine.RemoveRoot(this);
+            Engine.Untrack(this);
         }
     }
 
@@ -277,12 +272,10 @@ namespace UnityEngine
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) owner.name = value; else base.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
-        public bool CompareTag(string t) { return owner.tag == t; }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
