@@ -2,7 +2,6 @@
 // found elsewhere: declared here so that those `using` lines stand.
 namespace Com.Quavovel.Bowling.Utility { }
 namespace Com.Quavovel.Bowling.Utils { }
-namespace Com.Quavovel.Bowling.Sound { }
 namespace Com.Quavovel.Bowling.Audio { }
 namespace Com.Quavovel.Bowling.Common { }
 namespace Com.Quavovel.Bowling.Core { }

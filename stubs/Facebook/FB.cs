@@ -7,17 +7,15 @@ using Newtonsoft.Json;
 
 namespace Facebook.Unity
 {
-    public delegate void InitDelegate();
-    public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public class AccessToken
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
 
-        public AccessToken(string tokenString, string userId)
+        internal AccessToken(string tokenString, string userId)
         {
             TokenString = tokenString;
             UserId = userId;
@@ -35,10 +33,7 @@ namespace Facebook.Unity
         IDictionary<string, object> ResultDictionary { get; }
     }
 
-    public interface ILoginResult : IResult
-    {
-        AccessToken AccessToken { get; }
-    }
+    public interface ILoginResult : IResult { }
 
     public interface IGraphResult : IResult { }
 
@@ -52,7 +47,6 @@ namespace Facebook.Unity
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
-        public AccessToken AccessToken { get; set; }
     }
 
     public static class FB
@@ -61,15 +55,11 @@ namespace Facebook.Unity
 
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 
-        public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null)
-        {
-            IsInitialized = true;
-            onInitComplete?.Invoke();
-        }
+        public static void Init() { IsInitialized = true; }
 
         public static void ActivateApp() { }
 
-        public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
+        public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
             var result = new Result();
             string id = Environment.GetEnvironmentVariable("BOWLING_FB_USER_ID");
@@ -81,30 +71,27 @@ namespace Facebook.Unity
             else
             {
                 AccessToken.CurrentAccessToken = new AccessToken("local-test-token-" + id, id);
-                result.AccessToken = AccessToken.CurrentAccessToken;
                 result.ResultDictionary["user_id"] = id;
-                result.ResultDictionary["access_token"] = result.AccessToken.TokenString;
+                result.ResultDictionary["access_token"] = AccessToken.CurrentAccessToken.TokenString;
                 result.RawResult = JsonConvert.SerializeObject(result.ResultDictionary);
             }
             callback?.Invoke(result);
         }
 
         // The invite and share dialogs need a person at the screen: the stand-in answers them as cancelled.
-        public static void AppRequest(string message, IEnumerable<string> to = null, IEnumerable<object> filters = null, IEnumerable<string> excludeIds = null,
-            int? maxRecipients = null, string data = "", string title = "", FacebookDelegate<IAppRequestResult> callback = null)
+        public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds,
+            int? maxRecipients, string data, string title, FacebookDelegate<IAppRequestResult> callback)
         {
             callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
         }
 
-        public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
+        public static void ShareLink(Uri contentURL, string contentTitle, string contentDescription, Uri photoURL, FacebookDelegate<IShareResult> callback)
         {
             callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
         }
-
-        public static void LogOut() { AccessToken.CurrentAccessToken = null; }
 
         // "me" (and its fields) answers with the test profile; a "friends" edge with an empty list; anything else fails.
-        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null)
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
             var result = new Result();
             if (!IsLoggedIn)

@@ -17,40 +17,27 @@ namespace GameServer
 {
     public class BowlingServer : ISocketServer
     {
-        readonly int port;
         HttpListener listener;
         readonly object gate = new object();
         // userID -> { userID, AC, emailID, LastUpdated, profile: {UserProfileData parts}, board: {leaderboard entry}, fb: {...} }
         readonly Dictionary<string, JObject> users = new Dictionary<string, JObject>();
-        readonly Dictionary<string, List<JObject>> received = new Dictionary<string, List<JObject>>();
         readonly List<JObject> gifts = new List<JObject>();
         readonly List<SocketIOComponent> clients = new List<SocketIOComponent>();
-        readonly List<SocketIOEvent> socketReceived = new List<SocketIOEvent>();
 
-        public BowlingServer(int port = 0) { this.port = port; }
-
-        /// <summary>The base URL (for BOWLING_SERVER_URL), once started.</summary>
-        public string Url { get; private set; }
-
-        /// <summary>Starts listening (port 0: a free one) and joins the socket seam; returns the base URL.</summary>
+        /// <summary>Starts listening on a free port and joins the socket seam; returns the base URL (for BOWLING_SERVER_URL).</summary>
         public string Start()
         {
-            int p = port;
-            if (p == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                p = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
             listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + p + "/");
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            Url = "http://127.0.0.1:" + p;
             SocketIOComponent.Server = this;
             var l = listener;
             new Thread(() => Serve(l)) { IsBackground = true, Name = "GameServer" }.Start();
-            return Url;
+            return "http://127.0.0.1:" + port;
         }
 
         public void Stop()
@@ -67,15 +54,6 @@ namespace GameServer
         }
 
         public string[] UserIDs { get { lock (gate) return users.Keys.ToArray(); } }
-
-        /// <summary>Every request body received for a player, in order, as { path, body } ("" = no player named).</summary>
-        public List<JObject> Requests(string userID)
-        {
-            lock (gate) return received.TryGetValue(userID ?? "", out var l) ? l.Select(x => (JObject)x.DeepClone()).ToList() : new List<JObject>();
-        }
-
-        /// <summary>What the game emitted on its sockets, in order.</summary>
-        public List<SocketIOEvent> SocketReceived { get { lock (gate) return socketReceived.ToList(); } }
 
         /// <summary>Pushes an event (JSON text, or null) to every connected game socket.</summary>
         public void Send(string eventName, string json)
@@ -131,8 +109,6 @@ namespace GameServer
             else users.TryGetValue((string)req["userID"] ?? "", out user);
 
             string userID = (string)user?["userID"] ?? "";
-            if (!received.ContainsKey(userID)) received[userID] = new List<JObject>();
-            received[userID].Add(new JObject { ["path"] = path, ["body"] = req.DeepClone() });
 
             var reply = new JObject
             {
@@ -229,7 +205,6 @@ namespace GameServer
 
         public void Received(SocketIOComponent client, string eventName, JSONObject data)
         {
-            lock (gate) socketReceived.Add(new SocketIOEvent(eventName, data));
             if (eventName == "Find") client.Deliver("HUBCircleFound", data);
             else if (eventName == "Join") client.Deliver("CircleFound", data);
             else if (eventName == "Friend_Get_Online_Friends") client.Deliver("Current_Online_Friend", new JSONObject("{\"Facebook\":{\"active\":[]}}"));

@@ -6,7 +6,5 @@ namespace LitJson
     public static class JsonMapper
     {
         public static T ToObject<T>(string json) => JsonConvert.DeserializeObject<T>(json);
-
-        public static string ToJson(object obj) => JsonConvert.SerializeObject(obj);
     }
 }

@@ -8,7 +8,6 @@ public class UILabel : MonoBehaviour
 
 public class UISprite : MonoBehaviour
 {
-    public string spriteName = "";
 }
 
 public class UISlider : MonoBehaviour

@@ -7,17 +7,15 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
 
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseProcessingResult { Complete }
 
-    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { PurchasingUnavailable, AppNotKnown }
 
-    public interface IPurchasingModule { }
-
-    public class StandardPurchasingModule : IPurchasingModule
+    public class StandardPurchasingModule
     {
         static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
         internal static int approved;
@@ -30,16 +28,14 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type)
+        internal ProductDefinition(string id)
         {
             this.id = id;
             storeSpecificId = id;
-            this.type = type;
         }
 
         public string id { get; }
         public string storeSpecificId { get; }
-        public ProductType type { get; }
     }
 
     // The stand-in store prices every product as its test store does: 0.01 USD.
@@ -80,11 +76,11 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
 
-        public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
+        public static ConfigurationBuilder Instance(StandardPurchasingModule module) => new ConfigurationBuilder();
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            if (products.All(p => p.id != id)) products.Add(new ProductDefinition(id, type));
+            if (products.All(p => p.id != id)) products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -103,16 +99,14 @@ namespace UnityEngine.Purchasing
         void InitiatePurchase(Product product);
     }
 
-    public interface IStoreExtension { }
-
-    public interface IAppleExtensions : IStoreExtension
+    public interface IAppleExtensions
     {
         void RestoreTransactions(Action<bool> callback);
     }
 
     public interface IExtensionProvider
     {
-        T GetExtension<T>() where T : IStoreExtension;
+        T GetExtension<T>();
     }
 
     public static class UnityPurchasing
@@ -151,7 +145,7 @@ namespace UnityEngine.Purchasing
             listener.ProcessPurchase(new PurchaseEventArgs(product));
         }
 
-        public T GetExtension<T>() where T : IStoreExtension => this is T t ? t : default;
+        public T GetExtension<T>() => this is T t ? t : default;
 
         // Nothing was ever bought in this store, so nothing comes back.
         public void RestoreTransactions(Action<bool> callback) { callback?.Invoke(true); }

@@ -14,26 +14,20 @@ namespace UnityEngine.Purchasing.Security
     public interface IPurchaseReceipt
     {
         string productID { get; }
-        string transactionID { get; }
-        DateTime purchaseDate { get; }
     }
 
-    public enum GooglePurchaseState { Purchased, Cancelled, Refunded }
+    public enum GooglePurchaseState { Purchased }
 
     public class GooglePlayReceipt : IPurchaseReceipt
     {
-        public GooglePlayReceipt(string productID, string transactionID, string purchaseToken, DateTime purchaseDate)
+        internal GooglePlayReceipt(string productID, string purchaseToken)
         {
             this.productID = productID;
-            this.transactionID = transactionID;
             this.purchaseToken = purchaseToken;
-            this.purchaseDate = purchaseDate;
         }
 
         public string productID { get; }
-        public string transactionID { get; }
         public string purchaseToken { get; }
-        public DateTime purchaseDate { get; }
         public GooglePurchaseState purchaseState => GooglePurchaseState.Purchased;
     }
 
@@ -62,7 +56,7 @@ namespace UnityEngine.Purchasing.Security
             catch (Exception) { throw new IAPSecurityException("receipt is not JSON"); }
             if (transactionId == null || !issued.TryGetValue(transactionId, out string productId))
                 throw new IAPSecurityException("receipt was not issued by the store");
-            return new IPurchaseReceipt[] { new GooglePlayReceipt(productId, transactionId, "stand-in-token-" + transactionId, DateTime.UtcNow) };
+            return new IPurchaseReceipt[] { new GooglePlayReceipt(productId, "stand-in-token-" + transactionId) };
         }
     }
 }

@@ -7,8 +7,6 @@ public class JSONObject
 {
     JToken token;
 
-    public JSONObject() { token = new JObject(); }
-
     // Text that isn't JSON gives a null value (GetField then answers null).
     public JSONObject(string json)
     {
@@ -24,18 +22,10 @@ public class JSONObject
     // The text of a string value, else null.
     public string str => token.Type == JTokenType.String ? (string)token : null;
 
-    public bool HasField(string name) => token is JObject o && o.ContainsKey(name);
-
     public JSONObject GetField(string name) =>
         token is JObject o && o.TryGetValue(name, out JToken v) ? new JSONObject(v) : null;
 
-    public void AddField(string name, JSONObject value) => Put(name, value == null ? JValue.CreateNull() : value.token);
-    public void AddField(string name, string value) => Put(name, new JValue(value));
-    public void AddField(string name, int value) => Put(name, new JValue(value));
-    public void AddField(string name, float value) => Put(name, new JValue(value));
-    public void AddField(string name, bool value) => Put(name, new JValue(value));
-
-    void Put(string name, JToken value)
+    public void AddField(string name, string value)
     {
         if (!(token is JObject)) token = new JObject();
         ((JObject)token)[name] = value;

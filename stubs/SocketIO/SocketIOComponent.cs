@@ -1,6 +1,6 @@
 // Stand-in for socket.io-unity (SocketIOComponent, SocketIOEvent: the game's socket client): not the vendor's code.
-// No network: a connection is in-process. Emits are recorded in `sent` and handed to SocketIOComponent.Server
-// (the game server stand-in's socket side) when one is set; what the server pushes comes in through Deliver.
+// No network: a connection is in-process. Emits are handed to SocketIOComponent.Server (the game server stand-in's
+// socket side) when one is set; what the server pushes comes in through Deliver.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -19,7 +19,6 @@ namespace SocketIO
             this.data = data;
         }
 
-        public override string ToString() => "SocketIOEvent(" + name + ", " + data + ")";
     }
 
     // The seam to the game server stand-in (stand-in only): it sees each client connect, emit and close,
@@ -45,11 +44,8 @@ namespace SocketIO
         public string url;
         public float pingTimeout = 60f;
         public SocketConnection socket = new SocketConnection();
-        public Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
-
-        // Stand-in only: what was emitted, in order, and the headers set.
-        public readonly List<SocketIOEvent> sent = new List<SocketIOEvent>();
         public readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+        public Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
 
         readonly ConcurrentQueue<SocketIOEvent> incoming = new ConcurrentQueue<SocketIOEvent>();
 
@@ -78,7 +74,6 @@ namespace SocketIO
 
         public void Emit(string eventName, JSONObject data)
         {
-            sent.Add(new SocketIOEvent(eventName, data));
             if (socket.IsConnected) Server?.Received(this, eventName, data);
         }
 

@@ -13,8 +13,8 @@ namespace Com.Quavovel.Bowling.GameUI
     {
         public static JackpotManager Instance;
 
-        public int jackpotTimeInSeconds = 24 * 60 * 60;
-        public double myTimer;
+        const int jackpotTimeInSeconds = 24 * 60 * 60;
+        double myTimer;
         public bool isJackpotTimeFinished = true;
 
         void Awake()

@@ -1,19 +1,14 @@
 // Stand-in for Unity's TouchScreenKeyboard and the UnityEngine.SocialPlatforms namespace: plain values, no keyboard or platform service: not Unity's code.
 namespace UnityEngine
 {
-    public class TouchScreenKeyboard
+    public static class TouchScreenKeyboard
     {
         public static bool hideInput { get; set; }
-        public static bool isSupported => false;
     }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
     // The game only names this namespace in a `using` line.
-    public interface ILocalUser
-    {
-        string userName { get; }
-        bool authenticated { get; }
-    }
+    public interface ILocalUser { }
 }

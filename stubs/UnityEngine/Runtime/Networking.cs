@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using UnityEngine.Networking;
 
 namespace UnityEngine
 {
@@ -19,7 +18,6 @@ namespace UnityEngine
         {
             public long code;
             public byte[] body;
-            public Dictionary<string, string> headers = new Dictionary<string, string>();
             public string error;          // null on a 2xx/3xx answer
             public bool connectionFailed; // no answer at all
         }
@@ -48,7 +46,6 @@ namespace UnityEngine
                     using var resp = await client.SendAsync(msg, cts.Token).ConfigureAwait(false);
                     reply.code = (long)resp.StatusCode;
                     reply.body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    foreach (var h in resp.Headers.Concat(resp.Content.Headers)) reply.headers[h.Key] = string.Join(", ", h.Value);
                     if (reply.code >= 400) reply.error = "HTTP/1.1 " + reply.code + " " + resp.ReasonPhrase;
                 }
                 catch (Exception e)
@@ -72,7 +69,6 @@ namespace UnityEngine
     {
         readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
     }
@@ -82,7 +78,6 @@ namespace UnityEngine
         static readonly Dictionary<string, byte[]> cache = new Dictionary<string, byte[]>();
         public static bool ready => true;
         public static bool IsVersionCached(string url, int version) { lock (cache) return cache.ContainsKey(Key(url, version)); }
-        public static bool ClearCache() { lock (cache) cache.Clear(); return true; }
         internal static byte[] Get(string url, int version) { lock (cache) return cache.TryGetValue(Key(url, version), out var b) ? b : null; }
         internal static void Put(string url, int version, byte[] bytes) { lock (cache) cache[Key(url, version)] = bytes; }
         static string Key(string url, int version) { return version + "|" + url; }
@@ -103,13 +98,12 @@ namespace UnityEngine
                 names = Encoding.UTF8.GetString(data).Split('\n').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
         }
         public string[] GetAllAssetNames() { return (string[])names.Clone(); }
-        public bool Contains(string name) { return names.Any(n => string.Equals(System.IO.Path.GetFileNameWithoutExtension(n), name, StringComparison.OrdinalIgnoreCase)); }
         public T LoadAsset<T>(string name) where T : Object { return Resources.Load<T>(name); }
         public Object LoadAsset(string name) { return Resources.Load(name); }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         readonly Task<WebTransport.Reply> task;
         WebTransport.Reply reply;
@@ -117,19 +111,10 @@ namespace UnityEngine
         AssetBundle bundle;
         readonly int cacheVersion = -1;
 
-        public string url { get; }
+        readonly string url;
 
-        public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-        {
-            this.url = url;
-            task = WebTransport.Send(postData == null ? "GET" : "POST", url, postData,
-                postData != null && (headers == null || !headers.ContainsKey("Content-Type"))
-                    ? new Dictionary<string, string>(headers ?? new Dictionary<string, string>()) { { "Content-Type", "application/x-www-form-urlencoded" } }
-                    : headers);
-        }
+        public WWW(string url) { this.url = url; task = WebTransport.Send("GET", url, null, null); }
+        public WWW(string url, WWWForm form) { this.url = url; task = WebTransport.Send("POST", url, form.data, form.headers); }
         WWW(string url, int version, byte[] cached)
         {
             this.url = url;
@@ -159,9 +144,7 @@ namespace UnityEngine
         public override bool keepWaiting => !isDone;
         public float progress => reply != null || (task != null && task.IsCompleted) ? 1f : 0f;
         public string error => Done().error;
-        public byte[] bytes => Done().body ?? new byte[0];
-        public string text => Encoding.UTF8.GetString(bytes);
-        public Dictionary<string, string> responseHeaders => Done().headers;
+        byte[] bytes => Done().body ?? new byte[0];
         public Texture2D texture
         {
             get
@@ -178,11 +161,9 @@ namespace UnityEngine
 
 namespace UnityEngine.Networking
 {
-    public class UploadHandler : IDisposable
+    public class UploadHandler
     {
         public byte[] data { get; protected set; }
-        public string contentType { get; set; }
-        public void Dispose() { }
     }
 
     public class UploadHandlerRaw : UploadHandler
@@ -190,13 +171,11 @@ namespace UnityEngine.Networking
         public UploadHandlerRaw(byte[] data) { this.data = data; }
     }
 
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         public byte[] data { get; private set; }
         public string text => data == null ? null : Encoding.UTF8.GetString(data);
-        public bool isDone { get; private set; }
-        internal virtual void Receive(byte[] bytes) { data = bytes ?? new byte[0]; isDone = true; }
-        public void Dispose() { }
+        internal void Receive(byte[] bytes) { data = bytes ?? new byte[0]; }
     }
 
     public class DownloadHandlerBuffer : DownloadHandler { }
@@ -204,8 +183,6 @@ namespace UnityEngine.Networking
     public class DownloadHandlerTexture : DownloadHandler
     {
         Texture2D tex;
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
         public Texture2D texture
         {
             get
@@ -219,20 +196,18 @@ namespace UnityEngine.Networking
 
     public static class UnityWebRequestTexture
     {
-        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null); }
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) { return GetTexture(uri); }
+        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET) { downloadHandler = new DownloadHandlerTexture() }; }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
+        internal UnityWebRequest webRequest;
         protected internal override bool IsDone() { webRequest.Finish(); return true; }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE", kHttpVerbHEAD = "HEAD";
+        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         Task<WebTransport.Reply> task;
@@ -243,95 +218,29 @@ namespace UnityEngine.Networking
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
-        public int timeout { get; set; }
-        public bool chunkedTransfer { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool disposeUploadHandlerOnDispose { get; set; } = true;
 
-        public UnityWebRequest() : this(null, kHttpVerbGET) { }
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET) { }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
-        {
-            this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
-        }
-
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
-        public static UnityWebRequest Delete(string uri) { return new UnityWebRequest(uri, kHttpVerbDELETE); }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
-        /// <summary>Posts the string as it is, as a form body (the stand-in does not re-escape it).</summary>
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            return WithBody(uri, kHttpVerbPOST, Encoding.UTF8.GetBytes(postData ?? ""), "application/x-www-form-urlencoded");
-        }
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            return WithBody(uri, kHttpVerbPOST, formData.data, "application/x-www-form-urlencoded");
-        }
-        public static UnityWebRequest Put(string uri, string bodyData) { return WithBody(uri, kHttpVerbPUT, Encoding.UTF8.GetBytes(bodyData ?? ""), null); }
-        public static UnityWebRequest Put(string uri, byte[] bodyData) { return WithBody(uri, kHttpVerbPUT, bodyData, null); }
-        static UnityWebRequest WithBody(string uri, string method, byte[] body, string contentType)
-        {
-            var r = new UnityWebRequest(uri, method, new DownloadHandlerBuffer(), new UploadHandlerRaw(body) { contentType = contentType });
-            if (contentType != null) r.SetRequestHeader("Content-Type", contentType);
-            return r;
-        }
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
-        public string GetRequestHeader(string name) { return requestHeaders.TryGetValue(name, out var v) ? v : null; }
 
         /// <summary>Starts the HTTP request; the operation's isDone waits for its answer.</summary>
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (operation != null) return operation;
-            var headers = new Dictionary<string, string>(requestHeaders);
-            if (uploadHandler?.contentType != null && !headers.Keys.Any(k => string.Equals(k, "Content-Type", StringComparison.OrdinalIgnoreCase)))
-                headers["Content-Type"] = uploadHandler.contentType;
-            task = WebTransport.Send(method ?? kHttpVerbGET, url, uploadHandler?.data, headers);
-            operation = new UnityWebRequestAsyncOperation { webRequest = this };
-            // A caller that only listens to `completed` hears it at the end of the first frame after the answer.
-            Action poll = null;
-            poll = () => { if (task.IsCompleted) { Engine.EndOfFrame -= poll; Finish(); } };
-            Engine.EndOfFrame += poll;
-            return operation;
+            task = WebTransport.Send(method, url, uploadHandler?.data, requestHeaders);
+            return operation = new UnityWebRequestAsyncOperation { webRequest = this };
         }
-        public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
 
         internal void Finish()
         {
             if (reply != null || task == null) return;
             reply = WebTransport.Wait(task);
             downloadHandler?.Receive(reply.body);
-            operation?.InvokeCompleted();
         }
         WebTransport.Reply Reply() { Finish(); return reply; }
 
-        public bool isDone => task != null && Reply() != null;
-        public Result result
-        {
-            get
-            {
-                var r = Reply();
-                if (r == null) return Result.InProgress;
-                return r.connectionFailed ? Result.ConnectionError : r.error != null ? Result.ProtocolError : Result.Success;
-            }
-        }
-        public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
+        public bool isNetworkError => Reply()?.connectionFailed == true;
+        public bool isHttpError => Reply() is WebTransport.Reply r && !r.connectionFailed && r.error != null;
         public string error => Reply()?.error;
-        public long responseCode => Reply()?.code ?? 0;
-        public float downloadProgress => reply != null ? 1f : 0f;
-        public float uploadProgress => task != null ? 1f : 0f;
-        public ulong downloadedBytes => (ulong)(reply?.body?.Length ?? 0);
-        public string GetResponseHeader(string name)
-        {
-            var r = Reply();
-            if (r == null) return null;
-            foreach (var h in r.headers) if (string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase)) return h.Value;
-            return null;
-        }
-        public Dictionary<string, string> GetResponseHeaders() { return Reply()?.headers; }
-        public void Abort() { }
-        public void Dispose() { }
     }
 }

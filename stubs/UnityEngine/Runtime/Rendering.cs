@@ -1,5 +1,4 @@
 // Stand-in for Unity's rendering types (renderers, materials, textures, sprites, cameras, particles, gizmos): property bags, nothing is drawn: not Unity's code.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,18 +11,16 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        byte[] encoded;
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
-        /// <summary>Keeps the bytes; reads the size from a PNG header. False for data that is neither PNG nor JPEG.</summary>
+        /// <summary>Reads the size from a PNG header. False for data that is neither PNG nor JPEG.</summary>
         public bool LoadImage(byte[] data)
         {
             if (data == null || data.Length < 4) return false;
             bool png = data.Length >= 24 && data[0] == 0x89 && data[1] == (byte)'P' && data[2] == (byte)'N' && data[3] == (byte)'G';
             bool jpg = data[0] == 0xFF && data[1] == 0xD8;
             if (!png && !jpg) return false;
-            encoded = data;
             if (png)
             {
                 width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
@@ -31,62 +28,35 @@ namespace UnityEngine
             }
             return true;
         }
-        public byte[] EncodeToPNG() { return encoded; }
-        public void Apply() { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
+        Rect rect;
+        float pixelsPerUnit = 100f;
         public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f));
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
         }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { }
 
     public class Material : Object
     {
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Shader shader;
 
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source)
-        {
-            name = source.name; shader = source.shader;
-            foreach (var kv in source.textures) textures[kv.Key] = kv.Value;
-            foreach (var kv in source.colors) colors[kv.Key] = kv.Value;
-            foreach (var kv in source.floats) floats[kv.Key] = kv.Value;
-        }
-
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetTexture(string name, Texture value) { textures[name] = value; }
-        public Texture GetTexture(string name) { return textures.TryGetValue(name, out var t) ? t : null; }
-        public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { return colors.TryGetValue(name, out var c) ? c : Color.white; }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out var f) ? f : 0f; }
-        public bool HasProperty(string name) { return true; }
+        Texture GetTexture(string name) { return textures.TryGetValue(name, out var t) ? t : null; }
     }
 
     public class Renderer : Component
     {
         Material[] mats = new Material[0];
-        public bool enabled { get; set; } = true;
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
 
         // A scene's renderer always has a material: a blank one is made when the code first asks.
         public Material[] sharedMaterials
@@ -105,21 +75,12 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-        public Color color = Color.white;
-    }
+    public class SpriteRenderer : Renderer { }
 
     public class Camera : Behaviour
     {
         public float depth;
         public float fieldOfView = 60f;
-        public bool orthographic;
-        public float orthographicSize = 5f;
-        public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public Color backgroundColor;
-        public int cullingMask = -1;
 
         /// <summary>The enabled camera on the object tagged "MainCamera", as in Unity.</summary>
         public static Camera main
@@ -131,19 +92,12 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
-
         public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z); }
-        public Vector3 ScreenToViewportPoint(Vector3 p)
-        {
-            return new Vector3(Screen.width > 0 ? p.x / Screen.width : 0f, Screen.height > 0 ? p.y / Screen.height : 0f, p.z);
-        }
 
         /// <summary>A ray from a pinhole camera at this transform with this field of view.</summary>
         public Ray ScreenPointToRay(Vector3 p)
         {
-            var v = ScreenToViewportPoint(p);
+            var v = new Vector3(Screen.width > 0 ? p.x / Screen.width : 0f, Screen.height > 0 ? p.y / Screen.height : 0f, p.z);
             float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             float aspect = Screen.height > 0 ? (float)Screen.width / Screen.height : 1f;
             var local = new Vector3((v.x * 2f - 1f) * tan * aspect, (v.y * 2f - 1f) * tan, 1f);
@@ -153,15 +107,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
-        public bool isStopped => !isPlaying && !isPaused;
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { isPlaying = true; isPaused = false; }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { isPlaying = false; isPaused = false; }
-        public void Pause() { if (isPlaying) { isPlaying = false; isPaused = true; } }
-        public void Clear() { }
+        public void Play() { }
     }
 
     public static class Gizmos
@@ -171,8 +117,5 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    public class GUIStyle
-    {
-        public int fontSize;
-    }
+    public class GUIStyle { }
 }

@@ -1,14 +1,8 @@
-// Stand-in for Unity's UnityEngine.EventSystems (UIBehaviour, EventSystem, pointer event data, handler interfaces; property bags): not Unity's code.
+// Stand-in for Unity's UnityEngine.EventSystems (EventSystem, pointer event data, the scroll handler interface; property bags): not Unity's code.
 
 namespace UnityEngine.EventSystems
 {
-    // Base of the UI components.
-    public class UIBehaviour : MonoBehaviour
-    {
-        public virtual bool IsActive() => enabled && gameObject.activeInHierarchy;
-    }
-
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
         static EventSystem _current;
 
@@ -20,27 +14,13 @@ namespace UnityEngine.EventSystems
                 if (_current == null) _current = new GameObject("EventSystem").AddComponent<EventSystem>();
                 return _current;
             }
-            set { _current = value; }
         }
 
         // What was last selected (pressed); the host or a test sets it.
-        public GameObject currentSelectedGameObject { get; private set; }
-
-        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
-
-        void Awake() { if (_current == null) _current = this; }
+        public GameObject currentSelectedGameObject { get; set; }
     }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
+    public class PointerEventData { }
 
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-    }
-
-    public interface IEventSystemHandler { }
-    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
+    public interface IScrollHandler { }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // Keeps the runtime listeners in the order they were added; Invoke calls a snapshot,
     // so a listener may add or remove listeners while the event runs.
@@ -23,24 +22,18 @@ namespace UnityEngine.Events
             return e;
         }
 
-        internal void Add(System.Delegate call) { if (call != null) listeners.Add(call); }
-        internal void Remove(System.Delegate call) { int i = listeners.LastIndexOf(call); if (i >= 0) listeners.RemoveAt(i); }
-        internal System.Delegate[] Snapshot() => listeners.ToArray();
-
         public void RemoveAllListeners() => listeners.Clear();
     }
 
     public class UnityEvent : UnityEventBase
     {
-        public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
-        public void Invoke() { foreach (var d in Snapshot()) ((UnityAction)d)(); }
+        public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
+        public void Invoke() { foreach (var d in listeners.ToArray()) ((UnityAction)d)(); }
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
-        public void Invoke(T0 arg0) { foreach (var d in Snapshot()) ((UnityAction<T0>)d)(arg0); }
+        public void AddListener(UnityAction<T0> call) { if (call != null) listeners.Add(call); }
+        public void Invoke(T0 arg0) { foreach (var d in listeners.ToArray()) ((UnityAction<T0>)d)(arg0); }
     }
 }

@@ -3,13 +3,10 @@
 namespace UnityEngine
 {
     // A UI object's transform. anchoredPosition is read as the local x/y position (anchors taken as coinciding);
-    // offsetMin/offsetMax are derived from anchoredPosition, sizeDelta and pivot.
+    // offsetMin/offsetMax are derived from anchoredPosition, sizeDelta and a centred pivot.
     public class RectTransform : Transform
     {
-        public RectTransform() { }
-
-        Vector2 m_SizeDelta;
-        Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta;
 
         public Vector2 anchoredPosition
         {
@@ -17,25 +14,22 @@ namespace UnityEngine
             set { var p = localPosition; localPosition = new Vector3(value.x, value.y, p.z); }
         }
 
-        public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-        public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
-
         public Vector2 offsetMin
         {
-            get { var a = anchoredPosition; return new Vector2(a.x - m_SizeDelta.x * m_Pivot.x, a.y - m_SizeDelta.y * m_Pivot.y); }
+            get { var a = anchoredPosition; return new Vector2(a.x - sizeDelta.x * 0.5f, a.y - sizeDelta.y * 0.5f); }
             set { SetOffsets(value, offsetMax); }
         }
 
         public Vector2 offsetMax
         {
-            get { var a = anchoredPosition; return new Vector2(a.x + m_SizeDelta.x * (1 - m_Pivot.x), a.y + m_SizeDelta.y * (1 - m_Pivot.y)); }
+            get { var a = anchoredPosition; return new Vector2(a.x + sizeDelta.x * 0.5f, a.y + sizeDelta.y * 0.5f); }
             set { SetOffsets(offsetMin, value); }
         }
 
         void SetOffsets(Vector2 min, Vector2 max)
         {
-            m_SizeDelta = new Vector2(max.x - min.x, max.y - min.y);
-            anchoredPosition = new Vector2(min.x + m_SizeDelta.x * m_Pivot.x, min.y + m_SizeDelta.y * m_Pivot.y);
+            sizeDelta = new Vector2(max.x - min.x, max.y - min.y);
+            anchoredPosition = new Vector2((min.x + max.x) * 0.5f, (min.y + max.y) * 0.5f);
         }
     }
 

@@ -6,9 +6,9 @@ namespace Com.Quavovel.Bowling.Api
     // (default: a server on this machine), so the game calls no outside address.
     public static class APIConst
     {
-        public const string DEFAULT_SERVER_URL = "http://127.0.0.1:8085";
+        const string DEFAULT_SERVER_URL = "http://127.0.0.1:8085";
 
-        public static string SERVER_URL
+        static string SERVER_URL
         {
             get
             {

@@ -10,7 +10,7 @@ namespace Com.Quavovel.Bowling.Api
     // The game's client of its server and the owner of the player's saved profile (dashboardInfo).
     public class DashboardManager : MonoBehaviour
     {
-        public const string ERROR_IN_DOWNLOAD = "Error_In_Download";
+        const string ERROR_IN_DOWNLOAD = "Error_In_Download";
 
         private static DashboardManager _Instance;
         public static DashboardManager Instance

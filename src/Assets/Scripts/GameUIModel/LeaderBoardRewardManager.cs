@@ -20,7 +20,6 @@ namespace Com.Quavovel.Bowling.GameUI
         [Serializable]
         public class TournamentRewards
         {
-            public string status;
             public List<Reward> rewards = new List<Reward>();
         }
 

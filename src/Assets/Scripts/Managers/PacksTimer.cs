@@ -11,7 +11,7 @@ namespace Com.Quavovel.Bowling.GameUI
     {
         public static PacksTimer Instance;
 
-        public double myTimer;
+        double myTimer;
         public bool isPacksTimeFinished = true;
 
         int packsTimeInSeconds
@@ -38,7 +38,7 @@ namespace Com.Quavovel.Bowling.GameUI
             }
         }
 
-        public void SetValues()
+        void SetValues()
         {
             DateTime start;
             isPacksTimeFinished = true;

@@ -11,7 +11,7 @@ namespace Com.Quavovel.Bowling.GameUI
     {
         public static CleaningMachineTimer Instance;
 
-        public double myTimer;
+        double myTimer;
 
         void Awake()
         {

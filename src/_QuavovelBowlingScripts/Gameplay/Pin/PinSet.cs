@@ -9,16 +9,16 @@ namespace Com.Quavovel.Bowling.Gameplay
 	{
 		public static PinSet instance;
 
-		public float moveUpHeight = 1f;
+		const float moveUpHeight = 1f;
 
 		// Standing pins of user 1 and user 2 (the Modern rule engine keeps a rack per user)
 		public List<int> pinList_1 = new List<int>();
 		public List<int> pinList_2 = new List<int>();
 
 		// Pins knocked out of their stand, waiting to be reset
-		public List<int> pinListToReset = new List<int>();
+		List<int> pinListToReset = new List<int>();
 
-		public Vector3 headPinPosition { get; set; }
+		public Vector3 headPinPosition { get; private set; }
 
 		List<Pin> pins = new List<Pin>();
 		Vector3 downPosition;

@@ -22,7 +22,7 @@ namespace Com.Quavovel.Bowling.GameUI
         // The popup open under the bar, set by the screen that opened it.
         public GameObject destroyOpenedPopUp;
         public GameObject deActivateOpenedPopUp;
-        public CoinsNDiamondCounter coinsCounter;
+        CoinsNDiamondCounter coinsCounter;
 
         public Text noOfcoins { get { return coinsText; } }
 

@@ -11,7 +11,7 @@ public class GameSceneManager : MonoBehaviour
 {
     public const string SplashScene = "Splash";
     public const string GamePlayScene = "GamePlay";
-    public const string DefaultScene = "Default";
+    const string DefaultScene = "Default";
 
     public static GameSceneManager instance;
 
