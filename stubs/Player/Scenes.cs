@@ -81,7 +81,17 @@ namespace Player
             avatar.AvatarObject = avatar.avatarScript.gameObject;
             avatar.shotDirectionIndicatorScript = Add<ShotDirectionIndicator>("Shot Direction Indicator", avatar.transform);
             avatar.shotDirectionIndicator = avatar.shotDirectionIndicatorScript.gameObject;
+            avatar.leftHandBall = HandBall("Left Hand Ball", avatar.transform, user);
+            avatar.rightHandBall = HandBall("Right Hand Ball", avatar.transform, user);
             return avatar.gameObject;
+        }
+
+        // The ball in the avatar's hand: where the ball is thrown from.
+        static GameObject HandBall(string name, Transform avatar, ThrowPosition.UserType user)
+        {
+            var ball = Add<ThrowPosition>(name, avatar);
+            ball.userType = user;
+            return ball.gameObject;
         }
 
         static void GamePlay()
@@ -97,7 +107,13 @@ namespace Player
             Add<EventManager>("Event Manager");
             new GameObject("Arena Parent") { tag = "Arena Parent" };
             Add<GameController>("Game Controller");
-            Add<PinSet>("Pin Set");
+            Add<AIAlgorithm>("AI Algorithm");
+            Add<GameView>("Game View");
+            Add<RuleEngineController>("Rule Engine Controller");
+            Add<ServerDatabase>("Server Database");
+            Add<PlatformEnvironment>("Platform Environment");
+            Add<Platform>("Platform");
+            Lane();
             var references = Add<ObjectReferencesController>("Object References");
             references.maleAvatar_User_1 = BowlingAvatar("Male Avatar 1", ThrowPosition.UserType.User_1, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.MALE);
             references.femaleAvatar_User_1 = BowlingAvatar("Female Avatar 1", ThrowPosition.UserType.User_1, Com.Quavovel.Bowling.Gameplay.BowlingAvatar.Gender.FEMALE);

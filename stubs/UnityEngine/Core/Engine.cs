@@ -171,6 +171,7 @@ namespace UnityEngine
                         f.SetValue(c, Placeholder(ft, f.Name));
                     }
                     else if (f.GetValue(c) == null) f.SetValue(c, Serialized(ft, 0));
+                    else FillSerialized(f.GetValue(c), 0);
                 }
         }
 
@@ -181,10 +182,22 @@ namespace UnityEngine
             if (depth > 6 || !ft.IsClass || ft == typeof(string) || !ft.IsDefined(typeof(SerializableAttribute), false)
                 || ft.GetConstructor(Type.EmptyTypes) == null) return null;
             var o = Activator.CreateInstance(ft);
-            foreach (var f in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
-                if (!typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsNotSerialized && f.GetValue(o) == null)
-                    f.SetValue(o, Serialized(f.FieldType, depth + 1));
+            FillSerialized(o, depth);
             return o;
+        }
+
+        // The null fields inside an object of a [Serializable] class that the field's initialiser made.
+        static void FillSerialized(object o, int depth)
+        {
+            var ft = o.GetType();
+            if (depth > 6 || !ft.IsClass || ft == typeof(string) || !ft.IsDefined(typeof(SerializableAttribute), false)) return;
+            foreach (var f in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
+                if (!typeof(Object).IsAssignableFrom(f.FieldType) && !f.IsNotSerialized)
+                {
+                    var v = f.GetValue(o);
+                    if (v == null) f.SetValue(o, Serialized(f.FieldType, depth + 1));
+                    else FillSerialized(v, depth + 1);
+                }
         }
 
         internal static Object Placeholder(Type type, string name)

@@ -98,17 +98,35 @@ namespace UnityEngine
                     // Unity copies what it serializes; a stand-in component's state is copied whole.
                     bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
                     if (!serialized && t.Assembly != typeof(Object).Assembly) continue;
-                    var v = f.GetValue(from);
-                    if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
-                    else if (v is Object[] array)
-                    {
-                        // A copy gets its own array, its references inside the copy remapped as Unity does.
-                        var copy = (Object[])array.Clone();
-                        for (int i = 0; i < copy.Length; i++) if (copy[i] != null && map.TryGetValue(copy[i], out var m)) copy[i] = m;
-                        v = copy;
-                    }
-                    f.SetValue(to, v);
+                    f.SetValue(to, serialized ? CopyValue(f.GetValue(from), map, 0) : f.GetValue(from));
                 }
+        }
+
+        // A copy gets its own arrays, lists and objects of [Serializable] classes, its references inside the copy
+        // remapped, as Unity's serializer does.
+        static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null || depth > 7) return v;
+            if (v is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
+            var t = v.GetType();
+            if (v is Array array)
+            {
+                var copy = (Array)array.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(CopyValue(copy.GetValue(i), map, depth + 1), i);
+                return copy;
+            }
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var list = (System.Collections.IList)Activator.CreateInstance(t);
+                foreach (var item in (System.Collections.IList)v) list.Add(CopyValue(item, map, depth + 1));
+                return list;
+            }
+            if (!t.IsClass || t == typeof(string) || !t.IsDefined(typeof(SerializableAttribute), false) || t.GetConstructor(Type.EmptyTypes) == null) return v;
+            var obj = Activator.CreateInstance(t);
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly)
+                    f.SetValue(obj, CopyValue(f.GetValue(v), map, depth + 1));
+            return obj;
         }
     }
 
