@@ -1,51 +1,66 @@
-using System;
 using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Data;
 using Com.Quavovel.Bowling.GameUI;
+using Com.Quavovel.Bowling.Shop;
 using Player;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Bowling.Tests
 {
     /// <summary>The home screen's jobs, from the start scene, as the player does them.</summary>
     public class HomeJobsTests : GameTest
     {
-        readonly ITestOutputHelper output;
-        readonly System.Collections.Generic.List<string> log = new System.Collections.Generic.List<string>();
+        static userStatsData Stats { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
 
-        public HomeJobsTests(ITestOutputHelper output)
+        static string ServerStat(Host host, string name)
         {
-            this.output = output;
-            Debug.Logged += (text, type) => log.Add(type + ": " + text);
+            return (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
         }
-
-        public override void Dispose()
-        {
-            foreach (var l in log) output.WriteLine(l);
-            base.Dispose();
-        }
-
-        static string UserID { get { return DashboardManager.Instance.dashboardInfo.userID; } }
 
         [Fact]
         public void CollectingTheFullCredBonusAddsTheLevelsBonus()
         {
             using (var host = Host.Start())
             {
-                var stats = DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats;
-                int before = stats.SoftCurrency;
-                int bonus = ClassReferencesData.instance.gameResultProgression.progressionData.level[LevelManager.FindPlayerLevel(stats.XP)].dailyCredBonus;
-                output.WriteLine("before " + before + " bonus " + bonus);
-                Debug.Log("=== TAP");
-                Host.Tap("CredBonusManager.OnCredBoostClick");
-                Host.Tap("CredBonusManager.OnOKOrClaimClick");
-                Engine.Run(6);
-                output.WriteLine(Host.Screen());
+                int before = Stats.SoftCurrency;
+                int bonus = ClassReferencesData.instance.gameResultProgression.progressionData.level[LevelManager.FindPlayerLevel(Stats.XP)].dailyCredBonus;
+
+                Host.Tap("CredBonusManager.OnCredBoostClick");   // the home screen's free-coins button: the bonus pop-up
+                Assert.Equal(bonus.ToString(), CredBonusManager.Instance.winAmountText.text);
+                Host.Tap("CredBonusManager.OnOKOrClaimClick");   // the pop-up's collect button
+                Engine.Run(5);   // the bar counts up; the game syncs
+
                 Assert.Equal((before + bonus).ToString(), DashboardProfile.Instance.coinsText.text);
-                Assert.Equal((before + bonus).ToString(), (string)host.Server.User(UserID)["profile"]["UserStats"]["softCurrency"]);
+                Assert.Equal((before + bonus).ToString(), ServerStat(host, "softCurrency"));
+                Assert.Equal("COLLECT IN", CredBonusManager.Instance.collectInText.text);
+            }
+        }
+
+        [Fact]
+        public void ADiamondPackIsGrantedOnlyWhenTheStorePays()
+        {
+            using (var host = Host.Start())
+            {
+                Host.Tap("HomeScreen.OnDimondButton");   // the bar's diamond "+": the shop's diamond cards
+                var card = ShopManager._instance.sZone.dcardContainer.GetComponentsInChildren<CardZone>().First();
+                var pack = ClassReferencesData.instance.shopData.shopData.First(c => c.Type == ShopItemType.DIAMONDS)
+                    .ShopCatData.First(d => d.Product_ID == card.product_ID);
+                int before = Stats.HardCurrency;
+
+                card.click.onClick.Invoke();   // the store declines
+                Engine.Run(3);
+                Assert.Equal(before.ToString(), DashboardProfile.Instance.dimondsText.text);
+                Assert.Equal(before.ToString(), ServerStat(host, "hardCurrency") ?? "0");
+
+                StandardPurchasingModule.ApproveNextPurchase();
+                card.click.onClick.Invoke();   // paid: the game has the server check the order (SAVE_ORDER), then grants it
+                Engine.Run(3);
+                string after = (before + (int)pack.Value).ToString();
+                Assert.Equal(after, DashboardProfile.Instance.dimondsText.text);
+                Assert.Equal(after, ServerStat(host, "hardCurrency"));
             }
         }
     }

@@ -126,19 +126,10 @@ namespace UnityEngine
             var outer = deferred;
             deferred = new List<Behaviour>();
             int before = objects.Count;
-            GameObject root = null;
-            try { return root = build(); }
+            try { return build(); }
             finally
             {
                 deferred = outer;
-                // Its placeholders belong to it (under one last child), so that each copy gets its own.
-                var loose = objects.Skip(before).Where(go => root != null && go != root && go.transform.parent == null).ToList();
-                if (loose.Count > 0)
-                {
-                    var holder = new GameObject("Placeholders").transform;
-                    holder.SetParent(root.transform, false);
-                    foreach (var go in loose) go.transform.SetParent(holder, false);
-                }
                 objects.RemoveRange(before, objects.Count - before);
             }
         }
@@ -205,8 +196,9 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 var go = new GameObject(name) { dontDestroy = true };
-                if (type == typeof(GameObject)) return go;
-                return go.GetComponent(type) ?? go.AddComponent(type);
+                var placeholder = type == typeof(GameObject) ? go : (Object)(go.GetComponent(type) ?? go.AddComponent(type));
+                go.placeholder = true;   // until the scene or prefab gives it more
+                return placeholder;
             }
             var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;

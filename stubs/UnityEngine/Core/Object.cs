@@ -83,7 +83,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             var cloneGo = go.CopyTree(map);
             cloneGo.name = go.name + "(Clone)";
-            foreach (var pair in map) if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
+            foreach (var pair in map.ToList()) if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
             cloneGo.transform.SetParent(parent, worldPositionStays);
             cloneGo.Activated(true);
             return original is GameObject ? cloneGo : map[original];
@@ -107,7 +107,13 @@ namespace UnityEngine
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
         {
             if (v == null || depth > 7) return v;
-            if (v is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
+            if (v is Object o)
+            {
+                if (map.TryGetValue(o, out var mapped)) return mapped;
+                // A blank placeholder stands for an object a prefab would hold: each copy gets its own.
+                var go = o as GameObject ?? (o as Component)?.gameObject;
+                return go != null && go.placeholder ? map[o] = Engine.Placeholder(o.GetType(), o.name) : o;
+            }
             var t = v.GetType();
             if (v is Array array)
             {
@@ -134,7 +140,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
-        internal bool dontDestroy;
+        internal bool dontDestroy, placeholder;
         public string tag = "Untagged";
         public int layer;
 
@@ -178,6 +184,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
+            placeholder = false;
             if (typeof(Transform).IsAssignableFrom(type)) return transform.Become(type);
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;

@@ -24,6 +24,8 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentTransform) return;
+            gameObject.placeholder = false;
+            if (p != null) p.gameObject.placeholder = false;
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
             bool wasActive = gameObject.activeInHierarchy;
