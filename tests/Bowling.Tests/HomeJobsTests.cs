@@ -40,6 +40,17 @@ namespace Bowling.Tests
         }
 
         [Fact]
+        public void TheLeaderboardShowsThePlayersRankFromTheServer()
+        {
+            using (var host = Host.Start())
+            {
+                Host.Tap("HomeScreen.OnLeaderBoardButton");
+                Engine.Run(3);
+                Assert.Equal("1", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerRank.text);   // the only player
+            }
+        }
+
+        [Fact]
         public void ADiamondPackIsGrantedOnlyWhenTheStorePays()
         {
             using (var host = Host.Start())

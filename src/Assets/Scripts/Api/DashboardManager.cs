@@ -215,14 +215,10 @@ namespace Com.Quavovel.Bowling.Api
             });
         }
 
-        // The leaderboard screen (LeaderBoradUI, on the "UI/Leaderboard" prefab) keeps the boards the server sends.
-        void ToLeaderBoard(string method, string result)
+        // The leaderboard screen (LeaderBoradUI) keeps the boards the server sends, also while it is hidden.
+        GameUI.LeaderBoradUI LeaderBoard(string result)
         {
-            GameObject leaderBoard = GameObject.Find("Leaderboard(Clone)");
-            if (result != ERROR_IN_DOWNLOAD && leaderBoard != null)
-            {
-                leaderBoard.SendMessage(method, result);
-            }
+            return result != ERROR_IN_DOWNLOAD && GameUI.ClassReferencesUIModel.instance ? GameUI.ClassReferencesUIModel.instance.leaderBoardUI : null;
         }
 
         // Sends my place on the boards, then asks for the boards; the leaderboard screen keeps them.
@@ -232,7 +228,7 @@ namespace Com.Quavovel.Bowling.Api
             {
                 Post(APIConst.LEADERBOARD_URL, new GetLeaderBoard(), result =>
                 {
-                    ToLeaderBoard("SaveLeaderBoardDashboard", result);
+                    if (LeaderBoard(result)) LeaderBoard(result).SaveLeaderBoardDashboard(result);
                     if (callback != null) callback(result);
                 });
             });
@@ -242,7 +238,7 @@ namespace Com.Quavovel.Bowling.Api
         {
             Post(APIConst.LEADERBOARD_URL, new GetLastWeekLeaderBoard(), result =>
             {
-                ToLeaderBoard("SaveLastWeekLeaderBoardDashboard", result);
+                if (LeaderBoard(result)) LeaderBoard(result).SaveLastWeekLeaderBoardDashboard(result);
                 if (callback != null) callback(result);
             });
         }
