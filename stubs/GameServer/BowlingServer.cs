@@ -136,6 +136,7 @@ namespace GameServer
                 if (profile.Count > 0)   // a new player has nothing kept yet: his own profile stays
                 {
                     if (user["fb"] != null) profile["fbProfileData"] = user["fb"].DeepClone();
+                    if (req["fullname"] != null && profile["UserStats"] is JObject stats) stats["nickName"] = req["fullname"];   // the account's name
                     var mine = gifts.Where(g => (string)g["receiverID"] == email).Select(g => g.DeepClone());
                     profile["FBGifts"] = new JObject { ["status"] = "1", ["statusMsg"] = "Success", ["gifts"] = new JArray(mine) };
                     reply["UserProfileData"] = profile;

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Data;
@@ -47,6 +48,29 @@ namespace Bowling.Tests
                 Host.Tap("HomeScreen.OnLeaderBoardButton");
                 Engine.Run(3);
                 Assert.Equal("1", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerRank.text);   // the only player
+            }
+        }
+
+        [Fact]
+        public void SigningInWithFacebookRegistersTheAccountAndShowsItsName()
+        {
+            Environment.SetEnvironmentVariable("BOWLING_FB_USER_ID", "4242");   // the sign-in stand-in's test profile
+            Environment.SetEnvironmentVariable("BOWLING_FB_NAME", "Ada Lovelace");
+            try
+            {
+                using (var host = Host.Start())
+                {
+                    Host.Tap("HomeScreen.ShowFacebookFirstTimeLoginPopUp");
+                    Host.Tap("FacebookPromoPopUp.OnFacebookLoginButton");
+                    Engine.Run(5);
+                    Assert.Equal("Ada Lovelace", DashboardProfile.Instance.playerName.text);
+                    Assert.Equal("4242", (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["emailID"]);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("BOWLING_FB_USER_ID", null);
+                Environment.SetEnvironmentVariable("BOWLING_FB_NAME", null);
             }
         }
 
