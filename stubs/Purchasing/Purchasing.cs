@@ -130,7 +130,15 @@ namespace UnityEngine.Purchasing
 
         public ProductCollection products { get; }
 
+        // A store answers later, not inside the call: at the end of the frame.
         public void InitiatePurchase(Product product)
+        {
+            Action answer = null;
+            answer = () => { UnityEngine.Engine.EndOfFrame -= answer; Answer(product); };
+            UnityEngine.Engine.EndOfFrame += answer;
+        }
+
+        void Answer(Product product)
         {
             if (StandardPurchasingModule.approved == 0)
             {
