@@ -6,6 +6,7 @@ using Com.Quavovel.Bowling.Gameplay;
 using Com.Quavovel.Bowling.GameUI;
 using Com.Quavovel.GameStateRecorder;
 using UnityEngine;
+using AI = Com.Quavovel.Bowling.AIEngine;
 
 namespace Player
 {
@@ -23,7 +24,10 @@ namespace Player
             {
                 int n = frames;
                 Resources.Register("GSRC/GSRC User " + n, () => RecorderForUser(n));
+                Resources.Register("AI/Artificial Intelligence Frame " + n, () => ArtificialIntelligence(n));
+                Resources.Register("AI Engine/AI Rule Board " + n, () => AIRuleBoard(n));
             }
+            Resources.Register("AI Engine/AI Engine", AIEngine);
         }
 
         // The lane in the game-play scene: the ball ("Player"), its mesh and follower, the pin set with its ten pins and
@@ -54,13 +58,15 @@ namespace Player
             {
                 var pin = Add<Pin>("Pin_" + i, parent.transform);
                 pin.id = i;
-                pin.pinPhysics = new GameObject("PinCollider_" + i) { tag = "PinCollider" };
+                pin.pinPhysics = new GameObject("PinPhysics_" + i) { tag = "Pin" };
                 pin.pinPhysics.transform.SetParent(pin.transform, false);
                 pin.pinRigidbody = Add<Rigidbody>(pin.pinPhysics);
-                Add<BoxCollider>(pin.pinPhysics);
-                Add<PinCollider>(pin.pinPhysics).parentObject = pin.gameObject;
-                pin.gameStateRecorder = Add<Com.Quavovel.GameStateRecorder.GameStateRecorder>(pin.pinPhysics);
                 Add<CollisionDetector>(pin.pinPhysics).pinScript = pin;
+                pin.gameStateRecorder = Add<Com.Quavovel.GameStateRecorder.GameStateRecorder>(pin.pinPhysics);
+                var collider = Add<PinCollider>("PinCollider_" + i, pin.pinPhysics.transform);
+                collider.tag = "PinCollider";
+                collider.parentObject = pin.gameObject;
+                Add<BoxCollider>(collider.gameObject);
                 pin.pinStandScript = Add<PinStand>("PinStand_" + i, pinSet.transform);
                 pin.pinStandScript.pinScript = pin;
                 Add<BoxCollider>(pin.pinStandScript.gameObject);
@@ -71,15 +77,115 @@ namespace Player
         static GameObject RecorderForUser(int frames)
         {
             var recorder = Add<GameStateRecorderController>("GSRC User " + frames);
-            recorder.gameRecordedDatabase = new GameStateRecorderController.GameRecordedDatabase { frame = new List<GameStateRecorderController.FrameAttributes>() };
+            recorder.gameRecordedDatabase = Records(frames);
+            return recorder.gameObject;
+        }
+
+        static GameStateRecorderController.GameRecordedDatabase Records(int frames)
+        {
+            var records = new GameStateRecorderController.GameRecordedDatabase { frame = new List<GameStateRecorderController.FrameAttributes>() };
             for (int f = 0; f < frames; f++)
             {
                 var frame = new GameStateRecorderController.FrameAttributes { turn = new List<GameStateRecorderController.TurnAttributes>() };
                 for (int t = 0; t < (f == frames - 1 ? 3 : 2); t++)
                     frame.turn.Add(new GameStateRecorderController.TurnAttributes { shotRecordedState = new GameStateRecorderController.ShotRecordedState() });
-                recorder.gameRecordedDatabase.frame.Add(frame);
+                records.frame.Add(frame);
             }
-            return recorder.gameObject;
+            return records;
+        }
+
+        // The bot: the record of its shots, a frame per frame of the match, which the AI engine fills from the AI database.
+        static GameObject ArtificialIntelligence(int frames)
+        {
+            var ai = Add<ArtificialIntelligenceController>("Artificial Intelligence Frame " + frames);
+            ai.aIRecordDatabase = Records(frames);
+            return ai.gameObject;
+        }
+
+        // The AI engine's own score board (board 0), on which it scores the frame combinations it weighs.
+        static GameObject AIRuleBoard(int frames)
+        {
+            var board = Add<AI.AIRuleBoard>("AI Rule Board " + frames);
+            board.ruleBoard = new List<RuleEngineModel.RuleBoard> { Board(frames) };
+            return board.gameObject;
+        }
+
+        static GameObject AIEngine()
+        {
+            var engine = Add<AI.AIEngine>("AI Engine");
+            engine.framePermutationList = new List<string>();
+            engine.strikeList = new List<int>();
+            engine.spareList = new List<int>();
+            engine.nineList = new List<int>();
+            engine.eightList = new List<int>();
+            engine.sixList = new List<int>();
+            engine.lessThanFiveList = new List<int>();
+            engine.lastFrameList = new List<int>();
+            engine.FirstShot_10 = new List<AI.AIEngine.FirstShot>();
+            engine.FirstShot_9 = new List<AI.AIEngine.FirstShot>();
+            engine.FirstShot_8 = new List<AI.AIEngine.FirstShot>();
+            engine.FirstShot_7 = new List<AI.AIEngine.FirstShot>();
+            engine.FirstShot_6 = new List<AI.AIEngine.FirstShot>();
+            engine.FirstShot_LessThan_5 = new List<AI.AIEngine.FirstShot>();
+            return engine.gameObject;
+        }
+
+        // An AI database of the bot's recorded frames for one kind of game and one hand (in the game, from the AI bundle,
+        // written by its recorder; in the splash scene here, as the bundle isn't downloaded when the data is local):
+        // a frame per kind that the engine picks from, each turn a recorded shot with the pins' end states.
+        static GameObject AIEngineDatabase(AI.AIEngineDatabase.DatabaseType type, PlayerStats.HandType hand)
+        {
+            var database = Add<AI.AIEngineDatabase>("AI Engine Database Set " + hand + " " + type);
+            database.databaseType = type;
+            database.handType = hand;
+            database.frameList_Score_Less_5 = RecordedFrame(hand, 3, 1);
+            database.frameList_Score_6 = RecordedFrame(hand, 4, 2);
+            database.frameList_Score_8 = RecordedFrame(hand, 5, 3);
+            database.frameList_Score_9 = RecordedFrame(hand, 6, 3);
+            database.frameList_Score_10_Spare = RecordedFrame(hand, 7, 3);
+            database.frameList_Score_10_Strike = RecordedFrame(hand, 10);
+            database.frameList_LastFrame = RecordedFrame(hand, 6, 2, 0);
+            database.frameList_Score_Less_5_CounterList = FrameStats();
+            database.frameList_Score_6_CounterList = FrameStats();
+            database.frameList_Score_8_CounterList = FrameStats();
+            database.frameList_Score_9_CounterList = FrameStats();
+            database.frameList_Score_10_Spare_CounterList = FrameStats();
+            database.frameList_Score_10_Strike_CounterList = FrameStats();
+            database.frameList_LastFrame_CounterList = FrameStats();
+            return database.gameObject;
+        }
+
+        static AI.AIEngineDatabase.FrameStatsList FrameStats()
+        {
+            return new AI.AIEngineDatabase.FrameStatsList { frameStatsList = new List<AI.AIEngineDatabase.FrameStats> { new AI.AIEngineDatabase.FrameStats { id = "0" } } };
+        }
+
+        // One recorded frame: a shot per turn knocking the given pins down, in order from pin 1 (a strike, a spare, ...).
+        static AI.AIEngineDatabase.FrameDatabase RecordedFrame(PlayerStats.HandType hand, params int[] pins)
+        {
+            var frame = new GameStateRecorderController.FrameAttributes { turn = new List<GameStateRecorderController.TurnAttributes>() };
+            int fallen = 0;
+            foreach (int knocked in pins)
+            {
+                var shot = new GameStateRecorderController.ShotRecordedState { ballType = BallType.Basic, ballName = "Rookie", shotForce = 1f };
+                for (int pin = 0; pin < 10; pin++)       // the pins' end states: fallen ones lie on their side
+                {
+                    var state = new GameStateRecorderModel.ObjectTransform();
+                    state.objectRotation.Add(pin < fallen + knocked ? Quaternion.Euler(90f, 0f, 0f) : Quaternion.identity);
+                    shot.objectState.Add(new GameStateRecorderController.ObjectState { objectId = pin.ToString(), objectStates = state });
+                }
+                fallen += knocked;
+                frame.turn.Add(new GameStateRecorderController.TurnAttributes
+                {
+                    turn = frame.turn.Count, fallenPins = knocked, handType = hand, isRecorded = "Y", shotRecordedState = shot,
+                    shotType = knocked == 10 ? GameModel.ShotType.Strike : fallen == 10 ? GameModel.ShotType.Spare : knocked == 0 ? GameModel.ShotType.Miss : GameModel.ShotType.NoStrike,
+                });
+                if (fallen == 10) fallen = 0;
+            }
+            return new AI.AIEngineDatabase.FrameDatabase
+            {
+                framesList = new List<AI.AIEngineDatabase.Frames> { new AI.AIEngineDatabase.Frames { id = "0", frames = frame } },
+            };
         }
 
         // The game-play canvas: its UI (GamePlayUI) and the legacy score board that shows three frames of each player,
@@ -95,6 +201,13 @@ namespace Player
             canvas.ballCharge = new GameObject[100];      // a pip per charge of the fullest ball
             for (int i = 0; i < canvas.ballCharge.Length; i++)
                 canvas.ballCharge[i] = Add<Transform>("Charge " + (i + 1), canvas.transform).gameObject;
+            var notifier = Add<GamePlayNotifier>("GamePlay Notifier", canvas.transform);     // frames 1, 2, 3+, last
+            notifier.frameNotifier = new GameObject[4];
+            for (int i = 0; i < notifier.frameNotifier.Length; i++)
+                notifier.frameNotifier[i] = Add<Transform>("Frame Notifier " + (i + 1), notifier.transform).gameObject;
+            notifier.superFrameNotifier = new GameObject[2];
+            for (int i = 0; i < notifier.superFrameNotifier.Length; i++)
+                notifier.superFrameNotifier[i] = Add<Transform>("Super Frame Notifier " + (i + 1), notifier.transform).gameObject;
             var scoreBoard = Add<ScoreBoard>("Score Board Legacy", canvas.transform);
             canvas.scoreboard_Legacy = scoreBoard.gameObject;
             scoreBoard.ruleBoardUI = new List<RuleBoardUI>();
@@ -127,29 +240,36 @@ namespace Player
             board.ruleBoard = new List<RuleEngineModel.RuleBoard>();
             for (int b = 0; b < 2; b++)
             {
+                board.ruleBoard.Add(Board(frames));
                 var ui = Add<RuleBoardUI>("Board " + (b + 1), board.transform);
                 ui.totalScore = Add<UILabel>("Board " + (b + 1) + " Total", ui.transform);
                 ui.frameList = new List<RuleBoardUIFrame>();
-                var data = new RuleEngineModel.RuleBoard { frame = new List<RuleEngineModel.FrameAttributes>() };
                 for (int f = 0; f < frames; f++)
                 {
-                    int turns = f == frames - 1 ? 3 : 2;
                     var frame = Add<RuleBoardUIFrame>("Frame " + (f + 1), ui.transform);
                     frame.totalScore = Add<UILabel>("Board " + (b + 1) + " Frame " + (f + 1) + " Total", frame.transform);
                     frame.turn = new List<UILabel>();
-                    var attributes = new RuleEngineModel.FrameAttributes { turn = new List<RuleEngineModel.TurnAttributes>() };
-                    for (int t = 0; t < turns; t++)
-                    {
+                    for (int t = 0; t < (f == frames - 1 ? 3 : 2); t++)
                         frame.turn.Add(Add<UILabel>("Board " + (b + 1) + " Frame " + (f + 1) + " Turn " + (t + 1), frame.transform));
-                        attributes.turn.Add(new RuleEngineModel.TurnAttributes());
-                    }
                     ui.frameList.Add(frame);
-                    data.frame.Add(attributes);
                 }
                 board.ruleBoardUI.Add(ui);
-                board.ruleBoard.Add(data);
             }
             return board.gameObject;
+        }
+
+        // A player's score data: per frame two turns, the last frame three.
+        static RuleEngineModel.RuleBoard Board(int frames)
+        {
+            var data = new RuleEngineModel.RuleBoard { frame = new List<RuleEngineModel.FrameAttributes>() };
+            for (int f = 0; f < frames; f++)
+            {
+                var attributes = new RuleEngineModel.FrameAttributes { turn = new List<RuleEngineModel.TurnAttributes>() };
+                for (int t = 0; t < (f == frames - 1 ? 3 : 2); t++)
+                    attributes.turn.Add(new RuleEngineModel.TurnAttributes());
+                data.frame.Add(attributes);
+            }
+            return data;
         }
     }
 }

@@ -10,6 +10,7 @@ using Com.Quavovel.Bowling.Network;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using AI = Com.Quavovel.Bowling.AIEngine;
 
 namespace Player
 {
@@ -64,6 +65,12 @@ namespace Player
             Add<LoadingScreen>("Loading Screen");
             Add<AudioManager>("Audio Manager");
             Add<DailyBonusPrefabScript>("Daily Bonus");
+            // The AI databases (the AI bundle's six sets), for the bot's kind of game and hand; they keep themselves alive.
+            foreach (var type in new[] { AI.AIEngineDatabase.DatabaseType.Base_Game, AI.AIEngineDatabase.DatabaseType.Normal_Game, AI.AIEngineDatabase.DatabaseType.Perfect_Game })
+            {
+                AIEngineDatabase(type, PlayerStats.HandType.Right);
+                AIEngineDatabase(type, PlayerStats.HandType.Left);
+            }
         }
 
         static Camera CameraChild(GameObject parent, string name = "UICamera")
@@ -106,8 +113,10 @@ namespace Player
             Add<ApplicationManager>("Application Manager");
             Add<EventManager>("Event Manager");
             new GameObject("Arena Parent") { tag = "Arena Parent" };
-            Add<GameController>("Game Controller");
+            Add<GameController>("Game Controller").totalNumberOfChance = 2;     // two throws a frame
             Add<AIAlgorithm>("AI Algorithm");
+            Add<AI.AIEngineDataController>("AI Engine Data Controller");
+            Add<BotQuitAlgorithm>("Bot Quit Algorithm");
             Add<GameView>("Game View");
             Add<RuleEngineController>("Rule Engine Controller");
             Add<ServerDatabase>("Server Database");
@@ -151,7 +160,7 @@ namespace Player
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
             Add<UIView>("UI View");
             Add<UIController>("UI Controller");
-            Add<InputManager>("Input Manager");
+            Add<InputController>(Add<InputManager>("Input Manager").gameObject);
             Add<Gesture>("Gesture");
 
 

@@ -167,6 +167,7 @@ namespace Com.Quavovel.Bowling.GameUI {
 
 			//	Generate Avatar
 			ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.GenerateRecorderForUser ();
+			ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.CreateAIAndGenerateBot ();
 
 			if (CameraAnimation.instance)
 				CameraAnimation.instance.PlayFirstCameraAnimation ();
