@@ -28,11 +28,13 @@ namespace Player
             RegisterShopPrefabs();
             RegisterLeaderboardPrefabs();
             RegisterMatchPrefabs();
+            RegisterGearPrefabs();
         }
 
         static partial void RegisterShopPrefabs();
         static partial void RegisterLeaderboardPrefabs();
         static partial void RegisterMatchPrefabs();
+        static partial void RegisterGearPrefabs();
 
         static GameObject ArenaScreen()
         {
