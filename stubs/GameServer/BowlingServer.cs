@@ -23,6 +23,10 @@ namespace GameServer
         readonly Dictionary<string, JObject> users = new Dictionary<string, JObject>();
         readonly List<JObject> gifts = new List<JObject>();
         readonly List<SocketIOComponent> clients = new List<SocketIOComponent>();
+        readonly List<SocketIOEvent> socketReceived = new List<SocketIOEvent>();
+
+        /// <summary>Every event the game emitted on its sockets, in order.</summary>
+        public List<SocketIOEvent> SocketReceived { get { lock (gate) return socketReceived.ToList(); } }
 
         /// <summary>Starts listening on a free port and joins the socket seam; returns the base URL (for BOWLING_SERVER_URL).</summary>
         public string Start()
@@ -206,6 +210,7 @@ namespace GameServer
 
         public void Received(SocketIOComponent client, string eventName, JSONObject data)
         {
+            lock (gate) socketReceived.Add(new SocketIOEvent(eventName, data));
             if (eventName == "Find") client.Deliver("HUBCircleFound", data);
             else if (eventName == "Join") client.Deliver("CircleFound", data);
             else if (eventName == "Friend_Get_Online_Friends") client.Deliver("Current_Online_Friend", new JSONObject("{\"Facebook\":{\"active\":[]}}"));

@@ -20,7 +20,6 @@ namespace Player
             Resources.Register("DailyTimerPrefabs/PacksTimerPrefab", () => Add<PacksTimer>("PacksTimerPrefab").gameObject);
             Resources.Register("DailyTimerPrefabs/CleaningMachineTimerPrefab", () => Add<CleaningMachineTimer>("CleaningMachineTimerPrefab").gameObject);
             Resources.Register("Network/SocketIO", SocketIO);
-            Resources.Register("Environment/Current Match Status", () => Add<CurrentMatchStatus>("Current Match Status").gameObject);
             Resources.Register("Environment/GAv4", () => { var ga = Add<GoogleAnalyticsV4>("GAv4"); ga.tag = "GA"; return ga.gameObject; });
             Resources.Register("UI/Leaderboard", Leaderboard);
             Resources.Register("UI/LeaderboardElements", () => LeaderboardElement("LeaderboardElements").gameObject);

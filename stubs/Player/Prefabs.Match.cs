@@ -1,6 +1,6 @@
 // Stand-in for the game's prefabs under Resources that a match loads (the rule boards, the game-state recorders, the
-// ball and its mesh, the bot and its AI engine, the game-play canvas): built in code, the fewest objects and game
-// components that the code needs.
+// ball and its mesh, the bot and its AI engine, the match status, the game-play canvas and its chat): built in code,
+// the fewest objects and game components that the code needs.
 using System.Collections.Generic;
 using Com.Quavovel.Bowling.Gameplay;
 using Com.Quavovel.Bowling.GameUI;
@@ -24,10 +24,32 @@ namespace Player
             {
                 int n = frames;
                 Resources.Register("GSRC/GSRC User " + n, () => RecorderForUser(n));
+                Resources.Register("GSRC/GSRC Opponent " + n, () => RecorderForOpponent(n));
                 Resources.Register("AI/Artificial Intelligence Frame " + n, () => ArtificialIntelligence(n));
                 Resources.Register("AI Engine/AI Rule Board " + n, () => AIRuleBoard(n));
             }
             Resources.Register("AI Engine/AI Engine", AIEngine);
+            Resources.Register("UI/ChatButton", ChatButton);
+            Resources.Register("Environment/Current Match Status", CurrentMatchStatus);
+        }
+
+        // The match's status: for an online match, what was asked for and told of each turn (ten frames, three turns).
+        static GameObject CurrentMatchStatus()
+        {
+            var status = Add<CurrentMatchStatus>("Current Match Status");
+            status.frameStatus = new CurrentMatchStatus.FrameStatus[10];
+            status.frameStatusForDataSent = new CurrentMatchStatus.FrameStatusForDataSent[10];
+            for (int f = 0; f < 10; f++)
+            {
+                status.frameStatus[f] = new CurrentMatchStatus.FrameStatus { turnStatus = new CurrentMatchStatus.TurnStatus[3] };
+                status.frameStatusForDataSent[f] = new CurrentMatchStatus.FrameStatusForDataSent { turnStatus = new CurrentMatchStatus.TurnStatusForDataSent[3] };
+                for (int t = 0; t < 3; t++)
+                {
+                    status.frameStatus[f].turnStatus[t] = new CurrentMatchStatus.TurnStatus();
+                    status.frameStatusForDataSent[f].turnStatus[t] = new CurrentMatchStatus.TurnStatusForDataSent();
+                }
+            }
+            return status.gameObject;
         }
 
         // The lane in the game-play scene: the ball ("Player"), its mesh and follower, the pin set with its ten pins and
@@ -37,6 +59,7 @@ namespace Player
         {
             Add<GameOption>("Game Option");
             Add<Bots>("Bots");
+            Add<NetworkBot>("Network Bot");
             Add<BallChargeDetectorForUser>("Ball Charge Detector");
             Add<BonusController>("Bonus Controller");
             Add<Dead>("Dead").gameObject.AddComponent<BoxCollider>();
@@ -78,7 +101,34 @@ namespace Player
         {
             var recorder = Add<GameStateRecorderController>("GSRC User " + frames);
             recorder.gameRecordedDatabase = Records(frames);
+            // the packet of one zone of a shot told to the rival: the turn with one pin's states
+            recorder.gameRecordedDatabaseForOpponent = new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(1) };
             return recorder.gameObject;
+        }
+
+        // The rival's game-state recorder (an online match): the rival's shots as told, a record per turn.
+        static GameObject RecorderForOpponent(int frames)
+        {
+            var recorder = Add<GameStateRecorderControllerForOpponent>("GSRC Opponent " + frames);
+            recorder.gameRecordedDatabaseForOpponent = Records(frames);
+            return recorder.gameObject;
+        }
+
+        // A recorded shot's states: a slot per recorded object (the ten pins).
+        static GameStateRecorderController.ShotRecordedState ShotState(int objects)
+        {
+            var shot = new GameStateRecorderController.ShotRecordedState();
+            for (int i = 0; i < objects; i++)
+                shot.objectState.Add(new GameStateRecorderController.ObjectState { objectStates = new GameStateRecorderModel.ObjectTransform() });
+            return shot;
+        }
+
+        // A button of the game-play chat: a message of the player's chat pack.
+        static GameObject ChatButton()
+        {
+            var button = Add<ChatButtonController>("ChatButton");
+            Add<UnityEngine.UI.Text>("Text", button.transform);
+            return button.gameObject;
         }
 
         static GameStateRecorderController.GameRecordedDatabase Records(int frames)
@@ -88,7 +138,7 @@ namespace Player
             {
                 var frame = new GameStateRecorderController.FrameAttributes { turn = new List<GameStateRecorderController.TurnAttributes>() };
                 for (int t = 0; t < (f == frames - 1 ? 3 : 2); t++)
-                    frame.turn.Add(new GameStateRecorderController.TurnAttributes { shotRecordedState = new GameStateRecorderController.ShotRecordedState() });
+                    frame.turn.Add(new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(10) });
                 records.frame.Add(frame);
             }
             return records;
@@ -198,6 +248,7 @@ namespace Player
             Add<UnityEngine.UI.Image>(ui.maskPanel);
             Add<PinResultEffects>(ui.gameObject).textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             Add<UIBoard>("UI Board", canvas.transform);
+            Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;       // a message shows 5 s over its player
             canvas.ballCharge = new GameObject[100];      // a pip per charge of the fullest ball
             for (int i = 0; i < canvas.ballCharge.Length; i++)
                 canvas.ballCharge[i] = Add<Transform>("Charge " + (i + 1), canvas.transform).gameObject;

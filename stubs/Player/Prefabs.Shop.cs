@@ -18,7 +18,7 @@ namespace Player
             Resources.Register("UI/BasicBallElements", () => Add<BallElementController>("BasicBallElements").gameObject);
             Resources.Register("UI/ProBallElements", () => Add<BallElementController>("ProBallElements").gameObject);
             Resources.Register("UI/Basic Ball Element Purchase pop up", () => Add<PurchaseActions>("Basic Ball Element Purchase pop up").gameObject);
-            Resources.Register("UI/Pro Ball Element Purchase pop up", () => Add<PurchaseActions>("Pro Ball Element Purchase pop up").gameObject);
+            Resources.Register("UI/Pro Ball Element Purchase pop up", ProBallPurchasePopUp);
             Resources.Register("UI/MyBallElements", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
             Resources.Register("UI/MyBallElements Gameplay", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
             Resources.Register("UI/My Bag GamePlay", MyBagGamePlay);
@@ -40,6 +40,14 @@ namespace Player
             shop.topToggleGroup = Add<GraphicRaycaster>("Top Toggle Group", shop.transform).gameObject;
             shop.backButtonParent = Add<GraphicRaycaster>("Back Button Parent", shop.transform).gameObject;
             return shop.gameObject;
+        }
+
+        // The pop-up is for pro balls (the card doesn't pass its type on: the pop-up shows and stores the ball as its own type).
+        static GameObject ProBallPurchasePopUp()
+        {
+            var popUp = Add<PurchaseActions>("Pro Ball Element Purchase pop up");
+            popUp.ballType = BallType.Pro;
+            return popUp.gameObject;
         }
 
         static GameObject BuyBallPanel()

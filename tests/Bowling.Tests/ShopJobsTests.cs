@@ -1,0 +1,63 @@
+using System.Linq;
+using Com.Quavovel.Bowling.Api;
+using Com.Quavovel.Bowling.GameUI;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Bowling.Tests
+{
+    /// <summary>The ball shop's and the bag's jobs, from the start scene, as the player does them.</summary>
+    public class ShopJobsTests : GameTest
+    {
+        static UserStash Stash { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }
+        static userStatsData Stats { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
+
+        // The hourly bonus (2,500 coins), the shop's ball tab, and the Striker (2,000 coins) bought from its card's buy
+        // button and the pop-up's.
+        static void BuyStriker()
+        {
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("UIController.FullShopScreen");
+            Engine.Run(1);
+            Host.Tap("ShopScreen.OnBallClick");
+            BuyBalls.instance.basicContents.GetComponentsInChildren<BallElementController>().Single(e => e.ballNameInList == "Striker").GenerateBuyBallPopUp();
+            Engine.Frame();
+            Host.Tap("PurchaseActions.BuyActionOnPurchasePopUp");
+            Engine.Run(5);   // the game syncs
+        }
+
+        [Fact]
+        public void BuyingABallWithCoinsPutsItInTheBag()
+        {
+            using (var host = Host.Start())
+            {
+                BuyStriker();
+                Assert.Equal(500, Stats.SoftCurrency);
+                Assert.Equal("500", DashboardProfile.Instance.coinsText.text);
+                Assert.Contains(Stash.myBalls, b => b.ballName == "Striker" && b.ballType == "Basic");
+                Assert.Contains(BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>(), e => e.ballNameInList == "Striker");
+                var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
+                Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
+                Assert.Contains(profile["MyStash"]["myBalls"], b => (string)b["ballName"] == "Striker");
+            }
+        }
+
+        [Fact]
+        public void ChoosingABallFromTheBagMakesItTheBallInUse()
+        {
+            using (Host.Start())
+            {
+                BuyStriker();
+                Host.Tap("BuyBalls.ActiveMyBall");   // the shop's "my bag" tab
+                var striker = BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker");
+                striker.OnUseMyBag();                // its "use" button
+                Engine.Frame();
+
+                Assert.Equal("Striker", MyStats.instance.currentUsingBallName);
+                Assert.True(striker.inUse);
+                Assert.Equal("Striker", JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.currentUsingballName);
+            }
+        }
+    }
+}
