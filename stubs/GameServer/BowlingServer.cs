@@ -24,6 +24,7 @@ namespace GameServer
         readonly List<JObject> gifts = new List<JObject>();
         readonly List<SocketIOComponent> clients = new List<SocketIOComponent>();
         readonly List<SocketIOEvent> socketReceived = new List<SocketIOEvent>();
+        string address;
 
         /// <summary>Every event the game emitted on its sockets, in order.</summary>
         public List<SocketIOEvent> SocketReceived { get { lock (gate) return socketReceived.ToList(); } }
@@ -41,7 +42,7 @@ namespace GameServer
             SocketIOComponent.Server = this;
             var l = listener;
             new Thread(() => Serve(l)) { IsBackground = true, Name = "GameServer" }.Start();
-            return "http://127.0.0.1:" + port;
+            return address = "http://127.0.0.1:" + port;
         }
 
         public void Stop()
@@ -84,8 +85,8 @@ namespace GameServer
                     string action = (string)req["Action"] ?? ctx.Request.Headers["Action"] ?? path;
                     JObject reply;
                     lock (gate) reply = Answer(path, action, req);
-                    byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString(Newtonsoft.Json.Formatting.None));
-                    ctx.Response.ContentType = "application/json";
+                    byte[] bytes = Encoding.UTF8.GetBytes(path.StartsWith("bundles/") ? Bundle(path.Substring(8)) : reply.ToString(Newtonsoft.Json.Formatting.None));
+                    ctx.Response.ContentType = path.StartsWith("bundles/") ? "text/plain" : "application/json";
                     ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 }
                 catch (Exception e) { Console.Error.WriteLine("GameServer: " + e.Message); ctx.Response.StatusCode = 500; }
@@ -196,11 +197,30 @@ namespace GameServer
                 reply["Rank"] = (1 + users.Values.Count(u => ((int?)u["board"]?["tournamentCurrency"] ?? 0) > currency)).ToString();
                 reply["Type"] = "Qualifier";
             }
+            else if (action == "GET_BUNDLE")   // where the asset bundles are (AssetBaundleData), served below
+            {
+                foreach (var b in new[] { "AllGears", "AI", "AIExtension", "BowlingData" }) reply[b + "URL"] = address + "/bundles/" + b + "?version:1";
+            }
             else if (action == "SAVE_ORDER")
             {
                 reply["inAppValid"] = string.IsNullOrEmpty((string)req["transactionID"]) ? "0" : "1";
             }
             return reply;
+        }
+
+        // An asset bundle, as the AssetBundle stand-in reads one: the names of its assets, a line each (the assets
+        // themselves come from Resources). The gear bundle: each item's icon (s) and texture (t), "<constantID><s|t><Itemid>".
+        static string Bundle(string name)
+        {
+            IEnumerable<string> names = new string[0];
+            if (name == "AllGears")   // how many items of each kind the shipped GearData has
+                names = new Dictionary<string, int> { ["gd_"] = 2, ["mt_"] = 5, ["mb_"] = 4, ["ms_"] = 4, ["ft_"] = 4, ["fb_"] = 4, ["fs_"] = 3 }
+                    .SelectMany(kind => Enumerable.Range(1, kind.Value).SelectMany(i => new[] { kind.Key + "s" + i, kind.Key + "t" + i }));
+            else if (name == "AI")
+                names = new[] { "Base", "", "Perfect" }.SelectMany(t => new[] { "Right", "Left" }.Select(h => ("AI Engine Database Set " + h + " " + t).Trim()));
+            else if (name == "BowlingData")
+                names = new[] { "ArenaData", "BallData", "BotData", "GearData", "ShopData" };
+            return string.Join("\n", names);
         }
 
         // The socket side (SocketIO seam): joins are acknowledged; opponents arrive only through Send.

@@ -1,6 +1,6 @@
 // Stand-in for the game's prefabs under Resources that the start chain and the home screen's side screens load
-// (leaderboard, seven-day bonus, achievements, profile, Facebook and play-with-friends pop-ups, daily timers, home
-// avatars, sockets): built in code, the fewest objects and game components that the code needs.
+// (leaderboard, seven-day bonus, achievements, the claims' collect particles, profile, Facebook and play-with-friends
+// pop-ups, daily timers, home avatars, sockets): built in code, the fewest objects and game components that the code needs.
 using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Gameplay;
@@ -28,6 +28,8 @@ namespace Player
             Resources.Register("UI/LeaderBoardInfoPopUp", () => Add<LeaderBoardInfoPopUP>("LeaderBoardInfoPopUp").gameObject);
             Resources.Register("UI/7DayRetention", SevenDayRetention);
             Resources.Register("UI/Achievements", Achievements);
+            Resources.Register("Particles/Coin Collection", () => CollectParticle("Coin Collection"));
+            Resources.Register("Particles/Diamond_Collection", () => CollectParticle("Diamond_Collection"));
             Resources.Register("UI/ProfileDetailsPopUp", () => Add<ProfileDetails>("ProfileDetailsPopUp").gameObject);
             Resources.Register("UI/FacebookPopUp", () => Add<FacebookPromoPopUp>("FacebookPopUp").gameObject);
             Resources.Register("UI/LoginWithFB", () => Add<LoginWithFB>("LoginWithFB").gameObject);
@@ -117,6 +119,15 @@ namespace Player
                 return day.gameObject;
             }).ToArray();
             return manager.gameObject;
+        }
+
+        // A claim's flying coins or diamonds: ParticlesController places its first child at the claim and its last at the bar.
+        static GameObject CollectParticle(string name)
+        {
+            var particle = new GameObject(name);
+            Add<Transform>("From", particle.transform);
+            Add<Transform>("To", particle.transform);
+            return particle;
         }
 
         static GameObject Achievements()

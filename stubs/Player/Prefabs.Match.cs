@@ -64,7 +64,9 @@ namespace Player
             Add<BonusController>("Bonus Controller");
             Add<Dead>("Dead").gameObject.AddComponent<BoxCollider>();
             Add<BackWall>("Back Wall");
-            Add<CameraController>("Main Camera").gameObject.AddComponent<Camera>();
+            var camera = Add<CameraController>("Main Camera");
+            camera.tag = "MainCamera";          // Camera.main
+            Add<Camera>(camera.gameObject);
             Add<CameraShake>("Camera Shake");
             new GameObject("CamRef");           // where the camera stops following the ball (found by name)
             var ball = Add<PlayerController>("Player");
@@ -248,6 +250,10 @@ namespace Player
             Add<UnityEngine.UI.Image>(ui.maskPanel);
             Add<PinResultEffects>(ui.gameObject).textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             Add<UIBoard>("UI Board", canvas.transform);
+            var practiceResult = Add<PracticeResultScreen>("Practice Result Screen", canvas.transform);    // shown at a practice's end
+            Add<RectTransform>(practiceResult.divider);
+            canvas.practiceResultScreen = practiceResult.gameObject;
+            canvas.practiceResultScreen.SetActive(false);
             Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;       // a message shows 5 s over its player
             canvas.ballCharge = new GameObject[100];      // a pip per charge of the fullest ball
             for (int i = 0; i < canvas.ballCharge.Length; i++)

@@ -63,7 +63,6 @@ namespace Player
         static GameObject CurrencyPanel()
         {
             var panel = new GameObject("CurrencyPanel");
-            Add<IAPManager>(panel);
             ShopCards(panel);
             return panel;
         }

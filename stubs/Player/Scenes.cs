@@ -59,6 +59,7 @@ namespace Player
         {
             Add<SplashTransition>("Splash Transition");
             Add<GameReadyController>("Game Ready Controller");
+            Add<AIEngineDatabaseController>("AI Engine Database Controller");   // makes the AI sets once the bundles are in
             Add<GameSceneManager>("Game Scene Manager");
             Add<QuavovelAdmin>("Quavovel Admin");
             Add<LocalDatabase>("Local Database");
@@ -107,8 +108,10 @@ namespace Player
         {
             Add<ClassReferencesGamePlayModel>("Class References GamePlay");
             Add<ClassReferencesUIModel>("Class References UI");
-            Add<ClassReferencesData>("Class References Data").leaderBoardObj = null;
             Add<MyBag>("My Bag");
+            Add<ClassReferencesData>("Class References Data").leaderBoardObj = null;
+            Add<IAPManager>("IAP Manager");
+            Add<ParticlesController>("Particles Controller");
             Add<MyStats>("My Stats");
             Add<RivalProfile>("Rival Profile");
             Add<SoundController>("Sound Controller");
@@ -160,6 +163,7 @@ namespace Player
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
+            uiModelNew.practiceModeScreen = Add<PracticeMode>("Practice Mode Screen").gameObject;
             Add<UIView>("UI View");
             Add<UIController>("UI Controller");
             Add<InputController>(Add<InputManager>("Input Manager").gameObject);

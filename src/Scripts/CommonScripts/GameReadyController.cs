@@ -4,8 +4,8 @@ using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Data;
 using Com.Quavovel.Bowling.Network;
 
-// The splash scene's controller: brings the player's dashboard (profile) from the server, the asset bundles unless the
-// config is read from Resources, waits for the splash transition, then opens the game-play scene.
+// The splash scene's controller: brings the player's dashboard (profile) from the server, asks it where the asset
+// bundles are and downloads them, waits for the splash transition, then opens the game-play scene.
 // NetworkManager calls LoadDashBoard again when the connection comes back.
 public class GameReadyController : MonoBehaviour
 {
@@ -37,13 +37,16 @@ public class GameReadyController : MonoBehaviour
         while (string.IsNullOrEmpty(DashboardManager.Instance.dashboardInfo.userID))
             yield return null;
 
-        if (!QuavovelAdmin.instance.assetBundleFromLocal)
-        {
-            bool downloaded = false;
-            yield return StartCoroutine(AssetBundleManager.Instance.DownloadAssetBunbles(() => downloaded = true));
-            if (!downloaded)
-                yield break;
-        }
+        // The gear and AI bundles are read from the download also when the config is local (ClassReferencesData).
+        string answer = null;
+        DashboardManager.Instance.GetAssetBundleURL(result => answer = result);
+        while (answer == null)
+            yield return null;
+
+        bool downloaded = false;
+        yield return StartCoroutine(AssetBundleManager.Instance.DownloadAssetBunbles(() => downloaded = true));
+        if (!downloaded)
+            yield break;
 
         while (!isSplashLoaded)
             yield return null;

@@ -203,6 +203,19 @@ namespace Com.Quavovel.Bowling.Api
             });
         }
 
+        // Where the asset bundles are now (DashboardInfo.AssetBundleData).
+        public void GetAssetBundleURL(Action<string> callback)
+        {
+            Post(APIConst.DASHBOARD_URL, new AssetBundleURL(), result =>
+            {
+                if (result != ERROR_IN_DOWNLOAD)
+                {
+                    dashboardInfo.updateAssetBundleURL(result);
+                }
+                if (callback != null) callback(result);
+            });
+        }
+
         public void GetOpponentProfileData(string userID, Action<string> callback)
         {
             Post(APIConst.DASHBOARD_URL, new OpponentFiled(userID), result =>

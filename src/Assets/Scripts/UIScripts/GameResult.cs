@@ -113,6 +113,11 @@ namespace Com.Quavovel.Bowling.GameUI
 			xpEarnedText.text = "+" + xpEarned + " XP";
 			rematchText.text = string.Empty;
 			newMatchButton.interactable = cancelButton.interactable = true;
+			if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer_Bot)
+			{
+				SocketManager.Instance.AskForRematchByBot();              // the bot may ask for a rematch itself,
+				SocketManager.Instance.SelectRematchResponseForBot();     // and answers the player's ask (kept for the new-match button)
+			}
 			xpSlider.fillAmount = LevelManager.GetXPRatio();
 			playerLevel.text = LevelManager.FindPlayerLevel(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.XP).ToString();
 			PlayersBallDetails();
