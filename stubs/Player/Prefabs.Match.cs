@@ -29,6 +29,10 @@ namespace Player
                 Resources.Register("AI Engine/AI Rule Board " + n, () => AIRuleBoard(n));
             }
             Resources.Register("AI Engine/AI Engine", AIEngine);
+            // The AI bundle's six sets, which AIEngineDatabaseController.GenerateAISet loads (the bundle's assets come from Resources).
+            foreach (var set in new[] { (AI.AIEngineDatabase.DatabaseType.Base_Game, " Base"), (AI.AIEngineDatabase.DatabaseType.Normal_Game, ""), (AI.AIEngineDatabase.DatabaseType.Perfect_Game, " Perfect") })
+                foreach (var hand in new[] { PlayerStats.HandType.Right, PlayerStats.HandType.Left })
+                    Resources.Register("AI Engine Database Set " + hand + set.Item2, () => AIEngineDatabase(set.Item1, hand));
             Resources.Register("UI/ChatButton", ChatButton);
             Resources.Register("Environment/Current Match Status", CurrentMatchStatus);
         }
@@ -183,11 +187,12 @@ namespace Player
         }
 
         // An AI database of the bot's recorded frames for one kind of game and one hand (in the game, from the AI bundle,
-        // written by its recorder; in the splash scene here, as the bundle isn't downloaded when the data is local):
+        // written by its recorder):
         // a frame per kind that the engine picks from, each turn a recorded shot with the pins' end states.
         static GameObject AIEngineDatabase(AI.AIEngineDatabase.DatabaseType type, PlayerStats.HandType hand)
         {
             var database = Add<AI.AIEngineDatabase>("AI Engine Database Set " + hand + " " + type);
+            database.tag = "AI Engine Database";
             database.databaseType = type;
             database.handType = hand;
             database.frameList_Score_Less_5 = RecordedFrame(hand, 3, 1);

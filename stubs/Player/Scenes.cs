@@ -68,12 +68,6 @@ namespace Player
             Add<LoadingScreen>("Loading Screen");
             Add<AudioManager>("Audio Manager");
             Add<DailyBonusPrefabScript>("Daily Bonus");
-            // The AI databases (the AI bundle's six sets), for the bot's kind of game and hand; they keep themselves alive.
-            foreach (var type in new[] { AI.AIEngineDatabase.DatabaseType.Base_Game, AI.AIEngineDatabase.DatabaseType.Normal_Game, AI.AIEngineDatabase.DatabaseType.Perfect_Game })
-            {
-                AIEngineDatabase(type, PlayerStats.HandType.Right);
-                AIEngineDatabase(type, PlayerStats.HandType.Left);
-            }
         }
 
         static Camera CameraChild(GameObject parent, string name = "UICamera")
