@@ -29,12 +29,14 @@ namespace Player
             RegisterLeaderboardPrefabs();
             RegisterMatchPrefabs();
             RegisterGearPrefabs();
+            RegisterTutorialPrefabs();
         }
 
         static partial void RegisterShopPrefabs();
         static partial void RegisterLeaderboardPrefabs();
         static partial void RegisterMatchPrefabs();
         static partial void RegisterGearPrefabs();
+        static partial void RegisterTutorialPrefabs();
 
         static GameObject ArenaScreen()
         {
