@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using Player;
 using UnityEngine;
 using Xunit;
 
@@ -40,8 +43,60 @@ namespace Bowling.Tests
             }
         }
 
+        // The game started from its start scene, as the player starts it, with the exceptions in its log counted.
+        protected Host host;
+        protected int exceptions;
+
+        protected void StartGame()
+        {
+            Debug.Logged += (text, type) => { if (type == LogType.Exception || text.Contains("Exception: ")) exceptions++; };
+            host = Host.Start();
+        }
+
+        // What the player sees: each active text, "name: text".
+        protected static List<string> ScreenLines() { return Host.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
+
+        // A throw: the turn's start (the pin setter's animation events), the player's throw button or the bot's or rival's
+        // recorded shot, the throw animation's event that lets the ball go, then what physics reports: pins leave their
+        // stands, the ball reaches the pit.
+        protected void Throw(bool player, int firstPin, int pins)
+        {
+            Host.Tap("GameController.SetPlayerTypeInput");
+            Host.Tap("InputManager.StartControls");
+            if (player) Host.Tap("CanvasGamePlay.ThrowBall");
+            Engine.Run(2);
+            Host.Tap("Avatar.ThrowBall_1");
+            for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
+            host.Command("trigger enter Dead Player");
+            Engine.Run(5);
+        }
+
+        // From the home screen, with the hourly bonus's 2,500 coins, to a match against the bot in the first arena
+        // (Toronto: 3 frames, fee 100, prize 200), and its three frames: the player knocks 3 + 4 pins a frame, the bot
+        // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
+        protected void PlayTheFirstArenaAgainstTheBot()
+        {
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
+            Engine.Run(5);
+            foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+                Throw(false, 1, first);
+                Throw(false, 1 + first, second);
+            }
+            Engine.Run(10);
+        }
+
         public virtual void Dispose()
         {
+            host?.Dispose();
             Engine.Reset();
             try { Directory.Delete(dataDir, true); } catch (IOException) { }
         }

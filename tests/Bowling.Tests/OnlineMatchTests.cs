@@ -15,20 +15,6 @@ namespace Bowling.Tests
     /// server pushes.</summary>
     public class OnlineMatchTests : GameTest
     {
-        Host host;
-
-        void Throw(bool player, int firstPin, int pins)
-        {
-            Host.Tap("GameController.SetPlayerTypeInput");
-            Host.Tap("InputManager.StartControls");
-            if (player) Host.Tap("CanvasGamePlay.ThrowBall");
-            Engine.Run(2);
-            Host.Tap("Avatar.ThrowBall_1");
-            for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
-            host.Command("trigger enter Dead Player");
-            Engine.Run(5);
-        }
-
         // The rival's shot as its game tells it: ten packets, a zone (a pin's states) each, built as the game builds them.
         void RivalShot(int frame, int turn, int knocked)
         {
@@ -44,70 +30,66 @@ namespace Bowling.Tests
         [Fact]
         public void ThePlayerBeatsAHumanRivalOnlineAndTheRivalHearsEveryShotAndChat()
         {
-            int exceptions = 0;
-            Debug.Logged += (text, type) => { if (type == LogType.Exception || text.Contains("Exception: ")) exceptions++; };
-            using (host = Host.Start())
+            StartGame();
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            Host.Tap("ArenaDataUpdate.OnSelectedAreana");          // Toronto: 3 frames, fee 100, prize 200
+            Engine.Run(2);
+            string me = DashboardManager.Instance.dashboardInfo.userID;
+            string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"C1\",\"M_ID\":\"M1\",\"Human\":[{\"UserID\":\"" + me +
+                "\"},{\"UserID\":\"R2\",\"UN\":\"Rival\",\"PL\":1,\"GenderID\":1,\"BallName\":\"Rookie\",\"BallType\":\"Basic\"}],\"Bots\":[]}";
+            host.Command("socket HUBCircleClosed " + circle);      // the hub found a human: go to the player server
+            Engine.Run(2);
+            host.Command("socket CircleClosed " + circle);         // both joined: this player first
+            Engine.Run(5);
+            for (int f = 0; f < 3; f++)
+                for (int t = 0; t < 2; t++)                         // the rival asks for each of this player's shots
+                    host.Server.Send("Listen", ServerDataController.instance.CreateCallForShotDataPacket(new GameStateRecorderController.TurnAttributes { frame = f, turn = t }));
+
+            // The player knocks 3 + 4 pins a frame; the rival 4 + 2, 3 + 1, 6 + 2.
+            var rival = new[] { (4, 2), (3, 1), (6, 2) };
+            for (int f = 0; f < 3; f++)
             {
-                Engine.Run(5);
-                Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
-                Host.Tap("HomeScreen.Play1On1Button");
-                Engine.Run(1);
-                Host.Tap("ArenaDataUpdate.OnSelectedAreana");          // Toronto: 3 frames, fee 100, prize 200
-                Engine.Run(2);
-                string me = DashboardManager.Instance.dashboardInfo.userID;
-                string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"C1\",\"M_ID\":\"M1\",\"Human\":[{\"UserID\":\"" + me +
-                    "\"},{\"UserID\":\"R2\",\"UN\":\"Rival\",\"PL\":1,\"GenderID\":1,\"BallName\":\"Rookie\",\"BallType\":\"Basic\"}],\"Bots\":[]}";
-                host.Command("socket HUBCircleClosed " + circle);      // the hub found a human: go to the player server
-                Engine.Run(2);
-                host.Command("socket CircleClosed " + circle);         // both joined: this player first
-                Engine.Run(5);
-                for (int f = 0; f < 3; f++)
-                    for (int t = 0; t < 2; t++)                         // the rival asks for each of this player's shots
-                        host.Server.Send("Listen", ServerDataController.instance.CreateCallForShotDataPacket(new GameStateRecorderController.TurnAttributes { frame = f, turn = t }));
-
-                // The player knocks 3 + 4 pins a frame; the rival 4 + 2, 3 + 1, 6 + 2.
-                var rival = new[] { (4, 2), (3, 1), (6, 2) };
-                for (int f = 0; f < 3; f++)
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+                if (f == 0)
                 {
-                    Throw(true, 1, 3);
-                    Throw(true, 4, 4);
-                    if (f == 0)
-                    {
-                        ChatManager.instance.OnSendMessageButton(0, "Hi!");
-                        host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("Nice shot!"));
-                        Engine.Run(1);
-                        Assert.Contains("oppChatText: Nice shot!", Host.Screen().Split('\n').Select(l => l.Trim()));
-                    }
-                    RivalShot(f, 0, rival[f].Item1);
-                    Throw(false, 1, rival[f].Item1);
-                    RivalShot(f, 1, rival[f].Item2);
-                    Throw(false, 1 + rival[f].Item1, rival[f].Item2);
+                    ChatManager.instance.OnSendMessageButton(0, "Hi!");
+                    host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("Nice shot!"));
+                    Engine.Run(1);
+                    Assert.Contains("oppChatText: Nice shot!", ScreenLines());
                 }
-                host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("GameCompletedOnOpponentSide"));
-                Engine.Run(10);
-
-                var screen = Host.Screen().Split('\n').Select(l => l.Trim()).ToList();
-                Assert.Contains("resultText: YOU WON", screen);
-                Assert.Contains("myScoreText: 21", screen);
-                Assert.Contains("opponentScoreText: 18", screen);
-                Assert.Contains("coinsText: 2,600", screen);         // 2,500 - 100 fee + 200 prize
-                var profile = host.Server.User(me)["profile"];
-                Assert.Equal("2600", (string)profile["UserStats"]["softCurrency"]);
-                Assert.Equal("21", (string)profile["UserStats"]["xp"]);
-                Assert.Equal("1", (string)profile["UserGameData"]["wins"]);
-
-                // What went out: Find to the hub, Join to the player server, then the told packets.
-                var emits = host.Server.SocketReceived;
-                Assert.Equal(new[] { "Find", "Join" }, emits.Where(e => e.name != "Tell").Select(e => e.name).Take(2));
-                Assert.Equal("C1", emits.First(e => e.name == "Join").data.GetField("CID").str);
-                var told = emits.Where(e => e.name == "Tell").Select(e => JObject.Parse(e.data.str)).ToList();
-                var shots = told.Where(p => (string)p["dataPacketType"] == "playerShotData").Select(p => p["shotRecordedDatabaseTurn"]).ToList();
-                Assert.Equal(60, shots.Count);                            // six shots, ten zones each
-                Assert.Equal(new[] { 3, 4, 3, 4, 3, 4 }, shots.Where(s => (int)s["shotRecordedState"]["zone"] == 0).Select(s => (int)s["fallenPins"]));
-                Assert.Contains(told, p => (string)p["dataPacketType"] == "callForShot" && (int)p["shotRecordedDatabaseTurn"]["frame"] == 2);
-                Assert.Equal(new[] { "Hi!", "GameCompletedOnOpponentSide" },
-                    told.Where(p => (string)p["dataPacketType"] == "chatDataForGamePlay").Select(p => (string)p["chatMessage"]));
+                RivalShot(f, 0, rival[f].Item1);
+                Throw(false, 1, rival[f].Item1);
+                RivalShot(f, 1, rival[f].Item2);
+                Throw(false, 1 + rival[f].Item1, rival[f].Item2);
             }
+            host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("GameCompletedOnOpponentSide"));
+            Engine.Run(10);
+
+            var screen = ScreenLines();
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("myScoreText: 21", screen);
+            Assert.Contains("opponentScoreText: 18", screen);
+            Assert.Contains("coinsText: 2,600", screen);         // 2,500 - 100 fee + 200 prize
+            var profile = host.Server.User(me)["profile"];
+            Assert.Equal("2600", (string)profile["UserStats"]["softCurrency"]);
+            Assert.Equal("21", (string)profile["UserStats"]["xp"]);
+            Assert.Equal("1", (string)profile["UserGameData"]["wins"]);
+
+            // What went out: Find to the hub, Join to the player server, then the told packets.
+            var emits = host.Server.SocketReceived;
+            Assert.Equal(new[] { "Find", "Join" }, emits.Where(e => e.name != "Tell").Select(e => e.name).Take(2));
+            Assert.Equal("C1", emits.First(e => e.name == "Join").data.GetField("CID").str);
+            var told = emits.Where(e => e.name == "Tell").Select(e => JObject.Parse(e.data.str)).ToList();
+            var shots = told.Where(p => (string)p["dataPacketType"] == "playerShotData").Select(p => p["shotRecordedDatabaseTurn"]).ToList();
+            Assert.Equal(60, shots.Count);                            // six shots, ten zones each
+            Assert.Equal(new[] { 3, 4, 3, 4, 3, 4 }, shots.Where(s => (int)s["shotRecordedState"]["zone"] == 0).Select(s => (int)s["fallenPins"]));
+            Assert.Contains(told, p => (string)p["dataPacketType"] == "callForShot" && (int)p["shotRecordedDatabaseTurn"]["frame"] == 2);
+            Assert.Equal(new[] { "Hi!", "GameCompletedOnOpponentSide" },
+                told.Where(p => (string)p["dataPacketType"] == "chatDataForGamePlay").Select(p => (string)p["chatMessage"]));
             Assert.Equal(0, exceptions);
         }
     }

@@ -1,8 +1,5 @@
-using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.GameUI;
-using Player;
-using UnityEngine;
 using Xunit;
 
 namespace Bowling.Tests
@@ -13,18 +10,14 @@ namespace Bowling.Tests
         [Fact]
         public void TheStartSceneReachesTheHomeScreenWithThePlayersStash()
         {
-            int exceptions = 0;
-            Debug.Logged += (text, type) => { if (type == LogType.Exception || text.Contains("Exception: ")) exceptions++; };
-            using (var host = Host.Start())
-            {
-                var userID = Assert.Single(host.Server.UserIDs);
-                Assert.Equal(userID, DashboardManager.Instance.dashboardInfo.userID);
-                Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
-                var bar = DashboardProfile.Instance;
-                Assert.Equal(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency.ToString(), bar.coinsText.text);
-                Assert.Equal("1", bar.levelText.text);
-                Assert.Contains("coinsText: " + bar.coinsText.text, Host.Screen().Split('\n').Select(l => l.Trim()));
-            }
+            StartGame();
+            var userID = Assert.Single(host.Server.UserIDs);
+            Assert.Equal(userID, DashboardManager.Instance.dashboardInfo.userID);
+            Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
+            var bar = DashboardProfile.Instance;
+            Assert.Equal(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency.ToString(), bar.coinsText.text);
+            Assert.Equal("1", bar.levelText.text);
+            Assert.Contains("coinsText: " + bar.coinsText.text, ScreenLines());
             Assert.Equal(0, exceptions);
         }
     }
