@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity: sign-in and Graph calls): not the vendor's code.
 // A login answers for one local test profile given by environment variables (BOWLING_FB_USER_ID, BOWLING_FB_NAME,
-// optional BOWLING_FB_EMAIL) and is cancelled when none is set. The Graph answers only from that profile.
+// optional BOWLING_FB_EMAIL) and is cancelled when none is set. The Graph answers only from that profile and its
+// friends who play the game, listed in BOWLING_FB_FRIENDS ("id=Full Name", comma-separated).
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -90,14 +91,17 @@ namespace Facebook.Unity
             callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
         }
 
-        // "me" (and its fields) answers with the test profile; a "friends" edge with an empty list; anything else fails.
+        // "me" (and its fields) answers with the test profile; "me/friends" with its friends from the setting (all of them
+        // play the game, so none is left to invite); anything else fails.
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
             var result = new Result();
             if (!IsLoggedIn)
                 result.Error = "not logged in";
-            else if (query.Contains("friends"))
+            else if (query.Contains("invitable_friends"))
                 result.ResultDictionary["data"] = new List<object>();
+            else if (query.Contains("friends"))
+                result.ResultDictionary["data"] = Friends();
             else if (query.TrimStart('/').StartsWith("me"))
             {
                 string name = Environment.GetEnvironmentVariable("BOWLING_FB_NAME") ?? "";
@@ -112,6 +116,19 @@ namespace Facebook.Unity
                 result.Error = "not available in the stand-in: " + query;
             result.RawResult = result.Error == null ? JsonConvert.SerializeObject(result.ResultDictionary) : null;
             callback?.Invoke(result);
+        }
+
+        static List<object> Friends()
+        {
+            var list = new List<object>();
+            foreach (string entry in (Environment.GetEnvironmentVariable("BOWLING_FB_FRIENDS") ?? "").Split(','))
+            {
+                int eq = entry.IndexOf('=');
+                if (eq <= 0) continue;
+                string name = entry.Substring(eq + 1).Trim();
+                list.Add(new Dictionary<string, object> { ["id"] = entry.Substring(0, eq).Trim(), ["name"] = name, ["first_name"] = name.Split(' ')[0] });
+            }
+            return list;
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not a rebuild of it): an HttpListener on 127.0.0.1 that answers each request the game
 // posts to APIConst's URLs with a success status and the data the game posted for that player (kept in memory by userID),
 // in the shape the game's response classes read; and, through the SocketIO stand-in's seam, its socket side, which
-// acknowledges joins and delivers to the game only what a test or the host sends with Send.
+// acknowledges joins, keeps who is online on the friend monitor sockets and passes friend challenges between them, and
+// delivers to the game only what a test or the host sends with Send.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,8 @@ namespace GameServer
         readonly List<JObject> gifts = new List<JObject>();
         readonly List<SocketIOComponent> clients = new List<SocketIOComponent>();
         readonly List<SocketIOEvent> socketReceived = new List<SocketIOEvent>();
+        readonly Dictionary<SocketIOComponent, string> online = new Dictionary<SocketIOComponent, string>();   // monitor socket -> its I_AM_ONLINE fbID
+        int challenges;
         string address;
 
         /// <summary>Every event the game emitted on its sockets, in order.</summary>
@@ -223,17 +226,53 @@ namespace GameServer
             return string.Join("\n", names);
         }
 
-        // The socket side (SocketIO seam): joins are acknowledged; opponents arrive only through Send.
+        // The socket side (SocketIO seam): joins are acknowledged; opponents arrive only through Send. On the friend
+        // monitor sockets: a client that says I_AM_ONLINE is online until it closes; the online list is the others online;
+        // a challenge goes to the challenged friend's sockets, his accept to both players with the circle on this server
+        // where they meet, a reject to the other player.
         public void Connected(SocketIOComponent client) { lock (gate) clients.Add(client); }
 
-        public void Closed(SocketIOComponent client) { lock (gate) clients.Remove(client); }
+        public void Closed(SocketIOComponent client) { lock (gate) { clients.Remove(client); online.Remove(client); } }
 
         public void Received(SocketIOComponent client, string eventName, JSONObject data)
         {
             lock (gate) socketReceived.Add(new SocketIOEvent(eventName, data));
+            JObject d = data == null ? null : JToken.Parse(data.ToString()) as JObject;
             if (eventName == "Find") client.Deliver("HUBCircleFound", data);
             else if (eventName == "Join") client.Deliver("CircleFound", data);
-            else if (eventName == "Friend_Get_Online_Friends") client.Deliver("Current_Online_Friend", new JSONObject("{\"Facebook\":{\"active\":[]}}"));
+            else if (eventName == "I_AM_ONLINE") lock (gate) online[client] = (string)d?["fbID"];
+            else if (eventName == "Friend_Get_Online_Friends")
+            {
+                string[] active;
+                lock (gate) active = online.Where(o => o.Key != client && o.Value != null && o.Value != online.GetValueOrDefault(client)).Select(o => o.Value).Distinct().ToArray();
+                client.Deliver("Current_Online_Friend", new JSONObject(new JObject { ["Facebook"] = new JObject { ["active"] = new JArray(active) } }.ToString()));
+            }
+            else if (eventName == "Friend_Challenge" && d?["preference"] is JObject challenge)
+            {
+                lock (gate) challenge["_id"] = "CH" + ++challenges;
+                ToFriend((string)challenge["P2"], "PWF_Challenge", challenge);
+            }
+            else if (eventName == "Friend_Challenge_Accepted" && d != null)
+            {
+                d["CID"] = "C" + d["_id"];
+                d["DN"] = address;
+                d["M_ID"] = "M" + d["_id"];
+                ToFriend((string)d["P1"], "PWF_Challenge_Accept", d);
+                ToFriend((string)d["P2"], "PWF_Challenge_Accept", d);
+            }
+            else if (eventName == "Friend_Challenge_Rejected" && d != null)
+            {
+                string sender;
+                lock (gate) sender = online.GetValueOrDefault(client);
+                ToFriend((string)d[(string)d["P1"] == sender ? "P2" : "P1"], "Friend_Challenge_Rejected", d);
+            }
+        }
+
+        void ToFriend(string fbID, string eventName, JObject data)
+        {
+            SocketIOComponent[] to;
+            lock (gate) to = online.Where(o => o.Value != null && o.Value == fbID).Select(o => o.Key).ToArray();
+            foreach (var c in to) c.Deliver(eventName, new JSONObject(data.ToString()));
         }
     }
 }

@@ -44,6 +44,8 @@ namespace Player
             Resources.Register("UI/PWFInboxElement", () => PWFElement<PWFInboxElement>("PWFInboxElement"));
             Resources.Register("UI/PWFSendReqElement", () => PWFElement<PWFSendReqElement>("PWFSendReqElement").AddComponent<Button>().gameObject);
             Resources.Register("UI/PWFInviteFriendElement", () => PWFElement<PWFInviteElement>("PWFInviteFriendElement"));
+            Resources.Register(StringConstant.PWFPlayRequestPrefab, () => PWFToast("PWFPlayRequestPrefab"));
+            Resources.Register(StringConstant.PWFPlayConfirmationPrefab, () => PWFToast("PWFPlayConfirmationPrefab"));
             Resources.Register(StringConstant.HomeAvatar_Male, () => HomeAvatar("HomeAvatar_Male", GenderType.MALE));
             Resources.Register(StringConstant.HomeAvatar_Female, () => HomeAvatar("HomeAvatar_Female", GenderType.FEMALE));
         }
@@ -172,6 +174,15 @@ namespace Player
             row.playerName = Add<Text>("Name", contents);
             Add<ScrollElementOptimizer>(row.gameObject).childObject = contents.gameObject;
             return row.gameObject;
+        }
+
+        // A friend's play request or his accept of mine: FBToastCanvas writes the message into its text; its buttons call
+        // the canvas's accept and reject.
+        static GameObject PWFToast(string name)
+        {
+            var toast = new GameObject(name);
+            Add<Text>("Message", toast.transform);
+            return toast;
         }
 
         // The home screen's 3D avatar: the controllers AvatarUIController switches, its two balls, its animator, its meshes.

@@ -253,7 +253,9 @@ namespace Player
             var ui = Add<GamePlayUI>("GamePlay UI", canvas.transform);
             canvas.gamePlayUI = ui.gameObject;
             Add<UnityEngine.UI.Image>(ui.maskPanel);
-            Add<PinResultEffects>(ui.gameObject).textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
+            var effects = Add<PinResultEffects>(ui.gameObject);
+            effects.textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
+            effects.textEffects.AddRange(new Sprite[17]);        // strike .. ten in a row, perfect game, spare, gutter, miss, time out
             Add<UIBoard>("UI Board", canvas.transform);
             var practiceResult = Add<PracticeResultScreen>("Practice Result Screen", canvas.transform);    // shown at a practice's end
             Add<RectTransform>(practiceResult.divider);

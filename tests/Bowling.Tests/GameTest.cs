@@ -39,8 +39,18 @@ namespace Bowling.Tests
                     if (f.IsInitOnly) { readOnly = true; continue; }
                     f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
                 }
-                if (!readOnly) type.TypeInitializer?.Invoke(null, null);
+                if (!readOnly && type.TypeInitializer != null) RunAgain(type.TypeInitializer);
             }
+        }
+
+        // A static constructor run once more (the runtime's own Invoke of a type initializer no longer runs it again).
+        static void RunAgain(ConstructorInfo initializer)
+        {
+            var method = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, initializer.Module, true);
+            var il = method.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, initializer);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            ((Action)method.CreateDelegate(typeof(Action)))();
         }
 
         // The game started from its start scene, as the player starts it, with the exceptions in its log counted.
