@@ -63,6 +63,14 @@ namespace Bowling.Tests
             host = Host.Start();
         }
 
+        // The player's saved profile, and what the server stand-in holds of it.
+        protected static Com.Quavovel.Bowling.Api.userStatsData Stats { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
+        protected static Com.Quavovel.Bowling.Api.UserStash Stash { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }
+        protected static string ServerStat(Host host, string name)
+        {
+            return (string)host.Server.User(Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
+        }
+
         // What the player sees: each active text, "name: text".
         protected static List<string> ScreenLines() { return Host.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
 

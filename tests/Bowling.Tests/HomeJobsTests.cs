@@ -14,13 +14,6 @@ namespace Bowling.Tests
     /// <summary>The home screen's jobs, from the start scene, as the player does them.</summary>
     public class HomeJobsTests : GameTest
     {
-        static userStatsData Stats { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
-
-        static string ServerStat(Host host, string name)
-        {
-            return (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
-        }
-
         [Fact]
         public void CollectingTheFullCredBonusAddsTheLevelsBonus()
         {

@@ -10,8 +10,6 @@ namespace Bowling.Tests
     /// <summary>The gear (outfits) screen's job, from the start scene, as the player does it.</summary>
     public class OutfitTests : GameTest
     {
-        static UserStash Stash { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }
-
         // The hourly bonus (2,500 coins), the gear screen's tops, the second top (2,000 coins) tried on from its icon and
         // bought from its buy button and the pop-up's, then the screen closed. The game posts the purchase (PURCHASE, which
         // the server stand-in doesn't keep) and syncs the stash at its next sync: when the player leaves the app.

@@ -13,13 +13,6 @@ namespace Bowling.Tests
     /// <summary>The reward jobs (seven-day bonus, achievements, starter pack), from the start, for a returning player.</summary>
     public class RewardTests : GameTest
     {
-        static userStatsData Stats { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
-
-        static string ServerStat(Host host, string name)
-        {
-            return (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
-        }
-
         // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
         static void SavedProfile(Action<ProfileData> played)
         {

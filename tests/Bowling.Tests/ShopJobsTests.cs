@@ -10,9 +10,6 @@ namespace Bowling.Tests
     /// <summary>The ball shop's and the bag's jobs, from the start scene, as the player does them.</summary>
     public class ShopJobsTests : GameTest
     {
-        static UserStash Stash { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }
-        static userStatsData Stats { get { return DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
-
         // The hourly bonus (2,500 coins), the shop's ball tab, and the Striker (2,000 coins) bought from its card's buy
         // button and the pop-up's.
         static void BuyStriker()
