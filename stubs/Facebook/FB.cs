@@ -1,7 +1,8 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity: sign-in and Graph calls): not the vendor's code.
 // A login answers for one local test profile given by environment variables (BOWLING_FB_USER_ID, BOWLING_FB_NAME,
 // optional BOWLING_FB_EMAIL) and is cancelled when none is set. The Graph answers only from that profile and its
-// friends who play the game, listed in BOWLING_FB_FRIENDS ("id=Full Name", comma-separated).
+// friends who play the game, listed in BOWLING_FB_FRIENDS ("id=Full Name", comma-separated), and those who don't yet,
+// whom the player can invite, in BOWLING_FB_INVITABLE (same form).
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
@@ -91,17 +92,17 @@ namespace Facebook.Unity
             callback?.Invoke(new Result { Cancelled = true, RawResult = "{\"cancelled\":true}" });
         }
 
-        // "me" (and its fields) answers with the test profile; "me/friends" with its friends from the setting (all of them
-        // play the game, so none is left to invite); anything else fails.
+        // "me" (and its fields) answers with the test profile; "me/friends" and "me/invitable_friends" with its friends
+        // from the settings; anything else fails.
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
             var result = new Result();
             if (!IsLoggedIn)
                 result.Error = "not logged in";
             else if (query.Contains("invitable_friends"))
-                result.ResultDictionary["data"] = new List<object>();
+                result.ResultDictionary["data"] = Friends("BOWLING_FB_INVITABLE");
             else if (query.Contains("friends"))
-                result.ResultDictionary["data"] = Friends();
+                result.ResultDictionary["data"] = Friends("BOWLING_FB_FRIENDS");
             else if (query.TrimStart('/').StartsWith("me"))
             {
                 string name = Environment.GetEnvironmentVariable("BOWLING_FB_NAME") ?? "";
@@ -118,10 +119,10 @@ namespace Facebook.Unity
             callback?.Invoke(result);
         }
 
-        static List<object> Friends()
+        static List<object> Friends(string setting)
         {
             var list = new List<object>();
-            foreach (string entry in (Environment.GetEnvironmentVariable("BOWLING_FB_FRIENDS") ?? "").Split(','))
+            foreach (string entry in (Environment.GetEnvironmentVariable(setting) ?? "").Split(','))
             {
                 int eq = entry.IndexOf('=');
                 if (eq <= 0) continue;

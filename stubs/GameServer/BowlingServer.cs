@@ -63,6 +63,9 @@ namespace GameServer
 
         public string[] UserIDs { get { lock (gate) return users.Keys.ToArray(); } }
 
+        /// <summary>The gifts waiting to be collected (copies).</summary>
+        public JObject[] Gifts { get { lock (gate) return gifts.Select(g => (JObject)g.DeepClone()).ToArray(); } }
+
         /// <summary>Pushes an event (JSON text, or null) to every connected game socket.</summary>
         public void Send(string eventName, string json)
         {

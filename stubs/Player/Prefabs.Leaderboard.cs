@@ -41,7 +41,7 @@ namespace Player
             Resources.Register(StringConstant.PWFMainPanel, PWFMainPanel);
             Resources.Register("UI/PWFOnlinePlayerPanelElement", () => PWFElement<PWFOnlinePlayerPanelElement>("PWFOnlinePlayerPanelElement"));
             Resources.Register("UI/PWFOfflinePlayerPanelElement", () => PWFElement<PWFOfflinePlayerPanelElement>("PWFOfflinePlayerPanelElement"));
-            Resources.Register("UI/PWFInboxElement", () => PWFElement<PWFInboxElement>("PWFInboxElement"));
+            Resources.Register("UI/PWFInboxElement", () => PWFElement<PWFInboxElement>("PWFInboxElement").AddComponent<Button>().gameObject);
             Resources.Register("UI/PWFSendReqElement", () => PWFElement<PWFSendReqElement>("PWFSendReqElement").AddComponent<Button>().gameObject);
             Resources.Register("UI/PWFInviteFriendElement", () => PWFElement<PWFInviteElement>("PWFInviteFriendElement"));
             Resources.Register(StringConstant.PWFPlayRequestPrefab, () => PWFToast("PWFPlayRequestPrefab"));
@@ -164,14 +164,16 @@ namespace Player
             return panel.transform;
         }
 
-        // A friend row: its contents (child 0: picture, name) that the scroll optimizer shows while in view; a
-        // send-request row is also a button.
+        // A friend row: its contents (child 0: picture, name) that the scroll optimizer shows while in view, and its
+        // "sent"/"collected" label, hidden until then; send-request and inbox rows are also buttons.
         static GameObject PWFElement<T>(string name) where T : PWFDataModel
         {
             var row = Add<T>(name);
             var contents = Add<Transform>("Contents", row.transform);
             Add<Transform>("Picture", contents);
             row.playerName = Add<Text>("Name", contents);
+            row.invitedText = Add<Text>("Sent", row.transform);
+            row.invitedText.gameObject.SetActive(false);
             Add<ScrollElementOptimizer>(row.gameObject).childObject = contents.gameObject;
             return row.gameObject;
         }

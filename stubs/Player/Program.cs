@@ -36,6 +36,7 @@ namespace Player
     {
         public const float StartSeconds = 5f;
         public readonly GameServer.BowlingServer Server = new GameServer.BowlingServer();
+        readonly System.Collections.Generic.Dictionary<string, FriendGame> friends = new System.Collections.Generic.Dictionary<string, FriendGame>();
 
         /// <summary>Starts the server stand-in, points the game at it, loads the start scene and runs the first seconds.</summary>
         public static Host Start()
@@ -64,6 +65,7 @@ namespace Player
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
+                case "friend": (friends.TryGetValue(a[0], out var friend) ? friend : friends[a[0]] = new FriendGame(a[0])).Command(a); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
                 case "screen": Console.WriteLine(Screen()); break;
                 case "quit": Application.Quit(); return false;
