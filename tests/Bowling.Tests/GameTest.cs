@@ -71,6 +71,15 @@ namespace Bowling.Tests
             return (string)host.Server.User(Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
         }
 
+        // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
+        protected static void SavedProfile(Action<Com.Quavovel.Bowling.Api.ProfileData> played)
+        {
+            var info = new Com.Quavovel.Bowling.Api.DashboardInfo();
+            JsonUtility.FromJsonOverwrite(((TextAsset)Resources.Load("DashboardInfo", typeof(TextAsset))).text, info);
+            played(info.UserProfileData);
+            info.save(false);
+        }
+
         // What the player sees: each active text, "name: text".
         protected static List<string> ScreenLines() { return Host.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
 

@@ -239,6 +239,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 EventManager.SkipActionOnOutOfCharge();
             }
             EventManager.OnFTUEChecked();
+            CountryPopUp();
 
             yield return new WaitForEndOfFrame();
         }
