@@ -216,9 +216,10 @@ namespace GameServer
         static string Bundle(string name)
         {
             IEnumerable<string> names = new string[0];
-            if (name == "AllGears")   // how many items of each kind the shipped GearData has
-                names = new Dictionary<string, int> { ["gd_"] = 2, ["mt_"] = 5, ["mb_"] = 4, ["ms_"] = 4, ["ft_"] = 4, ["fb_"] = 4, ["fs_"] = 3 }
-                    .SelectMany(kind => Enumerable.Range(1, kind.Value).SelectMany(i => new[] { kind.Key + "s" + i, kind.Key + "t" + i }));
+            if (name == "AllGears")   // the items of the shipped GearData
+                names = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "BowlingData", "GearData.asset")))
+                    .Descendants().OfType<JObject>().Where(item => item["constantID"] != null)
+                    .SelectMany(item => new[] { (string)item["constantID"] + "s" + (int)item["Itemid"], (string)item["constantID"] + "t" + (int)item["Itemid"] }).Distinct();
             else if (name == "AI")
                 names = new[] { "Base", "", "Perfect" }.SelectMany(t => new[] { "Right", "Left" }.Select(h => ("AI Engine Database Set " + h + " " + t).Trim()));
             else if (name == "BowlingData")

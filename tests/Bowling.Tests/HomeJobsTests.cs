@@ -17,31 +17,29 @@ namespace Bowling.Tests
         [Fact]
         public void CollectingTheFullCredBonusAddsTheLevelsBonus()
         {
-            using (var host = Host.Start())
-            {
-                int before = Stats.SoftCurrency;
-                int bonus = ClassReferencesData.instance.gameResultProgression.progressionData.level[LevelManager.FindPlayerLevel(Stats.XP)].dailyCredBonus;
+            StartGame();
+            int before = Stats.SoftCurrency;
+            int bonus = ClassReferencesData.instance.gameResultProgression.progressionData.level[LevelManager.FindPlayerLevel(Stats.XP)].dailyCredBonus;
 
-                Host.Tap("CredBonusManager.OnCredBoostClick");   // the home screen's free-coins button: the bonus pop-up
-                Assert.Equal(bonus.ToString(), CredBonusManager.Instance.winAmountText.text);
-                Host.Tap("CredBonusManager.OnOKOrClaimClick");   // the pop-up's collect button
-                Engine.Run(5);   // the bar counts up; the game syncs
+            Host.Tap("CredBonusManager.OnCredBoostClick");   // the home screen's free-coins button: the bonus pop-up
+            Assert.Equal(bonus.ToString(), CredBonusManager.Instance.winAmountText.text);
+            Host.Tap("CredBonusManager.OnOKOrClaimClick");   // the pop-up's collect button
+            Engine.Run(5);   // the bar counts up; the game syncs
 
-                Assert.Equal((before + bonus).ToString(), DashboardProfile.Instance.coinsText.text);
-                Assert.Equal((before + bonus).ToString(), ServerStat(host, "softCurrency"));
-                Assert.Equal("COLLECT IN", CredBonusManager.Instance.collectInText.text);
-            }
+            Assert.Equal((before + bonus).ToString(), DashboardProfile.Instance.coinsText.text);
+            Assert.Equal((before + bonus).ToString(), ServerStat(host, "softCurrency"));
+            Assert.Equal("COLLECT IN", CredBonusManager.Instance.collectInText.text);
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]
         public void TheLeaderboardShowsThePlayersRankFromTheServer()
         {
-            using (var host = Host.Start())
-            {
-                Host.Tap("HomeScreen.OnLeaderBoardButton");
-                Engine.Run(3);
-                Assert.Equal("1", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerRank.text);   // the only player
-            }
+            StartGame();
+            Host.Tap("HomeScreen.OnLeaderBoardButton");
+            Engine.Run(3);
+            Assert.Equal("1", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerRank.text);   // the only player
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]
@@ -51,14 +49,13 @@ namespace Bowling.Tests
             Environment.SetEnvironmentVariable("BOWLING_FB_NAME", "Ada Lovelace");
             try
             {
-                using (var host = Host.Start())
-                {
-                    Host.Tap("HomeScreen.ShowFacebookFirstTimeLoginPopUp");
-                    Host.Tap("FacebookPromoPopUp.OnFacebookLoginButton");
-                    Engine.Run(5);
-                    Assert.Equal("Ada Lovelace", DashboardProfile.Instance.playerName.text);
-                    Assert.Equal("4242", (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["emailID"]);
-                }
+                StartGame();
+                Host.Tap("HomeScreen.ShowFacebookFirstTimeLoginPopUp");
+                Host.Tap("FacebookPromoPopUp.OnFacebookLoginButton");
+                Engine.Run(5);
+                Assert.Equal("Ada Lovelace", DashboardProfile.Instance.playerName.text);
+                Assert.Equal("4242", (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["emailID"]);
+                Assert.Equal(0, exceptions);
             }
             finally
             {
@@ -70,26 +67,25 @@ namespace Bowling.Tests
         [Fact]
         public void ADiamondPackIsGrantedOnlyWhenTheStorePays()
         {
-            using (var host = Host.Start())
-            {
-                Host.Tap("HomeScreen.OnDimondButton");   // the bar's diamond "+": the shop's diamond cards
-                var card = ShopManager._instance.sZone.dcardContainer.GetComponentsInChildren<CardZone>().First();
-                var pack = ClassReferencesData.instance.shopData.shopData.First(c => c.Type == ShopItemType.DIAMONDS)
-                    .ShopCatData.First(d => d.Product_ID == card.product_ID);
-                int before = Stats.HardCurrency;
+            StartGame();
+            Host.Tap("HomeScreen.OnDimondButton");   // the bar's diamond "+": the shop's diamond cards
+            var card = ShopManager._instance.sZone.dcardContainer.GetComponentsInChildren<CardZone>().First();
+            var pack = ClassReferencesData.instance.shopData.shopData.First(c => c.Type == ShopItemType.DIAMONDS)
+                .ShopCatData.First(d => d.Product_ID == card.product_ID);
+            int before = Stats.HardCurrency;
 
-                card.click.onClick.Invoke();   // the store declines
-                Engine.Run(3);
-                Assert.Equal(before.ToString(), DashboardProfile.Instance.dimondsText.text);
-                Assert.Equal(before.ToString(), ServerStat(host, "hardCurrency") ?? "0");
+            card.click.onClick.Invoke();   // the store declines
+            Engine.Run(3);
+            Assert.Equal(before.ToString(), DashboardProfile.Instance.dimondsText.text);
+            Assert.Equal(before.ToString(), ServerStat(host, "hardCurrency") ?? "0");
 
-                StandardPurchasingModule.ApproveNextPurchase();
-                card.click.onClick.Invoke();   // paid: the game has the server check the order (SAVE_ORDER), then grants it
-                Engine.Run(3);
-                string after = (before + (int)pack.Value).ToString();
-                Assert.Equal(after, DashboardProfile.Instance.dimondsText.text);
-                Assert.Equal(after, ServerStat(host, "hardCurrency"));
-            }
+            StandardPurchasingModule.ApproveNextPurchase();
+            card.click.onClick.Invoke();   // paid: the game has the server check the order (SAVE_ORDER), then grants it
+            Engine.Run(3);
+            string after = (before + (int)pack.Value).ToString();
+            Assert.Equal(after, DashboardProfile.Instance.dimondsText.text);
+            Assert.Equal(after, ServerStat(host, "hardCurrency"));
+            Assert.Equal(0, exceptions);
         }
     }
 }

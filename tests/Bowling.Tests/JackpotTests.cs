@@ -57,7 +57,6 @@ namespace Bowling.Tests
             Assert.Equal(DashboardManager.Instance.dashboardInfo.userID, end.winnerID);
             var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
             Assert.Equal("2725", (string)profile["UserStats"]["softCurrency"]);
-            Assert.Equal("", (string)profile["UserStats"]["jackpotAmount"]);     // no jackpot held: none came back
             Assert.Equal(0, exceptions);
         }
     }

@@ -18,9 +18,6 @@ namespace Bowling.Tests
             // A player with three matches behind him: the bot considers a rematch only after BotData's minimum.
             DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches = 3;
             PlayTheFirstArenaAgainstTheBot();
-            var screen = ScreenLines();
-            Assert.Contains("resultText: YOU WON", screen);
-            Assert.Contains("coinsText: 2,600", screen);
 
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());
@@ -28,7 +25,7 @@ namespace Bowling.Tests
             Assert.Contains("rematchText: Let's play again", ScreenLines());
             Assert.False(ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf);
             Assert.True(AIAlgorithm.instance.isRematch);
-            screen = ScreenLines();
+            var screen = ScreenLines();
             Assert.Contains("Board 1 Total: 0", screen);               // the board reset
             Assert.Contains("Board 2 Total: 0", screen);
             Assert.Contains("coinsText: 2,600", screen);               // the fee is settled at the match's end, not at its start

@@ -16,30 +16,29 @@ namespace Bowling.Tests
         [Fact]
         public void BuyingATopWithCoinsPutsItOnTheAvatar()
         {
-            using (var host = Host.Start())
-            {
-                Host.Tap("HomeScreen.OnBonusCollectionButton");
-                Host.Tap("HomeScreen.OnAvaterCusmotizeButton");
-                Host.Tap("GearManager.OnClickJersey");
-                var top = Object.FindObjectsOfType<IconZone>().Single(i => i.textureid + i.iconId == "mt_2");
-                top.click.onClick.Invoke();
-                top.OnBuyButtun();
-                Engine.Frame();
-                Host.Tap("PurchaseGearitemPopUP.OnBuyButton");
-                Host.Tap("GearManager.onGearClose");
-                host.Command("pause on");
-                Engine.Run(2);
+            StartGame();
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.OnAvaterCusmotizeButton");
+            Host.Tap("GearManager.OnClickJersey");
+            var top = Object.FindObjectsOfType<IconZone>().Single(i => i.textureid + i.iconId == "mt_2");
+            top.click.onClick.Invoke();
+            top.OnBuyButtun();
+            Engine.Frame();
+            Host.Tap("PurchaseGearitemPopUP.OnBuyButton");
+            Host.Tap("GearManager.onGearClose");
+            host.Command("pause on");
+            Engine.Run(2);
 
-                Assert.Equal(500, DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency);
-                Assert.Contains("mt_2", Stash.itemPurchased);
-                Assert.Equal(2, Stash.selectedMaleTopID);
-                Assert.Equal("mt_", Stash.selectedMaleTopConstant);
-                Assert.Null(Object.FindObjectOfType<GearManager>());
-                var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
-                Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
-                Assert.Contains(profile["MyStash"]["itemPurchased"], i => (string)i == "mt_2");
-                Assert.Equal(2, (int)profile["MyStash"]["selectedMaleTopID"]);
-            }
+            Assert.Equal(500, DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency);
+            Assert.Contains("mt_2", Stash.itemPurchased);
+            Assert.Equal(2, Stash.selectedMaleTopID);
+            Assert.Equal("mt_", Stash.selectedMaleTopConstant);
+            Assert.Null(Object.FindObjectOfType<GearManager>());
+            var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
+            Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
+            Assert.Contains(profile["MyStash"]["itemPurchased"], i => (string)i == "mt_2");
+            Assert.Equal(2, (int)profile["MyStash"]["selectedMaleTopID"]);
+            Assert.Equal(0, exceptions);
         }
     }
 }

@@ -26,22 +26,21 @@ namespace Bowling.Tests
         public void AReturningPlayerClaimsTheSevenDayBonus()
         {
             SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 4; p.MyStash.sessionCounterForPacks = 2; p.UserStats.SoftCurrency = 100; p.UserStats.HardCurrency = 1; p.UserStats.lastDailyLockerClaim = System.DateTime.UtcNow.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "_1"; });   // claimed day 2 yesterday
-            using (var host = Host.Start())
-            {
-                var manager = SevenDayRetentionManager._Instance;
-                Assert.True(manager != null && manager.isActiveAndEnabled);
-                var day = manager.myZone.sevenDayObjects[2].GetComponent<SevenDayPrefab>();   // today: day 3, 5 diamonds
-                Assert.Equal("5", day.Amount.text);
-                Assert.True(day.GetComponent<Button>().interactable);
+            StartGame();
+            var manager = SevenDayRetentionManager._Instance;
+            Assert.True(manager != null && manager.isActiveAndEnabled);
+            var day = manager.myZone.sevenDayObjects[2].GetComponent<SevenDayPrefab>();   // today: day 3, 5 diamonds
+            Assert.Equal("5", day.Amount.text);
+            Assert.True(day.GetComponent<Button>().interactable);
 
-                manager.myZone.ClaimButton.onClick.Invoke();   // the pop-up's claim button
-                Engine.Run(5);   // the coins fly to the bar; the game syncs
+            manager.myZone.ClaimButton.onClick.Invoke();   // the pop-up's claim button
+            Engine.Run(5);   // the coins fly to the bar; the game syncs
 
-                Assert.True(manager == null);   // the pop-up is gone
-                Assert.Equal("6", DashboardProfile.Instance.dimondsText.text);
-                Assert.Equal("6", ServerStat(host, "hardCurrency"));
-                Assert.EndsWith("_2", ServerStat(host, "lastDailyLockerClaim"));
-            }
+            Assert.True(manager == null);   // the pop-up is gone
+            Assert.Equal("6", DashboardProfile.Instance.dimondsText.text);
+            Assert.Equal("6", ServerStat(host, "hardCurrency"));
+            Assert.EndsWith("_2", ServerStat(host, "lastDailyLockerClaim"));
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]
@@ -54,51 +53,49 @@ namespace Bowling.Tests
                 var pins = new achievementStatusData.achievementStatus { ID = 1, Progress = 150, StarAchieved = 1 };
                 p.AchievementStatusData.AchievementStatus.AddRange(new[] { new achievementStatusData.achievementStatus { ID = 0 }, pins });
             });
-            using (var host = Host.Start())
-            {
-                Host.Tap("HomeScreen.AchievementsButton");
-                var zone = ClassReferencesUIModel.instance.achievementUIManager.GetComponent<AchievementUIZone>();
-                Assert.Equal("150/1000", zone.progressText[1].text);   // towards the second star
-                Assert.Equal("*", zone.starText[1].text);
-                Assert.True(zone.claimButton[1].interactable);
-                Assert.False(zone.claimButton[0].interactable);
+            StartGame();
+            Host.Tap("HomeScreen.AchievementsButton");
+            var zone = ClassReferencesUIModel.instance.achievementUIManager.GetComponent<AchievementUIZone>();
+            Assert.Equal("150/1000", zone.progressText[1].text);   // towards the second star
+            Assert.Equal("*", zone.starText[1].text);
+            Assert.True(zone.claimButton[1].interactable);
+            Assert.False(zone.claimButton[0].interactable);
 
-                Host.Tap("AchievementUIManager.OnClaimButton", "1");   // the row's claim button
-                Assert.False(zone.claimButton[1].interactable);
-                var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.AchievementStatusData.AchievementStatus[1];
-                Assert.Equal(1, saved.Claimed);
-                Assert.Equal(1, saved.StarAchieved);
-            }
+            Host.Tap("AchievementUIManager.OnClaimButton", "1");   // the row's claim button
+            Assert.False(zone.claimButton[1].interactable);
+            var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.AchievementStatusData.AchievementStatus[1];
+            Assert.Equal(1, saved.Claimed);
+            Assert.Equal(1, saved.StarAchieved);
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]
         public void AQualifyingPlayerBuysTheStarterPackOnlyWhenTheStorePays()
         {
             SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 3; p.UserStats.SoftCurrency = 100; p.UserStats.HardCurrency = 2; });
-            using (var host = Host.Start())
-            {
-                Host.Tap("UIController.FullShopScreen");   // the shop opens on its ball tab; its store readies itself (2 s)
-                Engine.Run(3);
-                Host.Tap("ShopScreen.OnPacksClick");
-                var pack = ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.starterPack.GetComponent<StarterPackManager>();
-                Assert.True(pack.isActiveAndEnabled);
-                Assert.Equal("5000", pack.coin_Text.text);
+            StartGame();
+            Host.Tap("UIController.FullShopScreen");   // the shop opens on its ball tab; its store readies itself (2 s)
+            Engine.Run(3);
+            Host.Tap("ShopScreen.OnPacksClick");
+            var pack = ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.starterPack.GetComponent<StarterPackManager>();
+            Assert.True(pack.isActiveAndEnabled);
+            Assert.Equal("5000", pack.coin_Text.text);
 
-                pack.OnPromoPopUpPurchasesClick();   // its buy button: the store declines
-                Engine.Run(3);
-                Assert.Equal("100", DashboardProfile.Instance.coinsText.text);
+            pack.OnPromoPopUpPurchasesClick();   // its buy button: the store declines
+            Engine.Run(3);
+            Assert.Equal("100", DashboardProfile.Instance.coinsText.text);
 
-                UnityEngine.Purchasing.StandardPurchasingModule.ApproveNextPurchase();
-                pack.OnPromoPopUpPurchasesClick();   // paid: the server checks the order, the game grants the pack and syncs
-                Engine.Run(10);   // the bar counts up
-                Assert.Equal("5,100", DashboardProfile.Instance.coinsText.text);
-                Assert.Equal("52", DashboardProfile.Instance.dimondsText.text);
-                var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
-                Assert.Equal("5100", (string)profile["UserStats"]["softCurrency"]);
-                Assert.Equal("52", (string)profile["UserStats"]["hardCurrency"]);
-                Assert.Contains(profile["MyStash"]["myBalls"], b => (string)b["ballName"] == "Comet");
-                Assert.Contains(profile["PromotionsInfo"], p => (string)p["PromotionID"] == "StarterPack" && (string)p["HasClaimed"] == "1");
-            }
+            UnityEngine.Purchasing.StandardPurchasingModule.ApproveNextPurchase();
+            pack.OnPromoPopUpPurchasesClick();   // paid: the server checks the order, the game grants the pack and syncs
+            Engine.Run(10);   // the bar counts up
+            Assert.Equal("5,100", DashboardProfile.Instance.coinsText.text);
+            Assert.Equal("52", DashboardProfile.Instance.dimondsText.text);
+            var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
+            Assert.Equal("5100", (string)profile["UserStats"]["softCurrency"]);
+            Assert.Equal("52", (string)profile["UserStats"]["hardCurrency"]);
+            Assert.Contains(profile["MyStash"]["myBalls"], b => (string)b["ballName"] == "Comet");
+            Assert.Contains(profile["PromotionsInfo"], p => (string)p["PromotionID"] == "StarterPack" && (string)p["HasClaimed"] == "1");
+            Assert.Equal(0, exceptions);
         }
     }
 }

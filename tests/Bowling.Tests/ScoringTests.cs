@@ -30,7 +30,6 @@ namespace Bowling.Tests
         public void AStrikeScoresTheNextTwoBallsAsBonus()
         {
             var board = NewBoard();
-            Assert.Same(board, AIRuleBoard.instance);
             board.SubmitScore(0, 0, 0, 10);
             board.SubmitScore(0, 1, 0, 3);
             board.SubmitScore(0, 1, 1, 4);

@@ -27,34 +27,32 @@ namespace Bowling.Tests
         [Fact]
         public void BuyingABallWithCoinsPutsItInTheBag()
         {
-            using (var host = Host.Start())
-            {
-                BuyStriker();
-                Assert.Equal(500, Stats.SoftCurrency);
-                Assert.Equal("500", DashboardProfile.Instance.coinsText.text);
-                Assert.Contains(Stash.myBalls, b => b.ballName == "Striker" && b.ballType == "Basic");
-                Assert.Contains(BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>(), e => e.ballNameInList == "Striker");
-                var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
-                Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
-                Assert.Contains(profile["MyStash"]["myBalls"], b => (string)b["ballName"] == "Striker");
-            }
+            StartGame();
+            BuyStriker();
+            Assert.Equal(500, Stats.SoftCurrency);
+            Assert.Equal("500", DashboardProfile.Instance.coinsText.text);
+            Assert.Contains(Stash.myBalls, b => b.ballName == "Striker" && b.ballType == "Basic");
+            Assert.Contains(BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>(), e => e.ballNameInList == "Striker");
+            var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
+            Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
+            Assert.Contains(profile["MyStash"]["myBalls"], b => (string)b["ballName"] == "Striker");
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]
         public void ChoosingABallFromTheBagMakesItTheBallInUse()
         {
-            using (Host.Start())
-            {
-                BuyStriker();
-                Host.Tap("BuyBalls.ActiveMyBall");   // the shop's "my bag" tab
-                var striker = BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker");
-                striker.OnUseMyBag();                // its "use" button
-                Engine.Frame();
+            StartGame();
+            BuyStriker();
+            Host.Tap("BuyBalls.ActiveMyBall");   // the shop's "my bag" tab
+            var striker = BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker");
+            striker.OnUseMyBag();                // its "use" button
+            Engine.Frame();
 
-                Assert.Equal("Striker", MyStats.instance.currentUsingBallName);
-                Assert.True(striker.inUse);
-                Assert.Equal("Striker", JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.currentUsingballName);
-            }
+            Assert.Equal("Striker", MyStats.instance.currentUsingBallName);
+            Assert.True(striker.inUse);
+            Assert.Equal("Striker", JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.currentUsingballName);
+            Assert.Equal(0, exceptions);
         }
     }
 }

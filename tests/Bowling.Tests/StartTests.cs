@@ -14,10 +14,8 @@ namespace Bowling.Tests
             var userID = Assert.Single(host.Server.UserIDs);
             Assert.Equal(userID, DashboardManager.Instance.dashboardInfo.userID);
             Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
-            var bar = DashboardProfile.Instance;
-            Assert.Equal(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency.ToString(), bar.coinsText.text);
-            Assert.Equal("1", bar.levelText.text);
-            Assert.Contains("coinsText: " + bar.coinsText.text, ScreenLines());
+            Assert.Equal("1", DashboardProfile.Instance.levelText.text);
+            Assert.Contains("coinsText: 0", ScreenLines());   // the new player's profile: no coins yet
             Assert.Equal(0, exceptions);
         }
     }

@@ -250,7 +250,6 @@ namespace UnityEngine
     public static class Input
     {
         static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; set; }
         public static Gyroscope gyro { get; private set; } = new Gyroscope();
@@ -258,7 +257,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKey(KeyCode key) { return false; }   // a phone: no keys
 
         /// <summary>Stand-in only: the host or a test moves the pointer and presses or lifts a button.</summary>
         public static void SetMouse(Vector3 position, int button, bool pressed)
@@ -268,8 +267,6 @@ namespace UnityEngine
             held[button] = pressed;
         }
         public static void SetMouse(Vector3 position) { mousePosition = position; }
-        /// <summary>Stand-in only: holds a key down, or lifts it.</summary>
-        public static void SetKey(KeyCode key, bool pressed) { if (pressed) keys.Add(key); else keys.Remove(key); }
 
         internal static void EndFrame()
         {
@@ -280,7 +277,6 @@ namespace UnityEngine
         {
             Array.Clear(held, 0, 3);
             EndFrame();
-            keys.Clear();
             mousePosition = acceleration = Vector3.zero;
             gyro = new Gyroscope();
         }

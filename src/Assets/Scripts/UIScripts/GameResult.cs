@@ -219,13 +219,6 @@ namespace Com.Quavovel.Bowling.GameUI
 			SocketManager.Instance.OnRematch();
 		}
 
-		public void OnCancelButton()
-		{
-			SocketManager.isRematch = false;
-			GameController.isGameLoaded = false;
-			ClassReferencesUIModel.instance.uIcontrollerScript.ButtonGoHome();
-		}
-
 		public void ShowRematchAskedByMe()
 		{
 			newMatchButton.interactable = false;

@@ -6,8 +6,8 @@ using Com.Quavovel.Bowling.Gameplay;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Play requests between friends, over the friend monitor socket. A friend's challenge shows a request toast (accept or
-// reject, until it expires); when the friend accepts my challenge, a confirmation toast (play or cancel).
+// Play requests between friends, over the friend monitor socket. A friend's challenge shows a request toast (until it
+// expires); when the friend accepts my challenge, a confirmation toast (play or cancel).
 public class FBToastCanvas : SingletonFB<FBToastCanvas>
 {
     public struct PlayRequest
@@ -36,21 +36,6 @@ public class FBToastCanvas : SingletonFB<FBToastCanvas>
         }
         requestToast = ShowToast(StringConstant.PWFPlayRequestPrefab, FBManager.instance.GetFriendName_UsingApp(userId) + " wants to play!");
         StartCoroutine("ExpireRequest", ClassReferencesData.instance.facebookData.common.showRequestTime);
-    }
-
-    // The request toast's accept button.
-    public void AcceptCurrentRequest()
-    {
-        if (currentRequest.userId == null)
-        {
-            return;
-        }
-        StopCoroutine("ExpireRequest");
-        FBManager.instance.playWithFriendHubServer = true;
-        SendChallengeAction(SocketConst.ACTION_Friend_Challenge_Accepted, currentRequest.userId, FBData.userid, currentRequest);
-        HideFriendsScreen();
-        currentRequest = new PlayRequest();
-        Destroy(requestToast);
     }
 
     public void RejectCurrentRequest()
