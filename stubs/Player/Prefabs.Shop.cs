@@ -19,8 +19,8 @@ namespace Player
             Resources.Register("UI/ProBallElements", () => Add<BallElementController>("ProBallElements").gameObject);
             Resources.Register("UI/Basic Ball Element Purchase pop up", () => Add<PurchaseActions>("Basic Ball Element Purchase pop up").gameObject);
             Resources.Register("UI/Pro Ball Element Purchase pop up", ProBallPurchasePopUp);
-            Resources.Register("UI/MyBallElements", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
-            Resources.Register("UI/MyBallElements Gameplay", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
+            Resources.Register("UI/MyBallElements", () => CleaningMachineElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
+            Resources.Register("UI/MyBallElements Gameplay", () => CleaningMachineElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
             Resources.Register("UI/My Bag GamePlay", MyBagGamePlay);
             Resources.Register("UI/OutOfChargePopUp", OutOfChargePopUp);
             Resources.Register("UI/NotEnoughCD", NotEnoughCD);
@@ -99,6 +99,18 @@ namespace Player
         static PurchasedBallElementController MyBallElement(PurchasedBallElementController element)
         {
             element.ballImage = Add<Image>(Add<Canvas>("Ball Image", element.transform).gameObject);
+            return element;
+        }
+
+        // A bag's element: its recharge puts the ball in the cleaning machine (the new recharge system), which logs the
+        // charge icon's sprite as the fifth child of the charge bar's grandparent (the element).
+        static PurchasedBallElementController CleaningMachineElement(PurchasedBallElementController element)
+        {
+            MyBallElement(element).useNewBallRechargeSystem = true;
+            element.chargeRemaingFillBar = Add<Image>("Fill", Add<RectTransform>("Charge Bar", element.transform));
+            element.powerFillBar = Add<Image>("Power", element.transform);
+            element.control = Add<Image>("Control", element.transform);
+            element.chargeImage = Add<Image>("Charge Icon", element.transform);
             return element;
         }
 

@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Gameplay;
 using Com.Quavovel.Bowling.GameUI;
@@ -22,6 +24,50 @@ namespace Bowling.Tests
         {
             base.Dispose();
             DeviceRegion(CultureInfo.InvariantCulture.Name);
+        }
+
+        // The shop's "my bag" tab, and the element of a ball in it.
+        static PurchasedBallElementController BagElement(string ball)
+        {
+            Host.Tap("UIController.FullShopScreen");
+            Engine.Run(1);
+            Host.Tap("BuyBalls.ActiveMyBall");
+            return BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == ball);
+        }
+
+        [Fact]
+        public void TheCleaningMachineTakesOneBallAtATimeAndIsFreeAgainWhenItsTimeIsUpAlsoAfterARestart()
+        {
+            SavedProfile(p =>
+            {
+                p.UserStats.FTUE = 0;
+                p.UserGameData.TotalMatches = 1;
+                p.UserStats.HardCurrency = 100;
+                foreach (var ball in new[] { "Striker", "Thunder" }) p.MyStash.myBalls.Add(new MyBall { ballType = "Basic", ballName = ball, autoRecharge = "N" });   // both empty
+            });
+            StartGame();
+            BagElement("Striker").Recharge();   // its recharge button: into the machine for 30 minutes
+            Engine.Run(1);
+            Assert.True(Stash.isCleaningMachineTimerOn);
+            Assert.Equal(30, Stash.cleaningTimeInMinutes);
+            string started = Stats.CleaningLastDoneTime;
+            BagElement("Thunder").Recharge();   // the machine is busy: nothing happens
+            Engine.Run(1);
+            Assert.Equal("Striker", Stash.currentCleaningBallId);
+            Assert.Equal(started, Stats.CleaningLastDoneTime);
+
+            Restart(() =>   // the player is back 31 minutes later
+            {
+                var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info"));
+                saved.UserProfileData.UserStats.CleaningLastDoneTime = DateTime.ParseExact(started, "MM-dd-yyyy HH:mm:ss", CultureInfo.InvariantCulture).AddMinutes(-31).ToString("MM-dd-yyyy HH:mm:ss");
+                saved.save(false);
+            });
+            Engine.Run(1);
+            Assert.False(Stash.isCleaningMachineTimerOn);
+            BagElement("Striker");   // the bag gives the cleaned ball its charge back
+            Assert.Equal(50, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
+            Assert.Equal(0, Stash.myBalls.Single(b => b.ballName == "Thunder").chargeRemaining);
+            Assert.Equal(0, exceptions);
         }
 
         [Fact]

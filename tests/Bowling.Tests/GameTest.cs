@@ -71,6 +71,17 @@ namespace Bowling.Tests
             return (string)host.Server.User(Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.userID)["profile"]["UserStats"]?[name];
         }
 
+        // The game quit and started again on its saved data, as a new process does; meanwhile, what happens to the data
+        // while it is off.
+        protected void Restart(Action meanwhile)
+        {
+            host.Dispose();
+            Engine.Reset();
+            meanwhile();
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
+            host = Host.Start();
+        }
+
         // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
         protected static void SavedProfile(Action<Com.Quavovel.Bowling.Api.ProfileData> played)
         {

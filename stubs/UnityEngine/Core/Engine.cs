@@ -191,6 +191,23 @@ namespace UnityEngine
                 }
         }
 
+        // What a data asset (ScriptableObject) references of art (sprites, textures, materials, clips), in it and in its
+        // [Serializable] parts and lists: blank placeholders, as Resources gives for art.
+        internal static void FillArt(object o, int depth)
+        {
+            if (o == null || depth > 6) return;
+            if (o is IList list) { foreach (var item in list) FillArt(item, depth + 1); return; }
+            var ft = o.GetType();
+            if (!(o is ScriptableObject) && (!ft.IsClass || ft == typeof(string) || !ft.IsDefined(typeof(SerializableAttribute), false))) return;
+            foreach (var f in ft.GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                var t = f.FieldType;
+                if (!typeof(Object).IsAssignableFrom(t)) FillArt(f.GetValue(o), depth + 1);
+                else if (f.GetValue(o) == null && t.Assembly == typeof(Object).Assembly && !t.IsAbstract && t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+                    f.SetValue(o, Placeholder(t, f.Name));
+            }
+        }
+
         internal static Object Placeholder(Type type, string name)
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))

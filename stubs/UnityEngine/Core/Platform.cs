@@ -191,7 +191,8 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, null); }
 
         // A data file is a TextAsset (.json, .txt, .bytes) or a ScriptableObject (.asset: JSON of its fields, with an
-        // optional "$type" naming its class). Art is not here: anything else is a blank placeholder of the asked type.
+        // optional "$type" naming its class; the art it references is blank placeholders). Art is not here: anything else
+        // is a blank placeholder of the asked type.
         public static Object Load(string path, Type type)
         {
             var key = path + "|" + type;
@@ -210,6 +211,7 @@ namespace UnityEngine
                     : FindType(typeName ?? Path.GetFileName(path));
                 asset = ScriptableObject.CreateInstance(soType);
                 JsonUtility.FromJsonOverwrite(json.ToString(), asset);
+                Engine.FillArt(asset, 0);
             }
             else if (file != null)
                 asset = new TextAsset { text = File.ReadAllText(file), bytes = File.ReadAllBytes(file) };
