@@ -58,7 +58,7 @@ namespace Bowling.Tests
                 Assert.Equal("5151", challenge.GetField("P2").str);
                 Assert.Equal("CCH1", emits.Last(e => e.name == "Join").data.GetField("CID").str);
                 Assert.True(FBManager.instance.playWithFriendHubServer);
-                Assert.Equal(GameModel.GameState.GameReady, GameManager.CreateFactory().GetGameState());     // the match against him has started
+                Assert.Equal(GameModel.GameState.GameRunning, GameManager.CreateFactory().GetGameState());     // the match against him has started
                 Assert.Equal("MCH1_1", ServerDatabase.instance.gameStatsAtStart.matchID);                      // the challenge's match
                 Assert.Equal(0, exceptions);
             }

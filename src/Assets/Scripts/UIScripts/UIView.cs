@@ -17,6 +17,7 @@ namespace Com.Quavovel.Bowling.GameUI
 
 		public void GameRunningView()
 		{
+			ClassReferencesGamePlayModel.instance.gameControllerScript.GameRunning();
 			ClassReferencesUIModel.instance.canvasGamePlayScript.forceBarTweenPosition.PlayForward();
 
 			DashboardProfile.Instance.ShowDashboardElements (false, false, false, false, false, true, false, false);
