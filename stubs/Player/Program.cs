@@ -60,7 +60,8 @@ namespace Player
             {
                 case "wait": Engine.Run(Float(a[0])); break;
                 case "tap": Tap(a[0], a.Length > 1 ? string.Join(" ", a.Skip(1)) : null); break;
-                case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f); break;
+                case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f, a.Length > 6 ? a[5] : null, a.Length > 6 ? a[6] : null); break;
+                case "gyro": Gyro(new Vector3(Float(a[0]), Float(a[1]), Float(a[2])), new Vector3(Float(a[3]), Float(a[4]), Float(a[5])), a.Length > 6 ? Float(a[6]) : 0f); break;
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
@@ -103,11 +104,12 @@ namespace Player
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A finger drag from one screen point to another over the given seconds.</summary>
-        public static void Swipe(Vector3 from, Vector3 to, float seconds)
+        /// <summary>A finger drag from one screen point to another over the given seconds; when it starts on an element
+        /// whose event trigger calls methods on pointer down and up (`Type.Method`), those run as the finger lands and lifts.</summary>
+        public static void Swipe(Vector3 from, Vector3 to, float seconds, string pointerDown = null, string pointerUp = null)
         {
             Input.SetMouse(from, 0, true);
-            Engine.Frame();
+            if (pointerDown != null) Tap(pointerDown); else Engine.Frame();
             int frames = Math.Max(1, (int)(seconds / Engine.FrameTime));
             for (int i = 1; i <= frames; i++)
             {
@@ -115,7 +117,16 @@ namespace Player
                 Engine.Frame();
             }
             Input.SetMouse(to, 0, false);
-            Engine.Frame();
+            if (pointerUp != null) Tap(pointerUp); else Engine.Frame();
+        }
+
+        /// <summary>The phone's motion sensor (not rebuilt): from now on the gyroscope reads this user acceleration (g) and
+        /// rotation rate (rad/s); the frames of the given seconds (at least one) run. A flick is a few such readings.</summary>
+        public static void Gyro(Vector3 userAcceleration, Vector3 rotationRate, float seconds)
+        {
+            Input.gyro.userAcceleration = userAcceleration;
+            Input.gyro.rotationRate = rotationRate;
+            Engine.Run(seconds);
         }
 
         /// <summary>Each active Text and UILabel with its object's name.</summary>

@@ -74,14 +74,14 @@ namespace Bowling.Tests
         // What the player sees: each active text, "name: text".
         protected static List<string> ScreenLines() { return Host.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
 
-        // A throw: the turn's start (the pin setter's animation events), the player's throw button or the bot's or rival's
+        // A throw: the turn's start (the pin setter's animation events), the player's flick or the bot's or rival's
         // recorded shot, the throw animation's event that lets the ball go, then what physics reports: pins leave their
         // stands, the ball reaches the pit.
         protected void Throw(bool player, int firstPin, int pins)
         {
             Host.Tap("GameController.SetPlayerTypeInput");
             Host.Tap("InputManager.StartControls");
-            if (player) Host.Tap("CanvasGamePlay.ThrowBall");
+            if (player) Flick(1.2f);
             Engine.Run(2);
             Host.Tap("Avatar.ThrowBall_1");
             for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
@@ -89,10 +89,31 @@ namespace Bowling.Tests
             Engine.Run(5);
         }
 
+        // The player's flick, read by the phone's motion sensor: the phone thrust forward (user acceleration in z, in g)
+        // while it rotates about x, for a few frames, then at rest.
+        protected static void Flick(float strength)
+        {
+            Host.Gyro(new Vector3(0, 0, strength), new Vector3(-3, 0, 0), 0.1f);
+            Host.Gyro(Vector3.zero, Vector3.zero, 0);
+        }
+
         // From the home screen, with the hourly bonus's 2,500 coins, to a match against the bot in the first arena
         // (Toronto: 3 frames, fee 100, prize 200), and its three frames: the player knocks 3 + 4 pins a frame, the bot
         // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
         protected void PlayTheFirstArenaAgainstTheBot()
+        {
+            StartTheFirstArenaAgainstTheBot();
+            foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+                Throw(false, 1, first);
+                Throw(false, 1 + first, second);
+            }
+            Engine.Run(10);
+        }
+
+        protected void StartTheFirstArenaAgainstTheBot()
         {
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");
@@ -102,14 +123,6 @@ namespace Bowling.Tests
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
             Engine.Run(5);
-            foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
-            {
-                Throw(true, 1, 3);
-                Throw(true, 4, 4);
-                Throw(false, 1, first);
-                Throw(false, 1 + first, second);
-            }
-            Engine.Run(10);
         }
 
         public virtual void Dispose()
