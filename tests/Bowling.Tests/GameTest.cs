@@ -79,9 +79,19 @@ namespace Bowling.Tests
         // stands, the ball reaches the pit.
         protected void Throw(bool player, int firstPin, int pins)
         {
+            StartTurn();
+            if (player) Flick(1.2f);
+            Roll(firstPin, pins);
+        }
+
+        protected static void StartTurn()
+        {
             Host.Tap("GameController.SetPlayerTypeInput");
             Host.Tap("InputManager.StartControls");
-            if (player) Flick(1.2f);
+        }
+
+        protected void Roll(int firstPin, int pins)
+        {
             Engine.Run(2);
             Host.Tap("Avatar.ThrowBall_1");
             for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
