@@ -60,6 +60,7 @@ namespace Player
             {
                 case "wait": Engine.Run(Float(a[0])); break;
                 case "tap": Tap(a[0], a.Length > 1 ? string.Join(" ", a.Skip(1)) : null); break;
+                case "animation": AnimationEvents(a); break;
                 case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f, a.Length > 6 ? a[5] : null, a.Length > 6 ? a[6] : null); break;
                 case "gyro": Gyro(new Vector3(Float(a[0]), Float(a[1]), Float(a[2])), new Vector3(Float(a[3]), Float(a[4]), Float(a[5])), a.Length > 6 ? Float(a[6]) : 0f); break;
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
@@ -83,6 +84,20 @@ namespace Player
         /// <summary>What a button wired in the scene does: calls a public method on the live component of that type.</summary>
         public static object Tap(string typeAndMethod, string arg = null)
         {
+            var result = Call(typeAndMethod, arg);
+            Engine.Frame();
+            return result;
+        }
+
+        /// <summary>Animation events that Unity's animator fires in one frame: each method is called in turn, then the frame runs.</summary>
+        public static void AnimationEvents(params string[] typeAndMethods)
+        {
+            foreach (var typeAndMethod in typeAndMethods) Call(typeAndMethod);
+            Engine.Frame();
+        }
+
+        static object Call(string typeAndMethod, string arg = null)
+        {
             int dot = typeAndMethod.LastIndexOf('.');
             string typeName = typeAndMethod.Substring(0, dot), methodName = typeAndMethod.Substring(dot + 1);
             var type = typeof(Scenes).Assembly.GetReferencedAssemblies().Select(Assembly.Load).Append(typeof(Scenes).Assembly)
@@ -92,9 +107,7 @@ namespace Player
             var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .First(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
             var args = arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
-            var result = method.Invoke(target, args);
-            Engine.Frame();
-            return result;
+            return method.Invoke(target, args);
         }
 
         static object Convert(string s, Type t)

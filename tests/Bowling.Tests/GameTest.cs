@@ -86,8 +86,7 @@ namespace Bowling.Tests
 
         protected static void StartTurn()
         {
-            Host.Tap("GameController.SetPlayerTypeInput");
-            Host.Tap("InputManager.StartControls");
+            Host.AnimationEvents("GameController.SetPlayerTypeInput", "InputManager.StartControls");
         }
 
         protected void Roll(int firstPin, int pins)

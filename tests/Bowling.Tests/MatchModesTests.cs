@@ -36,6 +36,11 @@ namespace Bowling.Tests
             Assert.Contains("coinsText: 2,600", screen);               // the fee is settled at the match's end, not at its start
             Throw(true, 1, 3);
             Assert.Contains("Board 1 Frame 1 Turn 1: 3", ScreenLines());
+            Throw(true, 4, 4);
+            StartTurn();                       // the bot's turn: his shot from the AI database, his avatar shown
+            Engine.Run(2);
+            var avatar = ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.avatar;
+            Assert.True(avatar.activeSelf && avatar.name.EndsWith("Avatar 2"), avatar.name);
             Assert.Equal(0, exceptions);
         }
 
