@@ -101,20 +101,18 @@ namespace GameServer
 
         JObject Answer(string path, string action, JObject req)
         {
-            string email = (string)req["emailID"];
+            string email = (string)req["emailID"], given = (string)req["userID"];
             JObject user = null;
             if (action == "REGISTER" || action == "LOGIN")
             {
                 if (!string.IsNullOrEmpty(email)) user = users.Values.FirstOrDefault(u => (string)u["emailID"] == email);
-                if (user == null && action == "LOGIN") users.TryGetValue((string)req["userID"] ?? "", out user);
-                if (user == null)
-                {
-                    string id = (100001 + users.Count).ToString();
-                    users[id] = user = new JObject { ["userID"] = id, ["AC"] = Guid.NewGuid().ToString("N"), ["profile"] = new JObject() };
-                }
+                if (user == null && action == "LOGIN") users.TryGetValue(given ?? "", out user);
+                if (user == null) user = NewUser(action == "LOGIN" ? given : null, null);
                 user["emailID"] = email;
             }
-            else users.TryGetValue((string)req["userID"] ?? "", out user);
+            // A player registered before this server started (it keeps nothing between runs) keeps his userID and AC.
+            else if (!users.TryGetValue(given ?? "", out user) && action == "SYNC_DATA" && !string.IsNullOrEmpty(given))
+                user = NewUser(given, (string)req["AC"]);
 
             string userID = (string)user?["userID"] ?? "";
 
@@ -209,6 +207,12 @@ namespace GameServer
                 reply["inAppValid"] = string.IsNullOrEmpty((string)req["transactionID"]) ? "0" : "1";
             }
             return reply;
+        }
+
+        JObject NewUser(string id, string ac)
+        {
+            for (int n = users.Count; string.IsNullOrEmpty(id) || users.ContainsKey(id); n++) id = (100001 + n).ToString();
+            return users[id] = new JObject { ["userID"] = id, ["AC"] = ac ?? Guid.NewGuid().ToString("N"), ["profile"] = new JObject() };
         }
 
         // An asset bundle, as the AssetBundle stand-in reads one: the names of its assets, a line each (the assets

@@ -21,14 +21,20 @@ namespace Bowling.Tests
         {
             Directory.CreateDirectory(dataDir);
             Environment.SetEnvironmentVariable("BOWLING_DATA_DIR", dataDir);
+            NewProcess();
+        }
+
+        // As a new process starts: an empty engine; the game's statics and PlayerPrefs (read again at their first use).
+        static void NewProcess()
+        {
             Engine.Reset();
-            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly.GetTypes().Append(typeof(PlayerPrefs)));
         }
 
         // The game's statics (singletons, flags) as a new process has them: defaults, then the static initialisers.
-        static void ResetStatics(Assembly game)
+        static void ResetStatics(IEnumerable<Type> types)
         {
-            foreach (var type in game.GetTypes())
+            foreach (var type in types)
             {
                 if (type.ContainsGenericParameters) continue;
                 var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
@@ -60,6 +66,14 @@ namespace Bowling.Tests
         protected void StartGame()
         {
             Debug.Logged += (text, type) => { if (type == LogType.Exception || text.Contains("Exception: ")) exceptions++; };
+            host = Host.Start();
+        }
+
+        // The game quit and started again, a new process on the same saved data.
+        protected void RestartGame()
+        {
+            host.Dispose();
+            NewProcess();
             host = Host.Start();
         }
 
@@ -108,6 +122,21 @@ namespace Bowling.Tests
                 Throw(true, 4, 4);
                 Throw(false, 1, first);
                 Throw(false, 1 + first, second);
+            }
+            Engine.Run(10);
+        }
+
+        // A practice game of the first choice (3 frames) from the home screen: the player knocks 3 + 4 pins a frame, 21.
+        protected void PlayAPracticeGame()
+        {
+            Host.Tap("HomeScreen.PracticeModeButton");
+            Engine.Run(1);
+            Host.Tap("HomeScreen.StartPractice");
+            Engine.Run(3);
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
             }
             Engine.Run(10);
         }

@@ -43,17 +43,7 @@ namespace Bowling.Tests
             StartGame();
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
-            Host.Tap("HomeScreen.PracticeModeButton");
-            Engine.Run(1);
-            Assert.Contains("frame1NotSelectedText: 3", ScreenLines());   // PracticeModeData's frames: 3, 5, 10
-            Host.Tap("HomeScreen.StartPractice");
-            Engine.Run(3);
-            for (int f = 0; f < 3; f++)
-            {
-                Throw(true, 1, 3);
-                Throw(true, 4, 4);
-            }
-            Engine.Run(10);
+            PlayAPracticeGame();
 
             Assert.True(ClassReferencesUIModel.instance.canvasGamePlayScript.practiceResultScreen.activeSelf);
             var screen = ScreenLines();

@@ -12,7 +12,7 @@ namespace Bowling.Tests
     {
         // The hourly bonus (2,500 coins), the shop's ball tab, and the Striker (2,000 coins) bought from its card's buy
         // button and the pop-up's.
-        static void BuyStriker()
+        internal static void BuyStriker()
         {
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("UIController.FullShopScreen");

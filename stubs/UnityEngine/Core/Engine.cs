@@ -40,7 +40,6 @@ namespace UnityEngine
             Input.Reset();
             Random.Reset();
             Resources.Reset();
-            PlayerPrefs.Reload();
         }
 
         /// <summary>Runs frames for the given simulated seconds.</summary>

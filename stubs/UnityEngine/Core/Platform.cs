@@ -79,15 +79,21 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, object> values = new Dictionary<string, object>();
+        // The saved data: read from the file at the first use, so a program's start has what its last run saved.
+        static Dictionary<string, object> saved;
+        static Dictionary<string, object> values
+        {
+            get
+            {
+                if (saved == null)
+                    saved = System.IO.File.Exists(File)
+                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(System.IO.File.ReadAllText(File))
+                        : new Dictionary<string, object>();
+                return saved;
+            }
+        }
         static string File { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
-        internal static void Reload()
-        {
-            values = System.IO.File.Exists(File)
-                ? JsonConvert.DeserializeObject<Dictionary<string, object>>(System.IO.File.ReadAllText(File))
-                : new Dictionary<string, object>();
-        }
         static void Set(string key, object value)
         {
             values[key] = value;

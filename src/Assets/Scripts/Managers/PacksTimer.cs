@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.Data;
@@ -24,8 +25,11 @@ namespace Com.Quavovel.Bowling.GameUI
             Instance = this;
         }
 
-        void Start()
+        IEnumerator Start()
         {
+            // Made at the splash: the config data comes with the game-play scene.
+            while (!ClassReferencesData.instance)
+                yield return null;
             SetValues();
         }
 
