@@ -32,7 +32,7 @@ namespace Player
     }
 
     /// <summary>The running game: what the Unity player does, for the program and the tests.</summary>
-    public sealed class Host : IDisposable
+    public sealed partial class Host : IDisposable
     {
         public const float StartSeconds = 5f;
         public readonly GameServer.BowlingServer Server = new GameServer.BowlingServer();
@@ -60,6 +60,7 @@ namespace Player
             {
                 case "wait": Engine.Run(Float(a[0])); break;
                 case "tap": Tap(a[0], a.Length > 1 ? string.Join(" ", a.Skip(1)) : null); break;
+                case "press": Press(rest); break;
                 case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f); break;
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;

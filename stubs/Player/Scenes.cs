@@ -23,8 +23,8 @@ namespace Player
             SceneManager.Register(Start, Splash);
             SceneManager.Register(GameSceneManager.GamePlayScene, GamePlay);
             Resources.Register("UI/ArenaScreen", ArenaScreen);
-            Resources.Register("UI/Arena Legacy", () => Add<ArenaDataUpdate>("Arena Legacy").gameObject);
-            Resources.Register("UI/Arena Modern", () => Add<ArenaDataUpdate>("Arena Modern").gameObject);
+            Resources.Register("UI/Arena Legacy", () => ArenaCard("Arena Legacy"));
+            Resources.Register("UI/Arena Modern", () => ArenaCard("Arena Modern"));
             RegisterShopPrefabs();
             RegisterLeaderboardPrefabs();
             RegisterMatchPrefabs();
@@ -46,6 +46,14 @@ namespace Player
             arena.sliderManager = Add<SliderManager>("Slider Manager", arena.transform);
             arena.sliderManager.arenaBgController = Add<ArenaBgController>("Arena Bg", arena.transform);
             return arena.gameObject;
+        }
+
+        // An arena card: the card is its button, wired in the prefab to its OnSelectedAreana.
+        static GameObject ArenaCard(string name)
+        {
+            var card = Add<ArenaDataUpdate>(name);
+            Add<Button>(card.gameObject).onClick.AddPersistentListener(card.OnSelectedAreana);
+            return card.gameObject;
         }
 
         static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
@@ -154,7 +162,9 @@ namespace Player
             home.achievementIcon_Ticker.transform.SetParent(Add<Transform>("Achievement Badge", home.transform), false);
             var credBonus = Add<CredBonusManager>("Cred Bonus Manager");
             Add<Image>(credBonus.collectCoinButton.gameObject);
+            credBonus.collectCoinButton.onClick.AddPersistentListener(credBonus.OnOKOrClaimClick);
             Add<Image>(credBonus.freeCoinButtonOnHomeScreen);
+            Add<Button>(credBonus.freeCoinButtonOnHomeScreen).onClick.AddPersistentListener(credBonus.OnCredBoostClick);
             Add<CheckShopNotification>("Check Shop Notification");
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;

@@ -41,7 +41,7 @@ namespace Bowling.Tests
 
                 Host.Tap("PWFOnlinePlayerPanelElement.ChallegeOnlineFriend");      // the arena to play him in
                 Engine.Run(1);
-                Host.Tap("ArenaDataUpdate.OnSelectedAreana");                       // the challenge goes; he accepts
+                Host.Press("Arena 00");                                             // the challenge goes; he accepts
                 Engine.Run(2);
                 Assert.Contains("Message: Grace accepted your challenge!", ScreenLines());
                 Host.Tap("FBToastCanvas.AcceptCurrentConfirmation");                // to the friend's player server

@@ -112,7 +112,7 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
+            Host.Press("Arena 00");   // the first arena's card
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
             Engine.Run(5);

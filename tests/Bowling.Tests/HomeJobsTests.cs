@@ -22,9 +22,9 @@ namespace Bowling.Tests
                 int before = Stats.SoftCurrency;
                 int bonus = ClassReferencesData.instance.gameResultProgression.progressionData.level[LevelManager.FindPlayerLevel(Stats.XP)].dailyCredBonus;
 
-                Host.Tap("CredBonusManager.OnCredBoostClick");   // the home screen's free-coins button: the bonus pop-up
+                Host.Press("freeCoinButtonOnHomeScreen");   // the home screen's free-coins button: the bonus pop-up
                 Assert.Equal(bonus.ToString(), CredBonusManager.Instance.winAmountText.text);
-                Host.Tap("CredBonusManager.OnOKOrClaimClick");   // the pop-up's collect button
+                Host.Press("collectCoinButton");   // the pop-up's collect button
                 Engine.Run(5);   // the bar counts up; the game syncs
 
                 Assert.Equal((before + bonus).ToString(), DashboardProfile.Instance.coinsText.text);

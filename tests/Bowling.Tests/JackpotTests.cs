@@ -23,7 +23,7 @@ namespace Bowling.Tests
             Engine.Frame();
             Assert.Contains("marginMasage: Win the match by a margin of <color=yellow><size=26> 30 </size></color> to win the JACKPOT.", ScreenLines());
             Host.Tap("JackpotInfoPopup.OnClose");
-            sanFrancisco.OnSelectedAreana();
+            Host.Press("Arena 01");   // San Francisco's card
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
             Engine.Run(5);

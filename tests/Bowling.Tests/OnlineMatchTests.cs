@@ -35,7 +35,7 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");          // Toronto: 3 frames, fee 100, prize 200
+            Host.Press("Arena 00");                                // Toronto: 3 frames, fee 100, prize 200
             Engine.Run(2);
             string me = DashboardManager.Instance.dashboardInfo.userID;
             string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"C1\",\"M_ID\":\"M1\",\"Human\":[{\"UserID\":\"" + me +

@@ -98,7 +98,8 @@ namespace UnityEngine
                     // Unity copies what it serializes; a stand-in component's state is copied whole.
                     bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
                     if (!serialized && t.Assembly != typeof(Object).Assembly) continue;
-                    f.SetValue(to, serialized ? CopyValue(f.GetValue(from), map, 0) : f.GetValue(from));
+                    var value = f.GetValue(from);
+                    f.SetValue(to, serialized ? CopyValue(value, map, 0) : value is Events.UnityEventBase e ? e.Copy(to, map) : value);
                 }
         }
 
