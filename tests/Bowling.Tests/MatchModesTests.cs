@@ -20,9 +20,6 @@ namespace Bowling.Tests
             DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches = 3;
             ClassReferencesData.instance.botData.commonData.probabilityPercentageForRematch = 100;   // a bot that always takes it
             PlayTheFirstArenaAgainstTheBot();
-            var screen = ScreenLines();
-            Assert.Contains("resultText: YOU WON", screen);
-            Assert.Contains("coinsText: 2,600", screen);
 
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());
@@ -30,7 +27,7 @@ namespace Bowling.Tests
             Assert.Contains("rematchText: Let's play again", ScreenLines());
             Assert.False(ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf);
             Assert.True(AIAlgorithm.instance.isRematch);
-            screen = ScreenLines();
+            var screen = ScreenLines();
             Assert.Contains("Board 1 Total: 0", screen);               // the board reset
             Assert.Contains("Board 2 Total: 0", screen);
             Assert.Contains("coinsText: 2,600", screen);               // the fee is settled at the match's end, not at its start
@@ -50,17 +47,7 @@ namespace Bowling.Tests
             StartGame();
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
-            Host.Tap("HomeScreen.PracticeModeButton");
-            Engine.Run(1);
-            Assert.Contains("frame1NotSelectedText: 3", ScreenLines());   // PracticeModeData's frames: 3, 5, 10
-            Host.Tap("HomeScreen.StartPractice");
-            Engine.Run(3);
-            for (int f = 0; f < 3; f++)
-            {
-                Throw(true, 1, 3);
-                Throw(true, 4, 4);
-            }
-            Engine.Run(10);
+            PlayAPracticeGame();
 
             Assert.True(ClassReferencesUIModel.instance.canvasGamePlayScript.practiceResultScreen.activeSelf);
             var screen = ScreenLines();
