@@ -56,12 +56,10 @@ namespace Bowling.Tests
             Assert.Equal("Striker", Stash.currentCleaningBallId);
             Assert.Equal(started, Stats.CleaningLastDoneTime);
 
-            Restart(() =>   // the player is back 31 minutes later
-            {
-                var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info"));
-                saved.UserProfileData.UserStats.CleaningLastDoneTime = DateTime.ParseExact(started, "MM-dd-yyyy HH:mm:ss", CultureInfo.InvariantCulture).AddMinutes(-31).ToString("MM-dd-yyyy HH:mm:ss");
-                saved.save(false);
-            });
+            var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info"));   // the player is back 31 minutes later
+            saved.UserProfileData.UserStats.CleaningLastDoneTime = DateTime.ParseExact(started, "MM-dd-yyyy HH:mm:ss", CultureInfo.InvariantCulture).AddMinutes(-31).ToString("MM-dd-yyyy HH:mm:ss");
+            saved.save(false);
+            RestartGame();
             Engine.Run(1);
             Assert.False(Stash.isCleaningMachineTimerOn);
             BagElement("Striker");   // the bag gives the cleaned ball its charge back

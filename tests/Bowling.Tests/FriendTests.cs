@@ -55,7 +55,7 @@ namespace Bowling.Tests
 
             Host.Tap("PWFOnlinePlayerPanelElement.ChallegeOnlineFriend");          // the arena to play him in
             Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");                           // the challenge goes
+            Host.Press("Arena 00");                                                 // the challenge goes
             Engine.Run(1);
             host.Command("friend 5151 accept");
             Engine.Run(2);
@@ -74,7 +74,7 @@ namespace Bowling.Tests
             Assert.Equal("5151", challenge.GetField("P2").str);
             Assert.Equal("CCH1", emits.Last(e => e.name == "Join").data.GetField("CID").str);
             Assert.True(FBManager.instance.playWithFriendHubServer);
-            Assert.Equal(GameModel.GameState.GameReady, GameManager.CreateFactory().GetGameState());     // the match against him has started
+            Assert.Equal(GameModel.GameState.GameRunning, GameManager.CreateFactory().GetGameState());     // the match against him has started
             Assert.Equal("MCH1_1", ServerDatabase.instance.gameStatsAtStart.matchID);                      // the challenge's match
             Assert.Equal(0, exceptions);
         }
