@@ -102,8 +102,8 @@ namespace Player
             return element;
         }
 
-        // A bag's element: its recharge puts the ball in the cleaning machine (the new recharge system), which logs the
-        // charge icon's sprite as the fifth child of the charge bar's grandparent (the element).
+        // A bag's element: its recharge button puts the ball in the cleaning machine (the new recharge system), which logs
+        // the charge icon's sprite as the fifth child of the charge bar's grandparent (the element); its auto-recharge toggle.
         static PurchasedBallElementController CleaningMachineElement(PurchasedBallElementController element)
         {
             MyBallElement(element).useNewBallRechargeSystem = true;
@@ -111,6 +111,11 @@ namespace Player
             element.powerFillBar = Add<Image>("Power", element.transform);
             element.control = Add<Image>("Control", element.transform);
             element.chargeImage = Add<Image>("Charge Icon", element.transform);
+            var recharge = Add<Button>("Recharge", element.transform);
+            recharge.onClick.AddPersistentListener(element.Recharge);
+            element.ButtonRecharge = recharge.gameObject;
+            element.autoRecharge = Add<Toggle>("Auto Recharge", element.transform);
+            element.autoRecharge.onValueChanged.AddPersistentListener(element.AutoRecharge);
             return element;
         }
 

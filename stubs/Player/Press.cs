@@ -21,23 +21,25 @@ namespace Player
         }
 
         /// <summary>What a finger on a button on screen does, as Unity's event system: the Nth (from 1) active, interactable
-        /// button of that name or path, in the hierarchy's order, becomes the selected object and its onClick runs.</summary>
+        /// button (or toggle) of that name or path, in the hierarchy's order, becomes the selected object and its onClick runs
+        /// (a toggle flips, and its onValueChanged runs).</summary>
         public static void Press(string name, int nth = 1)
         {
             var path = name.Split('/');
             var buttons = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null)
-                .SelectMany(OnScreen).Where(b => b.isActiveAndEnabled && b.interactable && EndsWith(b.transform, path)).ToList();
+                .SelectMany(OnScreen).Where(b => b.isActiveAndEnabled && (!(b is Button button) || button.interactable) && EndsWith(b.transform, path)).ToList();
             if (nth < 1 || nth > buttons.Count) throw new ArgumentException("no button " + name + " " + nth + " on screen (" + buttons.Count + " found)");
             EventSystem.current.currentSelectedGameObject = buttons[nth - 1].gameObject;
-            buttons[nth - 1].onClick.Invoke();
+            if (buttons[nth - 1] is Toggle toggle) toggle.onValueChanged.Invoke(toggle.isOn = !toggle.isOn);   // a toggle flips
+            else ((Button)buttons[nth - 1]).onClick.Invoke();
             Engine.Frame();
         }
 
-        // The buttons of an object and its descendants active in the hierarchy, depth first.
-        static IEnumerable<Button> OnScreen(GameObject go)
+        // The buttons and toggles of an object and its descendants active in the hierarchy, depth first.
+        static IEnumerable<Behaviour> OnScreen(GameObject go)
         {
-            if (!go.activeInHierarchy) return new Button[0];
-            return go.GetComponents<Button>().Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => OnScreen(go.transform.GetChild(i).gameObject)));
+            if (!go.activeInHierarchy) return new Behaviour[0];
+            return go.GetComponents<Button>().Cast<Behaviour>().Concat(go.GetComponents<Toggle>()).Concat(Enumerable.Range(0, go.transform.childCount).SelectMany(i => OnScreen(go.transform.GetChild(i).gameObject)));
         }
 
         static bool EndsWith(Transform t, string[] path)

@@ -26,6 +26,13 @@ namespace Bowling.Tests
             DeviceRegion(CultureInfo.InvariantCulture.Name);
         }
 
+        // A returning player's bag: the two balls every player has, then these, with the charges left.
+        static void Bag(ProfileData p, int charge, params string[] balls)
+        {
+            foreach (var ball in new[] { "Rookie", "Classic" }) p.MyStash.myBalls.Add(new MyBall { ballType = "Basic", ballName = ball, chargeRemaining = 100, autoRecharge = "N" });
+            foreach (var ball in balls) p.MyStash.myBalls.Add(new MyBall { ballType = "Basic", ballName = ball, chargeRemaining = charge, autoRecharge = "N" });
+        }
+
         // The shop's "my bag" tab, and the element of a ball in it.
         static PurchasedBallElementController BagElement(string ball)
         {
@@ -36,6 +43,30 @@ namespace Bowling.Tests
         }
 
         [Fact]
+        public void ABallOnAutoRechargeWhoseChargesRunOutInAMatchIsRechargedForItsPrice()
+        {
+            SavedProfile(p =>
+            {
+                p.UserStats.FTUE = 0;
+                p.UserGameData.TotalMatches = 1;
+                Bag(p, 1, "Striker");   // its last charge
+                p.MyStash.currentUsingballName = "Striker";   // the ball in use
+                p.MyStash.currentUsingballType = "Basic";
+            });
+            StartGame();
+            Assert.Equal("Striker", BagElement("Striker").ballNameInList);
+            Host.Press("Auto Recharge");   // the only ball that has it: Striker's toggle
+            Assert.Equal("Y", Stash.myBalls.Single(b => b.ballName == "Striker").autoRecharge);
+
+            StartTheFirstArenaAgainstTheBot();
+            int coins = Stats.SoftCurrency;
+            Throw(true, 1, 3);   // the match takes its charge: the ball is empty, and recharged for 100 coins
+            Assert.Equal(50, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
+            Assert.Equal(coins - 100, Stats.SoftCurrency);
+            Assert.Equal(0, exceptions);
+        }
+
+        [Fact]
         public void TheCleaningMachineTakesOneBallAtATimeAndIsFreeAgainWhenItsTimeIsUpAlsoAfterARestart()
         {
             SavedProfile(p =>
@@ -43,7 +74,7 @@ namespace Bowling.Tests
                 p.UserStats.FTUE = 0;
                 p.UserGameData.TotalMatches = 1;
                 p.UserStats.HardCurrency = 100;
-                foreach (var ball in new[] { "Striker", "Thunder" }) p.MyStash.myBalls.Add(new MyBall { ballType = "Basic", ballName = ball, autoRecharge = "N" });   // both empty
+                Bag(p, 0, "Striker", "Thunder");   // both empty
             });
             StartGame();
             BagElement("Striker").Recharge();   // its recharge button: into the machine for 30 minutes

@@ -51,6 +51,8 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { if (call != null) listeners.Add(call); }
-        public void Invoke(T0 arg0) { foreach (var d in Calls()) ((UnityAction<T0>)d)(arg0); }
+        /// <summary>Stand-in only: a persistent listener that takes no argument (the editor's "static" call).</summary>
+        public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
+        public void Invoke(T0 arg0) { foreach (var d in Calls()) if (d is UnityAction<T0> a) a(arg0); else ((UnityAction)d)(); }
     }
 }

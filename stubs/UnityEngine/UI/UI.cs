@@ -36,7 +36,9 @@ namespace UnityEngine.UI
 
     public class Toggle : MonoBehaviour
     {
+        UnityEvent<bool> m_OnValueChanged;
         public bool isOn;
+        public UnityEvent<bool> onValueChanged => UnityEventBase.Own(ref m_OnValueChanged, this);
     }
 
     public class Slider : MonoBehaviour
