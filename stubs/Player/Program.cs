@@ -65,6 +65,7 @@ namespace Player
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
+                case "network": Application.internetReachability = a[0] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "screen": Console.WriteLine(Screen()); break;
                 case "quit": Application.Quit(); return false;
                 default: Console.WriteLine("! unknown command: " + words[0]); break;

@@ -37,6 +37,7 @@ namespace Player
         static partial void RegisterMatchPrefabs();
         static partial void RegisterGearPrefabs();
         static partial void RegisterTutorialPrefabs();
+        static partial void AddSettings(HomeScreen home);
 
         static GameObject ArenaScreen()
         {
@@ -68,7 +69,6 @@ namespace Player
             Add<NetworkManager>("Network Manager");
             Add<CanvasBowlingChamp>("Canvas Bowling Champ");
             Add<LoadingScreen>("Loading Screen");
-            Add<AudioManager>("Audio Manager");
             Add<DailyBonusPrefabScript>("Daily Bonus");
         }
 
@@ -152,6 +152,7 @@ namespace Player
             home.numberOfInboxNotifications.transform.SetParent(Add<Transform>("Inbox Badge", home.transform), false);
             home.avatarIcon_Ticker.transform.SetParent(Add<Transform>("Avatar Badge", home.transform), false);
             home.achievementIcon_Ticker.transform.SetParent(Add<Transform>("Achievement Badge", home.transform), false);
+            AddSettings(home);
             var credBonus = Add<CredBonusManager>("Cred Bonus Manager");
             Add<Image>(credBonus.collectCoinButton.gameObject);
             Add<Image>(credBonus.freeCoinButtonOnHomeScreen);

@@ -39,6 +39,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.Reset();
             Input.Reset();
             Random.Reset();
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;   // the device's network, on at a launch
             Resources.Reset();
             PlayerPrefs.Reload();
         }
