@@ -51,12 +51,11 @@ namespace Bowling.Tests
             Assert.Contains("myScoreText: 150", screen);
             Assert.Contains("opponentScoreText: 25", screen);
             Assert.Contains("credsEarnedText: +225", screen);
-            Assert.Contains("coinsText: 2,725", screen);          // 2,500 + (250 fee - 25 jackpot share)
             var end = ServerDatabase.instance.gameStatsAtEnd;
             Assert.Equal(("25", "25", "150", "25"), (end.player1WinJackpot, end.player2WinJackpot, end.player1Score, end.player2Score));
             Assert.Equal(DashboardManager.Instance.dashboardInfo.userID, end.winnerID);
             var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
-            Assert.Equal("2725", (string)profile["UserStats"]["softCurrency"]);
+            Assert.Equal("2725", (string)profile["UserStats"]["softCurrency"]);   // 2,500 + (250 fee - 25 jackpot share)
             Assert.Equal(0, exceptions);
         }
     }

@@ -22,10 +22,10 @@ namespace Bowling.Tests
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());
             Engine.Run(8);                     // the bot takes it (BotData's odds, the seeded draw) within its 2-6 s
-            Assert.Contains("rematchText: Let's play again", ScreenLines());
             Assert.False(ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf);
             Assert.True(AIAlgorithm.instance.isRematch);
             var screen = ScreenLines();
+            Assert.DoesNotContain("resultText: YOU WON", screen);       // the closed result screen's texts are gone
             Assert.Contains("Board 1 Total: 0", screen);               // the board reset
             Assert.Contains("Board 2 Total: 0", screen);
             Assert.Contains("coinsText: 2,600", screen);               // the fee is settled at the match's end, not at its start

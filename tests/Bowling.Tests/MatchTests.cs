@@ -16,7 +16,7 @@ namespace Bowling.Tests
             Assert.Contains("resultText: YOU WON", screen);
             Assert.Contains("myScoreText: 21", screen);
             Assert.Contains("opponentScoreText: 18", screen);
-            Assert.Contains("coinsText: 2,600", screen);         // 2,500 - 100 fee + 200 prize
+            Assert.Contains("credsEarnedText: +100", screen);     // 200 prize - 100 fee
             var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
             Assert.Equal("2600", (string)profile["UserStats"]["softCurrency"]);
             Assert.Equal("21", (string)profile["UserStats"]["xp"]);

@@ -158,7 +158,7 @@ namespace UnityEngine
                     if (typeof(Object).IsAssignableFrom(ft))
                     {
                         if (ft.Assembly != stubs || ft.IsAbstract || f.GetValue(c) is Object existing && existing) continue;
-                        f.SetValue(c, Placeholder(ft, f.Name));
+                        f.SetValue(c, Placeholder(ft, f.Name, c.transform));
                     }
                     else if (f.GetValue(c) == null) f.SetValue(c, Serialized(ft, 0));
                     else FillSerialized(f.GetValue(c), 0);
@@ -190,11 +190,14 @@ namespace UnityEngine
                 }
         }
 
-        internal static Object Placeholder(Type type, string name)
+        // A blank object of an engine type. One that a component's field holds is a child of the component's object, as
+        // in a prefab: it is on screen, and goes, with its owner.
+        internal static Object Placeholder(Type type, string name, Transform owner = null)
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                var go = new GameObject(name) { dontDestroy = true };
+                var go = new GameObject(name) { dontDestroy = owner == null };
+                go.transform.SetParent(owner, false);
                 var placeholder = type == typeof(GameObject) ? go : (Object)(go.GetComponent(type) ?? go.AddComponent(type));
                 go.placeholder = true;   // until the scene or prefab gives it more
                 return placeholder;
