@@ -15,9 +15,9 @@ namespace Player
             Resources.Register("UI/BuyBallPanel", BuyBallPanel);
             Resources.Register("UI/CurrencyPanel", CurrencyPanel);
             Resources.Register("UI/PacksPanel", PacksPanel);
-            Resources.Register("UI/BasicBallElements", () => Add<BallElementController>("BasicBallElements").gameObject);
-            Resources.Register("UI/ProBallElements", () => Add<BallElementController>("ProBallElements").gameObject);
-            Resources.Register("UI/Basic Ball Element Purchase pop up", () => Add<PurchaseActions>("Basic Ball Element Purchase pop up").gameObject);
+            Resources.Register("UI/BasicBallElements", () => BallCard(Add<BallElementController>("BasicBallElements")));
+            Resources.Register("UI/ProBallElements", () => BallCard(Add<BallElementController>("ProBallElements")));
+            Resources.Register("UI/Basic Ball Element Purchase pop up", () => BallPurchasePopUp(Add<PurchaseActions>("Basic Ball Element Purchase pop up")));
             Resources.Register("UI/Pro Ball Element Purchase pop up", ProBallPurchasePopUp);
             Resources.Register("UI/MyBallElements", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
             Resources.Register("UI/MyBallElements Gameplay", () => MyBallElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
@@ -47,6 +47,19 @@ namespace Player
         {
             var popUp = Add<PurchaseActions>("Pro Ball Element Purchase pop up");
             popUp.ballType = BallType.Pro;
+            return BallPurchasePopUp(popUp);
+        }
+
+        // A shop ball card's buy button and the purchase pop-up's, wired in their prefabs.
+        static GameObject BallCard(BallElementController card)
+        {
+            Add<Button>(card.buyButtonGO).onClick.AddPersistentListener(card.GenerateBuyBallPopUp);
+            return card.gameObject;
+        }
+
+        static GameObject BallPurchasePopUp(PurchaseActions popUp)
+        {
+            Add<Button>("Purchase Button", popUp.transform).onClick.AddPersistentListener(popUp.BuyActionOnPurchasePopUp);
             return popUp.gameObject;
         }
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.GameUI;
 using Player;
@@ -16,9 +15,7 @@ namespace Bowling.Tests
             StartGame();
             DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches = 3;   // the starter pack is offered
             Engine.Run(5);
-            ShopJobsTests.BuyStriker();   // 2,500 - 2,000 coins
-            Host.Tap("BuyBalls.ActiveMyBall");
-            BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker").OnUseMyBag();
+            ShopJobsTests.BuyStriker();   // 2,500 - 2,000 coins; the ball bought is the ball in use
             Host.Tap("ShopScreen.OnPacksClick");   // the starter pack's count-down starts
             Assert.True(Stash.isPackTimerOn);
             PlayAPracticeGame();

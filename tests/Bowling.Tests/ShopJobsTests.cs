@@ -18,9 +18,8 @@ namespace Bowling.Tests
             Host.Tap("UIController.FullShopScreen");
             Engine.Run(1);
             Host.Tap("ShopScreen.OnBallClick");
-            BuyBalls.instance.basicContents.GetComponentsInChildren<BallElementController>().Single(e => e.ballNameInList == "Striker").GenerateBuyBallPopUp();
-            Engine.Frame();
-            Host.Tap("PurchaseActions.BuyActionOnPurchasePopUp");
+            Host.Press("buyButtonGO");   // the first card's: the Striker
+            Host.Press("Purchase Button");
             Engine.Run(5);   // the game syncs
         }
 
