@@ -35,7 +35,7 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");          // Toronto: 3 frames, fee 100, prize 200
+            Host.Press("Arena 00");                                // Toronto: 3 frames, fee 100, prize 200
             Engine.Run(2);
             string me = DashboardManager.Instance.dashboardInfo.userID;
             string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"C1\",\"M_ID\":\"M1\",\"Human\":[{\"UserID\":\"" + me +
@@ -73,7 +73,7 @@ namespace Bowling.Tests
             Assert.Contains("resultText: YOU WON", screen);
             Assert.Contains("myScoreText: 21", screen);
             Assert.Contains("opponentScoreText: 18", screen);
-            Assert.Contains("coinsText: 2,600", screen);         // 2,500 - 100 fee + 200 prize
+            Assert.Contains("credsEarnedText: +100", screen);     // 200 prize - 100 fee
             var profile = host.Server.User(me)["profile"];
             Assert.Equal("2600", (string)profile["UserStats"]["softCurrency"]);
             Assert.Equal("21", (string)profile["UserStats"]["xp"]);

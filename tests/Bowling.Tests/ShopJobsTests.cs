@@ -12,15 +12,14 @@ namespace Bowling.Tests
     {
         // The hourly bonus (2,500 coins), the shop's ball tab, and the Striker (2,000 coins) bought from its card's buy
         // button and the pop-up's.
-        static void BuyStriker()
+        internal static void BuyStriker()
         {
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("UIController.FullShopScreen");
             Engine.Run(1);
             Host.Tap("ShopScreen.OnBallClick");
-            BuyBalls.instance.basicContents.GetComponentsInChildren<BallElementController>().Single(e => e.ballNameInList == "Striker").GenerateBuyBallPopUp();
-            Engine.Frame();
-            Host.Tap("PurchaseActions.BuyActionOnPurchasePopUp");
+            Host.Press("buyButtonGO");   // the first card's: the Striker
+            Host.Press("Purchase Button");
             Engine.Run(5);   // the game syncs
         }
 
