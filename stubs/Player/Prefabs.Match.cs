@@ -253,7 +253,7 @@ namespace Player
             var ui = Add<GamePlayUI>("GamePlay UI", canvas.transform);
             canvas.gamePlayUI = ui.gameObject;
             Add<UnityEngine.UI.Image>(ui.maskPanel);
-            ui.pausePanel = PausePanel(ui.transform);
+            PausePanel(ui);
             var effects = Add<PinResultEffects>(ui.gameObject);
             effects.textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             effects.textEffects.AddRange(new Sprite[17]);        // strike .. ten in a row, perfect game, spare, gutter, miss, time out

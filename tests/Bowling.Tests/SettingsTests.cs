@@ -1,5 +1,3 @@
-using Com.Quavovel.Bowling.Gameplay;
-using Com.Quavovel.Bowling.GameUI;
 using Com.Quavovel.Bowling.Network;
 using Player;
 using UnityEngine;
@@ -11,18 +9,28 @@ namespace Bowling.Tests
     public class SettingsTests : GameTest
     {
         [Fact]
-        public void SoundAndMusicSwitchedOffInTheSettingsMuteTheGame()
+        public void SoundAndMusicSwitchedOffInTheSettingsStayOffAfterARestart()
         {
             StartGame();
-            Host.Tap("HomeScreen.OnSettingButton");
-            Host.Tap("GamePlaySetting.OnSoundButton");
-            Host.Tap("GamePlaySetting.OnMusicButton");
+            Host.Press("Setting Button");
+            Host.Press("soundOn");
+            Host.Press("musicOn");
+            Assert.True(AllMuted());
 
-            var setting = Object.FindObjectOfType<GamePlaySetting>();
-            Assert.True(setting.soundOff.activeSelf && setting.musicOff.activeSelf);
-            Assert.True(AudioManager.instance.audioSourceForGamePlay.mute && AudioManager.instance.audioSourceForLoop.mute);
-            Assert.True(AudioManager.instance.backgroundMusic.mute && AudioManager.instance.ambianceSource.mute);
+            RestartGame();
+            Assert.True(AllMuted());
+            Host.Press("Setting Button");
+            Host.Press("soundOff");   // the switches show off: only the off buttons are on screen
+            Host.Press("musicOff");
+            Assert.False(AudioManager.instance.audioSourceForGamePlay.mute || AudioManager.instance.backgroundMusic.mute);
             Assert.Equal(0, exceptions);
+        }
+
+        // The sound sources (effects, loops) and the music sources (background, ambiance).
+        static bool AllMuted()
+        {
+            var audio = AudioManager.instance;
+            return audio.audioSourceForGamePlay.mute && audio.audioSourceForLoop.mute && audio.backgroundMusic.mute && audio.ambianceSource.mute;
         }
 
         [Fact]
