@@ -170,6 +170,7 @@ namespace Player
         {
             var row = Add<T>(name);
             var contents = Add<Transform>("Contents", row.transform);
+            contents.SetAsFirstSibling();
             Add<Transform>("Picture", contents);
             row.playerName = Add<Text>("Name", contents);
             row.invitedText = Add<Text>("Sent", row.transform);

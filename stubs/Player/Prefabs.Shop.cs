@@ -15,9 +15,9 @@ namespace Player
             Resources.Register("UI/BuyBallPanel", BuyBallPanel);
             Resources.Register("UI/CurrencyPanel", CurrencyPanel);
             Resources.Register("UI/PacksPanel", PacksPanel);
-            Resources.Register("UI/BasicBallElements", () => Add<BallElementController>("BasicBallElements").gameObject);
-            Resources.Register("UI/ProBallElements", () => Add<BallElementController>("ProBallElements").gameObject);
-            Resources.Register("UI/Basic Ball Element Purchase pop up", () => Add<PurchaseActions>("Basic Ball Element Purchase pop up").gameObject);
+            Resources.Register("UI/BasicBallElements", () => BallCard(Add<BallElementController>("BasicBallElements")));
+            Resources.Register("UI/ProBallElements", () => BallCard(Add<BallElementController>("ProBallElements")));
+            Resources.Register("UI/Basic Ball Element Purchase pop up", () => BallPurchasePopUp(Add<PurchaseActions>("Basic Ball Element Purchase pop up")));
             Resources.Register("UI/Pro Ball Element Purchase pop up", ProBallPurchasePopUp);
             Resources.Register("UI/MyBallElements", () => CleaningMachineElement(Add<PurchasedBallElementController>("MyBallElements")).gameObject);
             Resources.Register("UI/MyBallElements Gameplay", () => CleaningMachineElement(Add<PurchasedBallElementController>("MyBallElements Gameplay")).gameObject);
@@ -47,6 +47,19 @@ namespace Player
         {
             var popUp = Add<PurchaseActions>("Pro Ball Element Purchase pop up");
             popUp.ballType = BallType.Pro;
+            return BallPurchasePopUp(popUp);
+        }
+
+        // A shop ball card's buy button and the purchase pop-up's, wired in their prefabs.
+        static GameObject BallCard(BallElementController card)
+        {
+            Add<Button>(card.buyButtonGO).onClick.AddPersistentListener(card.GenerateBuyBallPopUp);
+            return card.gameObject;
+        }
+
+        static GameObject BallPurchasePopUp(PurchaseActions popUp)
+        {
+            Add<Button>("Purchase Button", popUp.transform).onClick.AddPersistentListener(popUp.BuyActionOnPurchasePopUp);
             return popUp.gameObject;
         }
 
@@ -103,17 +116,15 @@ namespace Player
         }
 
         // A bag's element: its recharge button puts the ball in the cleaning machine (the new recharge system), which logs
-        // the charge icon's sprite as the fifth child of the charge bar's grandparent (the element); its auto-recharge toggle.
+        // the charge icon's sprite as the fifth child of the charge bar's grandparent (the charge panel); its auto-recharge
+        // toggle.
         static PurchasedBallElementController CleaningMachineElement(PurchasedBallElementController element)
         {
             MyBallElement(element).useNewBallRechargeSystem = true;
-            element.chargeRemaingFillBar = Add<Image>("Fill", Add<RectTransform>("Charge Bar", element.transform));
-            element.powerFillBar = Add<Image>("Power", element.transform);
-            element.control = Add<Image>("Control", element.transform);
-            element.chargeImage = Add<Image>("Charge Icon", element.transform);
-            var recharge = Add<Button>("Recharge", element.transform);
-            recharge.onClick.AddPersistentListener(element.Recharge);
-            element.ButtonRecharge = recharge.gameObject;
+            var charge = Add<RectTransform>("Charge", element.transform);
+            element.chargeRemaingFillBar.transform.SetParent(Add<RectTransform>("Charge Bar", charge), false);
+            foreach (var part in new Component[] { element.powerFillBar, element.control, element.accuracy, element.chargeImage }) part.transform.SetParent(charge, false);
+            Add<Button>(element.ButtonRecharge).onClick.AddPersistentListener(element.Recharge);
             element.autoRecharge = Add<Toggle>("Auto Recharge", element.transform);
             element.autoRecharge.onValueChanged.AddPersistentListener(element.AutoRecharge);
             return element;

@@ -70,6 +70,7 @@ namespace Player
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "friend": (friends.TryGetValue(a[0], out var friend) ? friend : friends[a[0]] = new FriendGame(a[0])).Command(a); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
+                case "network": Application.internetReachability = a[0] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "screen": Console.WriteLine(Screen()); break;
                 case "quit": Application.Quit(); return false;
                 default: Console.WriteLine("! unknown command: " + words[0]); break;
