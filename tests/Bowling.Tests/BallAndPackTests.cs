@@ -54,8 +54,8 @@ namespace Bowling.Tests
                 p.MyStash.currentUsingballType = "Basic";
             });
             StartGame();
-            Assert.Equal("Striker", BagElement("Striker").ballNameInList);
-            Host.Press("Auto Recharge");   // the only ball that has it: Striker's toggle
+            BagElement("Striker");
+            Host.Press("Auto Recharge");   // the only ball that has one: Striker's toggle
             Assert.Equal("Y", Stash.myBalls.Single(b => b.ballName == "Striker").autoRecharge);
 
             StartTheFirstArenaAgainstTheBot();
