@@ -44,8 +44,8 @@ namespace Player
             Resources.Register("UI/PWFInboxElement", () => PWFElement<PWFInboxElement>("PWFInboxElement").AddComponent<Button>().gameObject);
             Resources.Register("UI/PWFSendReqElement", () => PWFElement<PWFSendReqElement>("PWFSendReqElement").AddComponent<Button>().gameObject);
             Resources.Register("UI/PWFInviteFriendElement", () => PWFElement<PWFInviteElement>("PWFInviteFriendElement"));
-            Resources.Register(StringConstant.PWFPlayRequestPrefab, () => PWFToast("PWFPlayRequestPrefab"));
-            Resources.Register(StringConstant.PWFPlayConfirmationPrefab, () => PWFToast("PWFPlayConfirmationPrefab"));
+            Resources.Register(StringConstant.PWFPlayRequestPrefab, () => PWFToast("PWFPlayRequestPrefab", FBToastCanvas.Instance.AcceptCurrentRequest, FBToastCanvas.Instance.RejectCurrentRequest));
+            Resources.Register(StringConstant.PWFPlayConfirmationPrefab, () => PWFToast("PWFPlayConfirmationPrefab", FBToastCanvas.Instance.AcceptCurrentConfirmation, FBToastCanvas.Instance.RejectCurrentConfirmation));
             Resources.Register(StringConstant.HomeAvatar_Male, () => HomeAvatar("HomeAvatar_Male", GenderType.MALE));
             Resources.Register(StringConstant.HomeAvatar_Female, () => HomeAvatar("HomeAvatar_Female", GenderType.FEMALE));
         }
@@ -181,10 +181,12 @@ namespace Player
 
         // A friend's play request or his accept of mine: FBToastCanvas writes the message into its text; its buttons call
         // the canvas's accept and reject.
-        static GameObject PWFToast(string name)
+        static GameObject PWFToast(string name, UnityEngine.Events.UnityAction accept, UnityEngine.Events.UnityAction reject)
         {
             var toast = new GameObject(name);
             Add<Text>("Message", toast.transform);
+            Add<Button>("Accept", toast.transform).onClick.AddPersistentListener(accept);
+            Add<Button>("Reject", toast.transform).onClick.AddPersistentListener(reject);
             return toast;
         }
 

@@ -60,7 +60,7 @@ namespace Bowling.Tests
             host.Command("friend 5151 accept");
             Engine.Run(2);
             Assert.Contains("Message: Grace accepted your challenge!", ScreenLines());
-            Host.Tap("FBToastCanvas.AcceptCurrentConfirmation");                    // to the friend's player server
+            Host.Press("Accept");                                                   // the toast's play button: to the friend's player server
             Engine.Run(2);
             string me = DashboardManager.Instance.dashboardInfo.userID;
             string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"CCH1\",\"M_ID\":\"MCH1\",\"Human\":[{\"UserID\":\"" + me +
@@ -89,7 +89,7 @@ namespace Bowling.Tests
             Engine.Run(2);
             Assert.Contains("Message: Grace wants to play!", ScreenLines());
 
-            Host.Tap("FBToastCanvas.AcceptCurrentRequest");
+            Host.Press("Accept");                                                   // the request toast's accept button
             Engine.Run(2);
             Assert.False(PWFMainPanel.instance.gameObject.activeSelf);                // the friends screen made way
             Assert.Equal("CCH1", host.Server.SocketReceived.Last(e => e.name == "Join").data.GetField("CID").str);
