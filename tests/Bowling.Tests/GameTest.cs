@@ -12,21 +12,25 @@ using Xunit;
 namespace Bowling.Tests
 {
     /// <summary>Each test is a fresh launch of the game: an empty engine, the game's static state as at start, and its
-    /// saved data in a fresh folder.</summary>
+    /// saved data in a fresh folder: a player past the tutorial, or a brand-new player.</summary>
     public abstract class GameTest : IDisposable
     {
         protected readonly string dataDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "bowling-test-" + Guid.NewGuid().ToString("N"));
 
-        protected GameTest()
+        protected GameTest(bool newPlayer = false)
         {
             Directory.CreateDirectory(dataDir);
+            // A player past the tutorial: the profile saved on the device has it done (FTUE 0). The server stand-in
+            // keeps nothing between runs, so he registers as any player does at the start.
+            if (!newPlayer) File.WriteAllText(System.IO.Path.Combine(dataDir, "PlayerPrefs.json"), Newtonsoft.Json.JsonConvert.SerializeObject(
+                new { Dashboard_Info = "{\"UserProfileData\":{\"UserStats\":{\"ftue\":\"0\"}}}" }));
             Environment.SetEnvironmentVariable("BOWLING_DATA_DIR", dataDir);
             Engine.Reset();
             ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
         }
 
         // The game's statics (singletons, flags) as a new process has them: defaults, then the static initialisers.
-        static void ResetStatics(Assembly game)
+        protected static void ResetStatics(Assembly game)
         {
             foreach (var type in game.GetTypes())
             {

@@ -51,6 +51,8 @@ public class GameReadyController : MonoBehaviour
         while (!isSplashLoaded)
             yield return null;
 
+        // The game-play scene reads the tutorial's state from the session flag; the profile keeps it (1: pending).
+        GameManager.CreateFactory().isFTUE = DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE == 1;
         GameSceneManager.instance.LoadGamePlayScene();
     }
 }
