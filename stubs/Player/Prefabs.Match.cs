@@ -77,6 +77,7 @@ namespace Player
             ball.tag = "Player";
             Add<Rigidbody>(ball.gameObject);
             Add<BoxCollider>(ball.gameObject);
+            Add<AudioSource>(ball.gameObject);  // its rolling sound, paused while the tutorial shows the tilt
             var mesh = Add<PlayerMeshParent>("Player Mesh");
             Add<PlayerMesh>("Ball Mesh", mesh.transform);
             Add<FollowBall>("Follow Ball").playerMeshParentScript = mesh;

@@ -41,6 +41,7 @@ namespace UnityEngine
             Random.Reset();
             Resources.Reset();
             PlayerPrefs.Reload();
+            Application.quitRequested = false;
         }
 
         /// <summary>Runs frames for the given simulated seconds.</summary>

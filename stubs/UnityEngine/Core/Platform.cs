@@ -55,7 +55,7 @@ namespace UnityEngine
         public static string bundleIdentifier = "com.quavovel.bowling";
         public static int targetFrameRate = -1;
         /// <summary>Stand-in only: set once the game has asked to quit.</summary>
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
 
         public static void Quit()
         {
