@@ -20,19 +20,25 @@ namespace Bowling.Tests
         protected GameTest(bool newPlayer = false)
         {
             Directory.CreateDirectory(dataDir);
-            // A player past the tutorial: the profile saved on the device has it done (FTUE 0). The server stand-in
-            // keeps nothing between runs, so he registers as any player does at the start.
+            // A player past the tutorial: the profile saved on the device has it done (FTUE 0); for the rest a new
+            // player's, registered at the start.
             if (!newPlayer) File.WriteAllText(System.IO.Path.Combine(dataDir, "PlayerPrefs.json"), Newtonsoft.Json.JsonConvert.SerializeObject(
                 new { Dashboard_Info = "{\"UserProfileData\":{\"UserStats\":{\"ftue\":\"0\"}}}" }));
             Environment.SetEnvironmentVariable("BOWLING_DATA_DIR", dataDir);
+            NewProcess();
+        }
+
+        // As a new process starts: an empty engine; the game's statics and PlayerPrefs (read again at their first use).
+        static void NewProcess()
+        {
             Engine.Reset();
-            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly.GetTypes().Append(typeof(PlayerPrefs)));
         }
 
         // The game's statics (singletons, flags) as a new process has them: defaults, then the static initialisers.
-        protected static void ResetStatics(Assembly game)
+        static void ResetStatics(IEnumerable<Type> types)
         {
-            foreach (var type in game.GetTypes())
+            foreach (var type in types)
             {
                 if (type.ContainsGenericParameters) continue;
                 var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
@@ -64,6 +70,14 @@ namespace Bowling.Tests
         protected void StartGame()
         {
             Debug.Logged += (text, type) => { if (type == LogType.Exception || text.Contains("Exception: ")) exceptions++; };
+            host = Host.Start();
+        }
+
+        // The game quit and started again, a new process on the same saved data.
+        protected void RestartGame()
+        {
+            host.Dispose();
+            NewProcess();
             host = Host.Start();
         }
 
@@ -102,7 +116,7 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
+            Host.Press("Arena 00");   // the first arena's card
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
             Engine.Run(5);
@@ -112,6 +126,21 @@ namespace Bowling.Tests
                 Throw(true, 4, 4);
                 Throw(false, 1, first);
                 Throw(false, 1 + first, second);
+            }
+            Engine.Run(10);
+        }
+
+        // A practice game of the first choice (3 frames) from the home screen: the player knocks 3 + 4 pins a frame, 21.
+        protected void PlayAPracticeGame()
+        {
+            Host.Tap("HomeScreen.PracticeModeButton");
+            Engine.Run(1);
+            Host.Tap("HomeScreen.StartPractice");
+            Engine.Run(3);
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
             }
             Engine.Run(10);
         }

@@ -40,7 +40,6 @@ namespace UnityEngine
             Input.Reset();
             Random.Reset();
             Resources.Reset();
-            PlayerPrefs.Reload();
             Application.quitRequested = false;
         }
 
