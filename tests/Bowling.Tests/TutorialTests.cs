@@ -1,0 +1,72 @@
+using Com.Quavovel.Bowling.GameUI;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Bowling.Tests
+{
+    /// <summary>A brand-new player's start: the terms, the tutorial's steps, the hand, the first match.</summary>
+    public class TutorialTests : GameTest
+    {
+        public TutorialTests() : base(newPlayer: true) { }
+
+        [Fact]
+        public void ANewPlayerAcceptsTheTermsPassesEachStepAndPlaysTheFirstMatch()
+        {
+            StartGame();
+            Host.Tap("TermsAndConditions.Quit");    // declined: the game quits, and asks again at the next start
+            Engine.Run(1);
+            Assert.True(Application.quitRequested);
+            RestartGame();
+            Host.Tap("TermsAndConditions.Accept");
+            Engine.Run(1);
+
+            // Line up: a finger on the set-position button drags the bowler.
+            Assert.Contains("Line Up Toast: " + CanvasFTUE.instance.line_up_Avatar_ToastMessage, ScreenLines());
+            Host.Tap("LineUp.OnLineUpShown");       // the hand's tween ends
+            Host.Swipe(new Vector3(540, 300), new Vector3(700, 300), 0.5f, "CanvasFTUE.SetPosition", "CanvasFTUE.RemoveTapPosition");
+
+            // Flick; the tilt while the ball rolls; 7 pins down, and the spare.
+            Assert.Contains("Flick Toast: " + CanvasFTUE.instance.no_Interaction_Message, ScreenLines());
+            StartTurn();
+            Flick(1.2f);
+            Engine.Run(1);
+            Host.Tap("Avatar.ThrowBall_1");
+            Assert.Contains("Tilt Toast: " + CanvasFTUE.instance.tilt_up_ToastMessage, ScreenLines());
+            Engine.Run(4);
+            for (int pin = 1; pin <= 7; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
+            host.Command("trigger enter Dead Player");
+            Engine.Run(5);
+            Assert.True(CanvasFTUE.instance.panelSapre.activeSelf);
+            Throw(true, 8, 3);
+
+            // Angle: a finger on the set-angle button drags the aim; then the second frame.
+            Assert.Contains("Angle Toast: " + CanvasFTUE.instance.angle_up_ToastMessage, ScreenLines());
+            Host.Tap("AngleUp.OnAgnleShown");       // the toast's tween ends
+            Host.Swipe(new Vector3(540, 900), new Vector3(620, 900), 0.3f, "CanvasFTUE.SetAngle", "CanvasFTUE.RemoveTapAngle");
+            Throw(true, 1, 5);
+            Throw(true, 6, 3);
+
+            Assert.Contains("Completed Toast: " + CanvasFTUE.instance.ftue_Completion_Message_At_First_Time, ScreenLines());
+            Host.Tap("CompletedUp.ContinueAfterFTUE");
+            Assert.True(CanvasFTUE.instance.panelChooseHand.activeSelf);
+            Host.Tap("ChooseHand.RightHandChosen");
+
+            // The first match goes straight to the first arena, which a new player's coins can't pay: back home for
+            // the hourly bonus, and the match.
+            Engine.Run(2);
+            Host.Tap("NotEnoughCoinsAndDimondManager.OnClose");
+            Host.Tap("ArenaManager.BackToHomeScreen");
+            PlayTheFirstArenaAgainstTheBot();
+            Assert.Contains("resultText: YOU WON", ScreenLines());
+            Assert.Equal("0", ServerStat(host, "ftue"));
+
+            RestartGame();
+            Engine.Run(5);
+            Assert.True(ClassReferencesUIModel.instance.homeScreenScript.gameObject.activeSelf);
+            Assert.Null(Object.FindObjectOfType<CanvasFTUE>());
+            Assert.Equal(0, Stats.FTUE);
+            Assert.Equal(0, exceptions);
+        }
+    }
+}
