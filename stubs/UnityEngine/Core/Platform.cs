@@ -54,7 +54,7 @@ namespace UnityEngine
         public static string version = "1.0";
         public static string bundleIdentifier = "com.quavovel.bowling";
         public static int targetFrameRate = -1;
-        /// <summary>Stand-in only: set once the game has asked to quit.</summary>
+        /// <summary>Stand-in only: set once the game has asked to quit (until the next start, Engine.Reset).</summary>
         public static bool quitRequested { get; internal set; }
 
         public static void Quit()
