@@ -1,8 +1,7 @@
 // Stand-in for the game's tutorial (FTUE) prefabs under Resources, built in code (the host's table): the tutorial's
 // canvas with its step panels, the terms pop-up, and the first match's no-interaction canvas. Only the game's
-// components, the panels and texts that the code shows and fills, and the messages the prefab holds.
+// components, the panels that the code shows, and the messages the prefab holds.
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Player
 {
@@ -15,8 +14,7 @@ namespace Player
             Resources.Register("UI/Canvas No Interaction", () => Add<CanvasNoInteraction>("Canvas No Interaction").gameObject);
         }
 
-        // The controller and the canvas on one root; each step's panel, hidden until its step, with its component and
-        // the toast that the step writes its message into.
+        // The controller and the canvas on one root, and each step's panel.
         static GameObject CanvasFTUE()
         {
             var canvas = Add<CanvasFTUE>("Canvas FTUE");
@@ -27,33 +25,25 @@ namespace Player
             canvas.angle_up_ToastMessage = "Tap the set-angle button and drag to aim";
             canvas.ftue_Completion_Message_At_First_Time = "Tutorial complete! Now play your first match";
             canvas.ftue_Completion_Message_At_Replay = "Tutorial complete!";
-            var lineUp = Panel<LineUp>("Line Up", canvas.transform);
-            lineUp.lineUpToastMessage = Add<Text>("Line Up Toast", lineUp.transform);
-            var flick = Panel<FlickUp>("Flick", canvas.transform);
-            flick.flickUptoastMessage = Add<Text>("Flick Toast", flick.transform);
-            var tilt = Panel<TiltUp>("Tilt", canvas.transform);
-            tilt.TiltUpUpToastMessage = Add<Text>("Tilt Toast", tilt.transform);
-            var angle = Panel<AngleUp>("Angle", canvas.transform);
-            angle.AngleUpUpToastMessage = Add<Text>("Angle Toast", angle.transform);
-            var completed = Panel<CompletedUp>("Completed", canvas.transform);
-            completed.toastMessage = Add<Text>("Completed Toast", completed.transform);
-            canvas.panelLineUp = lineUp.gameObject;
-            canvas.panelFlick = flick.gameObject;
-            canvas.panelTilt = tilt.gameObject;
-            canvas.panelSapre = Panel<SpareUp>("Spare", canvas.transform).gameObject;
-            canvas.panelThreeFrames = Panel<ThreeFumaesUp>("Three Frames", canvas.transform).gameObject;
-            canvas.panelAngle = angle.gameObject;
-            canvas.panelCompleted = completed.gameObject;
-            canvas.panelChooseHand = Panel<ChooseHand>("Choose Hand", canvas.transform).gameObject;
+            canvas.panelLineUp = Panel<LineUp>("Line Up", canvas.transform);
+            canvas.panelFlick = Panel<FlickUp>("Flick", canvas.transform);
+            canvas.panelTilt = Panel<TiltUp>("Tilt", canvas.transform);
+            canvas.panelSapre = Panel<SpareUp>("Spare", canvas.transform);
+            canvas.panelThreeFrames = Panel<ThreeFumaesUp>("Three Frames", canvas.transform);
+            canvas.panelAngle = Panel<AngleUp>("Angle", canvas.transform);
+            canvas.panelCompleted = Panel<CompletedUp>("Completed", canvas.transform);
+            canvas.panelChooseHand = Panel<ChooseHand>("Choose Hand", canvas.transform);
             return canvas.gameObject;
         }
 
-        static T Panel<T>(string name, Transform parent) where T : Component
+        // A step's panel with its component, hidden until its step.
+        static GameObject Panel<T>(string name, Transform parent) where T : Component
         {
             var panel = new GameObject(name);
             panel.transform.SetParent(parent, false);
             panel.SetActive(false);
-            return panel.AddComponent<T>();
+            panel.AddComponent<T>();
+            return panel;
         }
     }
 }
