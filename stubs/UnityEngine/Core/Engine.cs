@@ -41,6 +41,7 @@ namespace UnityEngine
             Random.Reset();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;   // the device's network, on at a launch
             Resources.Reset();
+            Application.quitRequested = false;
         }
 
         /// <summary>Runs frames for the given simulated seconds.</summary>
