@@ -106,7 +106,7 @@ namespace Player
         static GameObject RecorderForUser(int frames)
         {
             var recorder = Add<GameStateRecorderController>("GSRC User " + frames);
-            recorder.gameRecordedDatabase = Records(frames);
+            recorder.gameRecordedDatabase = Records(frames, true);
             // the packet of one zone of a shot told to the rival: the turn with one pin's states
             recorder.gameRecordedDatabaseForOpponent = new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(1) };
             return recorder.gameObject;
@@ -116,7 +116,7 @@ namespace Player
         static GameObject RecorderForOpponent(int frames)
         {
             var recorder = Add<GameStateRecorderControllerForOpponent>("GSRC Opponent " + frames);
-            recorder.gameRecordedDatabaseForOpponent = Records(frames);
+            recorder.gameRecordedDatabaseForOpponent = Records(frames, true);
             return recorder.gameObject;
         }
 
@@ -137,7 +137,8 @@ namespace Player
             return button.gameObject;
         }
 
-        static GameStateRecorderController.GameRecordedDatabase Records(int frames)
+        // A record per turn of each frame (two turns, the last frame three), and of match play's super frames (at most two).
+        static GameStateRecorderController.GameRecordedDatabase Records(int frames, bool superFrames = false)
         {
             var records = new GameStateRecorderController.GameRecordedDatabase { frame = new List<GameStateRecorderController.FrameAttributes>() };
             for (int f = 0; f < frames; f++)
@@ -147,6 +148,7 @@ namespace Player
                     frame.turn.Add(new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(10) });
                 records.frame.Add(frame);
             }
+            if (superFrames) records.frame.AddRange(Records(2).frame);
             return records;
         }
 
@@ -154,7 +156,7 @@ namespace Player
         static GameObject ArtificialIntelligence(int frames)
         {
             var ai = Add<ArtificialIntelligenceController>("Artificial Intelligence Frame " + frames);
-            ai.aIRecordDatabase = Records(frames);
+            ai.aIRecordDatabase = Records(frames, true);
             return ai.gameObject;
         }
 
@@ -293,6 +295,19 @@ namespace Player
                 }
                 scoreBoard.ruleBoardUI.Add(board);
             }
+            // match play's board: the panels of the first and second super frames, each with a board per player
+            canvas.scoreboard_Modern = Add<Transform>("Score Board Modern", canvas.transform).gameObject;
+            scoreBoard.superShot_1 = Add<Transform>("Super Shot 1", canvas.scoreboard_Modern.transform).gameObject;
+            scoreBoard.superShot_2 = Add<Transform>("Super Shot 2", canvas.scoreboard_Modern.transform).gameObject;
+            scoreBoard.superFrameBoardUI = new List<RuleBoardUI>();
+            for (int b = 0; b < 4; b++)
+            {
+                var board = Add<RuleBoardUI>("Super Frame Board " + (b + 1), (b < 2 ? scoreBoard.superShot_1 : scoreBoard.superShot_2).transform);
+                var frame = Add<RuleBoardUIFrame>("Super Frame " + (b + 1), board.transform);
+                frame.turnScore = new List<UnityEngine.UI.Text> { Add<UnityEngine.UI.Text>("Super Frame Board " + (b + 1) + " Shot", frame.transform) };
+                board.frameList = new List<RuleBoardUIFrame> { frame };
+                scoreBoard.superFrameBoardUI.Add(board);
+            }
             return canvas.gameObject;
         }
 
@@ -319,7 +334,17 @@ namespace Player
                 }
                 board.ruleBoardUI.Add(ui);
             }
+            // match play's super frames (at most two): a frame of one shot each
+            board.superFrameBoard = new List<RuleEngineModel.RuleBoard> { SuperFrames(), SuperFrames() };
             return board.gameObject;
+        }
+
+        static RuleEngineModel.RuleBoard SuperFrames()
+        {
+            var data = new RuleEngineModel.RuleBoard { frame = new List<RuleEngineModel.FrameAttributes>() };
+            for (int f = 0; f < 2; f++)
+                data.frame.Add(new RuleEngineModel.FrameAttributes { turn = new List<RuleEngineModel.TurnAttributes> { new RuleEngineModel.TurnAttributes() } });
+            return data;
         }
 
         // A player's score data: per frame two turns, the last frame three.

@@ -30,6 +30,7 @@ namespace Player
             RegisterMatchPrefabs();
             RegisterGearPrefabs();
             RegisterTutorialPrefabs();
+            RegisterResultPrefabs();
         }
 
         static partial void RegisterShopPrefabs();
@@ -37,6 +38,7 @@ namespace Player
         static partial void RegisterMatchPrefabs();
         static partial void RegisterGearPrefabs();
         static partial void RegisterTutorialPrefabs();
+        static partial void RegisterResultPrefabs();
 
         static GameObject ArenaScreen()
         {
@@ -116,6 +118,7 @@ namespace Player
             new GameObject("Arena Parent") { tag = "Arena Parent" };
             Add<GameController>("Game Controller").totalNumberOfChance = 2;     // two throws a frame
             Add<AIAlgorithm>("AI Algorithm");
+            Add<AIAlgorithmModern>("AI Algorithm Modern");
             Add<AI.AIEngineDataController>("AI Engine Data Controller");
             Add<BotQuitAlgorithm>("Bot Quit Algorithm");
             Add<GameView>("Game View");
@@ -159,6 +162,7 @@ namespace Player
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
+            Add<ChatFromResult>("Chat From Result", uiModelNew.resultScreen.transform).chatOffTime = 3f;
             uiModelNew.practiceModeScreen = Add<PracticeMode>("Practice Mode Screen").gameObject;
             Add<UIView>("UI View");
             Add<UIController>("UI Controller");

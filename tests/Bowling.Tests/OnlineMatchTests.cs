@@ -27,10 +27,10 @@ namespace Bowling.Tests
             }
         }
 
-        [Fact]
-        public void ThePlayerBeatsAHumanRivalOnlineAndTheRivalHearsEveryShotAndChat()
+        // From the home screen, with the hourly bonus's 2,500 coins, into Toronto (3 frames, fee 100, prize 200) against
+        // the human rival R2, this player first.
+        string JoinTorontoAgainstARival()
         {
-            StartGame();
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
             Host.Tap("HomeScreen.Play1On1Button");
@@ -44,6 +44,14 @@ namespace Bowling.Tests
             Engine.Run(2);
             host.Command("socket CircleClosed " + circle);         // both joined: this player first
             Engine.Run(5);
+            return me;
+        }
+
+        [Fact]
+        public void ThePlayerBeatsAHumanRivalOnlineAndTheRivalHearsEveryShotAndChat()
+        {
+            StartGame();
+            string me = JoinTorontoAgainstARival();
             for (int f = 0; f < 3; f++)
                 for (int t = 0; t < 2; t++)                         // the rival asks for each of this player's shots
                     host.Server.Send("Listen", ServerDataController.instance.CreateCallForShotDataPacket(new GameStateRecorderController.TurnAttributes { frame = f, turn = t }));
@@ -90,6 +98,36 @@ namespace Bowling.Tests
             Assert.Contains(told, p => (string)p["dataPacketType"] == "callForShot" && (int)p["shotRecordedDatabaseTurn"]["frame"] == 2);
             Assert.Equal(new[] { "Hi!", "GameCompletedOnOpponentSide" },
                 told.Where(p => (string)p["dataPacketType"] == "chatDataForGamePlay").Select(p => (string)p["chatMessage"]));
+            Assert.Equal(0, exceptions);
+        }
+
+        // After the match, on the result screen: the player's chat button goes to the rival, the rival's message shows.
+        [Fact]
+        public void OnTheResultScreenThePlayersChatGoesToTheRivalAndTheRivalsShows()
+        {
+            StartGame();
+            JoinTorontoAgainstARival();
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+                RivalShot(f, 0, 2);
+                Throw(false, 1, 2);
+                RivalShot(f, 1, 2);
+                Throw(false, 3, 2);
+            }
+            host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("GameCompletedOnOpponentSide"));
+            Engine.Run(10);
+            Assert.Contains("resultText: YOU WON", ScreenLines());
+
+            host.Command("tap ChatButtonAtResultScreen.OnSendChatMessage ChatButtonAtResultScreen1");
+            host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForResultScreen("Rematch?"));
+            Engine.Run(1);
+            var screen = ScreenLines();
+            Assert.Contains("playerChatText: Well played!", screen);
+            Assert.Contains("oppChatText: Rematch?", screen);
+            var told = host.Server.SocketReceived.Where(e => e.name == "Tell").Select(e => JObject.Parse(e.data.str)).Last();
+            Assert.Equal(("chatDataForGameResult", "Well played!"), ((string)told["dataPacketType"], (string)told["chatMessage"]));
             Assert.Equal(0, exceptions);
         }
     }

@@ -1,0 +1,49 @@
+// Stand-in for the game's prefabs under Resources that the result screen and the match's end load (the level-up pop-up,
+// the ball-unlock panel and its ball cards, the starter-pack pop-up, the game-play toast), built in code: the fewest
+// objects and game components that the code needs.
+using System.Collections.Generic;
+using Com.Quavovel.Bowling.GameUI;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        static partial void RegisterResultPrefabs()
+        {
+            Resources.Register(StringConstant.levelPopUP, LevelUpPopUp);
+            Resources.Register(StringConstant.BallUnlockPopUp, BallUnlockPanel);
+            Resources.Register("UI/BasicBallUnlockElement", () => Add<BallUnlockElement>("BasicBallUnlockElement").gameObject);
+            Resources.Register("UI/ProBallUnlockElement", () => Add<BallUnlockElement>("ProBallUnlockElement").gameObject);
+            Resources.Register(StringConstant.ChatButtonAtResultScreen, ChatButtonAtResultScreen);
+            Resources.Register(StringConstant.StarterPackPopUp, () => Add<StarterPopUpManager>("StarterPackPopUp").gameObject);
+        }
+
+        // The level-up canvas: the pop-up with the new level, its diamonds and the claim button.
+        static GameObject LevelUpPopUp()
+        {
+            var canvas = new GameObject("CanvasLevelUp");
+            var popUp = Add<LevelpopUpManager>("Level Up PopUp", canvas.transform);
+            Add<RectTransform>(popUp.claimButton);
+            return canvas;
+        }
+
+        // A chat button of the result screen: its message; pressed, the button passes itself (OnSendChatMessage).
+        static GameObject ChatButtonAtResultScreen()
+        {
+            var chat = Add<ChatButtonAtResultScreen>("ChatButtonAtResultScreen");
+            Add<Button>(chat.gameObject);
+            Add<Text>("Text", chat.transform);
+            return chat.gameObject;
+        }
+
+        // The ball-unlock panel: one or two ball cards (a slot for each ball the new level unlocks).
+        static GameObject BallUnlockPanel()
+        {
+            var panel = Add<BallUnlockResult>("BallUnlockPanel");
+            panel.unlockingBall = new List<BallUnlockResult.MyUnlockingBall> { new BallUnlockResult.MyUnlockingBall(), new BallUnlockResult.MyUnlockingBall() };
+            return panel.gameObject;
+        }
+    }
+}

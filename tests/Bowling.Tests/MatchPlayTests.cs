@@ -1,0 +1,48 @@
+using Com.Quavovel.Bowling.GameUI;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Bowling.Tests
+{
+    /// <summary>Match play (the modern rules): a frame is won by the better first ball (a tie plays the second); a match
+    /// tied after its frames goes to the arena's super frame.</summary>
+    public class MatchPlayTests : GameTest
+    {
+        // Toronto Match Play (3 frames, one super frame, fee 100) against the bot: the player wins frame 1 (9 to 3), loses
+        // frame 2 (2 to 5), ties frame 3 (4 + 2 each), and wins the super frame 8 to 2.
+        [Fact]
+        public void ThePlayerWinsTorontoMatchPlayFrameByFrameAndInTheSuperFrame()
+        {
+            StartGame();
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[6].OnSelectedAreana();
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
+            Engine.Run(5);
+            foreach (var (first, mine, bots) in new[] { (1, 9, 3), (1, 2, 5), (1, 4, 4), (5, 2, 2) })
+            {
+                Throw(true, first, mine);
+                Throw(false, first, bots);
+            }
+            var screen = ScreenLines();
+            Assert.Contains("Board 1 Total: 1", screen);      // a frame each, one tied
+            Assert.Contains("Board 2 Total: 1", screen);
+            Assert.Contains("Board 1 Frame 3 Turn 2: 2", screen);
+
+            Throw(true, 1, 8);
+            Assert.Contains("Super Frame Board 1 Shot: 8", ScreenLines());
+            Throw(false, 1, 2);
+            Engine.Run(10);
+            screen = ScreenLines();
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("myScoreText: 2", screen);
+            Assert.Contains("opponentScoreText: 1", screen);
+            Assert.Contains("coinsText: 2,600", screen);
+            Assert.Equal(0, exceptions);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Linq;
+using Com.Quavovel.Bowling.Api;
+using Com.Quavovel.Bowling.GameUI;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Bowling.Tests
+{
+    /// <summary>What the result screen brings after a match: the level-up, the ball the new level unlocks, the chat.</summary>
+    public class ResultTests : GameTest
+    {
+        // 240 XP (level 2) and the first arena's 21 points: level 3 (250 XP), which unlocks the pro ball Maple.
+        [Fact]
+        public void AMatchThatReachesLevelThreeShowsTheLevelUpThenUnlocksMaple()
+        {
+            StartGame();
+            DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.XP = 240;
+            PlayTheFirstArenaAgainstTheBot();
+            var screen = ScreenLines();
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("levelnumber: 3", screen);
+            Assert.Contains("dimondtext: 3", screen);
+
+            int diamonds = Stats.HardCurrency;
+            Host.Tap("LevelpopUpManager.onClaimClick");              // the claim button: the level's diamonds
+            Engine.Run(5);
+            Assert.Equal(diamonds + 3, Stats.HardCurrency);
+            Assert.Contains("ballName: MAPLE", ScreenLines());
+            Assert.Contains("levelRequired: 3", ScreenLines());
+            Host.Tap("BallUnlockResult.OnContinueButton");
+            Assert.Equal(1, Stash.notificationCountOfProBalls);
+            Assert.Equal(0, exceptions);
+        }
+    }
+}
