@@ -35,6 +35,7 @@ namespace Player
                     Resources.Register("AI Engine Database Set " + hand + set.Item2, () => AIEngineDatabase(set.Item1, hand));
             Resources.Register("UI/ChatButton", ChatButton);
             Resources.Register("Environment/Current Match Status", CurrentMatchStatus);
+            Resources.Register("Bonus/Bonus Positive", BonusPositive);
         }
 
         // The match's status: for an online match, what was asked for and told of each turn (ten frames, three turns).
@@ -65,7 +66,9 @@ namespace Player
             Add<Bots>("Bots");
             Add<NetworkBot>("Network Bot");
             Add<BallChargeDetectorForUser>("Ball Charge Detector");
-            Add<BonusController>("Bonus Controller");
+            Add<BonusController>("Bonus Controller").bonusPins = true;
+            foreach (var side in new[] { "Gutter_Left", "Gutter_Right" })       // host report: `trigger enter Gutter_Left Player`
+                Add<BoxCollider>(Add<GutterCheckPoint>(side).gameObject);
             Add<Dead>("Dead").gameObject.AddComponent<BoxCollider>();
             Add<BackWall>("Back Wall");
             var camera = Add<CameraController>("Main Camera");
@@ -100,6 +103,15 @@ namespace Player
                 pin.pinStandScript.pinScript = pin;
                 Add<BoxCollider>(pin.pinStandScript.gameObject);
             }
+        }
+
+        // A bonus pin over the lane: its score goes to the player whose ball passes it (`trigger enter Bonus Positive(Clone) Player`).
+        static GameObject BonusPositive()
+        {
+            var bonus = Add<BonusObject>("Bonus Positive");
+            bonus.tag = StringConstant.Tag_Positive_Bounus;
+            Add<BoxCollider>(bonus.gameObject);
+            return bonus.gameObject;
         }
 
         // The user's game-state recorder: a record per turn of each frame (two turns, the last frame three).
@@ -258,12 +270,15 @@ namespace Player
             var effects = Add<PinResultEffects>(ui.gameObject);
             effects.textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             effects.textEffects.AddRange(new Sprite[17]);        // strike .. ten in a row, perfect game, spare, gutter, miss, time out
+            effects.textForBonus.AddRange(new Sprite[2]);         // the bonus texts shown in turn
+            Add<UnityEngine.UI.Image>(effects.bonusScore);
             Add<UIBoard>("UI Board", canvas.transform);
             var practiceResult = Add<PracticeResultScreen>("Practice Result Screen", canvas.transform);    // shown at a practice's end
             Add<RectTransform>(practiceResult.divider);
             canvas.practiceResultScreen = practiceResult.gameObject;
             canvas.practiceResultScreen.SetActive(false);
-            Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;       // a message shows 5 s over its player
+            Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;
+            Add<JackpotMarginUpdate>("Jackpot Margin", ui.transform);     // the lead against the arena's jackpot margin       // a message shows 5 s over its player
             canvas.ballCharge = new GameObject[100];      // a pip per charge of the fullest ball
             for (int i = 0; i < canvas.ballCharge.Length; i++)
                 canvas.ballCharge[i] = Add<Transform>("Charge " + (i + 1), canvas.transform).gameObject;

@@ -61,7 +61,7 @@ namespace Player
                 case "wait": Engine.Run(Float(a[0])); break;
                 case "tap": Tap(a[0], a.Length > 1 ? string.Join(" ", a.Skip(1)) : null); break;
                 case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f); break;
-                case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
+                case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[a.Length - 1]).GetComponent<Collider>(), Find(string.Join(" ", a.Skip(1).SkipLast(1)))); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;

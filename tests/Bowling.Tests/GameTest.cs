@@ -76,14 +76,15 @@ namespace Bowling.Tests
 
         // A throw: the turn's start (the pin setter's animation events), the player's throw button or the bot's or rival's
         // recorded shot, the throw animation's event that lets the ball go, then what physics reports: pins leave their
-        // stands, the ball reaches the pit.
-        protected void Throw(bool player, int firstPin, int pins)
+        // stands, the ball reaches the pit; on its way, the ball may pass an object (a gutter, a bonus pin).
+        protected void Throw(bool player, int firstPin, int pins, string passes = null)
         {
             Host.Tap("GameController.SetPlayerTypeInput");
             Host.Tap("InputManager.StartControls");
             if (player) Host.Tap("CanvasGamePlay.ThrowBall");
             Engine.Run(2);
             Host.Tap("Avatar.ThrowBall_1");
+            if (passes != null) host.Command("trigger enter " + passes + " Player");
             for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
             host.Command("trigger enter Dead Player");
             Engine.Run(5);

@@ -24,9 +24,7 @@ namespace Bowling.Tests
             Assert.Contains("marginMasage: Win the match by a margin of <color=yellow><size=26> 30 </size></color> to win the JACKPOT.", ScreenLines());
             Host.Tap("JackpotInfoPopup.OnClose");
             sanFrancisco.OnSelectedAreana();
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
-            Engine.Run(5);
+            MeetTheBot();
             for (int frame = 1; frame <= 5; frame++)
             {
                 Throw(true, 1, 10);
@@ -35,6 +33,36 @@ namespace Bowling.Tests
                 Throw(false, 4, 2);
             }
             Engine.Run(10);
+        }
+
+        void MeetTheBot()
+        {
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
+            Engine.Run(5);
+        }
+
+        // The game-play bar shows the player's lead against San Francisco's jackpot margin (30) as the scores change.
+        [Fact]
+        public void TheJackpotMarginBarFollowsThePlayersLead()
+        {
+            StartGame();
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[1].OnSelectedAreana();
+            MeetTheBot();
+            Throw(true, 1, 5);
+            Assert.Contains("marginText: 5/30", ScreenLines());
+            Throw(true, 6, 4);
+            Throw(false, 1, 3);
+            Throw(false, 4, 2);
+            Assert.Contains("marginText: 4/30", ScreenLines());      // 9 to 5
+            Throw(true, 1, 10);
+            Assert.Contains("marginText: 14/30", ScreenLines());
+            Assert.Equal(14f / 30, JackpotMarginUpdate.instance.marginFillBar.fillAmount, 3);
+            Assert.Equal(0, exceptions);
         }
 
         // The game decides no jackpot itself: at the match's end it reports each player's stake (the arena's share, 25) to

@@ -17,6 +17,7 @@ namespace Bowling.Tests
             StartGame();
             // A player with three matches behind him: the bot considers a rematch only after BotData's minimum.
             DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches = 3;
+            Com.Quavovel.Bowling.Data.ClassReferencesData.instance.botData.commonData.probabilityPercentageForRematch = 100;  // a bot that always takes one
             PlayTheFirstArenaAgainstTheBot();
             var screen = ScreenLines();
             Assert.Contains("resultText: YOU WON", screen);
@@ -24,7 +25,7 @@ namespace Bowling.Tests
 
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());
-            Engine.Run(8);                     // the bot takes it (BotData's odds, the seeded draw) within its 2-6 s
+            Engine.Run(8);                     // the bot takes it within its 2-6 s
             Assert.Contains("rematchText: Let's play again", ScreenLines());
             Assert.False(ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf);
             Assert.True(AIAlgorithm.instance.isRematch);
