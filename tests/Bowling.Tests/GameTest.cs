@@ -95,14 +95,7 @@ namespace Bowling.Tests
         // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
         protected void PlayTheFirstArenaAgainstTheBot()
         {
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");
-            Host.Tap("HomeScreen.Play1On1Button");
-            Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
-            Engine.Run(5);
+            EnterArenaAgainstTheBot(0);
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
                 Throw(true, 1, 3);
@@ -111,6 +104,20 @@ namespace Bowling.Tests
                 Throw(false, 1 + first, second);
             }
             Engine.Run(10);
+        }
+
+        // From the home screen, with the hourly bonus's 2,500 coins, through an arena card's play button to its match
+        // against the bot (the hub's circle with a bot).
+        protected void EnterArenaAgainstTheBot(int arena)
+        {
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            Com.Quavovel.Bowling.GameUI.ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[arena].OnSelectedAreana();
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
+            Engine.Run(5);
         }
 
         public virtual void Dispose()

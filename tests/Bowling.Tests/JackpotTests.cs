@@ -24,7 +24,9 @@ namespace Bowling.Tests
             Assert.Contains("marginMasage: Win the match by a margin of <color=yellow><size=26> 30 </size></color> to win the JACKPOT.", ScreenLines());
             Host.Tap("JackpotInfoPopup.OnClose");
             sanFrancisco.OnSelectedAreana();
-            MeetTheBot();
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
+            Engine.Run(5);
             for (int frame = 1; frame <= 5; frame++)
             {
                 Throw(true, 1, 10);
@@ -35,24 +37,12 @@ namespace Bowling.Tests
             Engine.Run(10);
         }
 
-        void MeetTheBot()
-        {
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
-            Engine.Run(5);
-        }
-
         // The game-play bar shows the player's lead against San Francisco's jackpot margin (30) as the scores change.
         [Fact]
         public void TheJackpotMarginBarFollowsThePlayersLead()
         {
             StartGame();
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");
-            Host.Tap("HomeScreen.Play1On1Button");
-            Engine.Run(1);
-            ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[1].OnSelectedAreana();
-            MeetTheBot();
+            EnterArenaAgainstTheBot(1);
             Throw(true, 1, 5);
             Assert.Contains("marginText: 5/30", ScreenLines());
             Throw(true, 6, 4);

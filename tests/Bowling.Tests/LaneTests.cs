@@ -14,14 +14,7 @@ namespace Bowling.Tests
         public void AGutterBallScoresADashAndABonusPinsPointsReachTheScore()
         {
             StartGame();
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");
-            Host.Tap("HomeScreen.Play1On1Button");
-            Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
-            Engine.Run(5);
+            EnterArenaAgainstTheBot(0);
             Throw(true, 1, 0, "Gutter_Left");
             Assert.Contains("Board 1 Frame 1 Turn 1: -", ScreenLines());
             Throw(true, 1, 4);

@@ -15,14 +15,7 @@ namespace Bowling.Tests
         public void ThePlayerWinsTorontoMatchPlayFrameByFrameAndInTheSuperFrame()
         {
             StartGame();
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");
-            Host.Tap("HomeScreen.Play1On1Button");
-            Engine.Run(1);
-            ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[6].OnSelectedAreana();
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
-            Engine.Run(5);
+            EnterArenaAgainstTheBot(6);
             foreach (var (first, mine, bots) in new[] { (1, 9, 3), (1, 2, 5), (1, 4, 4), (5, 2, 2) })
             {
                 Throw(true, first, mine);

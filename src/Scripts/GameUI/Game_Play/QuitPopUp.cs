@@ -27,6 +27,7 @@ namespace Com.Quavovel.Bowling.GameUI
 			ClassReferencesUIModel.instance.uIModelScript.ManageCamerasInScene( ScreenName.HomeScreen);
 			JackpotManager.Instance.JackpotLost ();
 			ServerDatabase.instance.UpdateGameDataOnGameQuitByMenu ();
+			GameResult.instance.ResultProgressionAtGameLost ();
 			ClassReferencesUIModel.instance.canvasGamePlayScript.QuitPlaying();
 			
 			if(GoogleAnalyticsV4.instance!= null)
