@@ -101,20 +101,18 @@ namespace GameServer
 
         JObject Answer(string path, string action, JObject req)
         {
-            string email = (string)req["emailID"];
+            string email = (string)req["emailID"], given = (string)req["userID"];
             JObject user = null;
             if (action == "REGISTER" || action == "LOGIN")
             {
                 if (!string.IsNullOrEmpty(email)) user = users.Values.FirstOrDefault(u => (string)u["emailID"] == email);
-                if (user == null && action == "LOGIN") users.TryGetValue((string)req["userID"] ?? "", out user);
-                if (user == null)
-                {
-                    string id = (100001 + users.Count).ToString();
-                    users[id] = user = new JObject { ["userID"] = id, ["AC"] = Guid.NewGuid().ToString("N"), ["profile"] = new JObject() };
-                }
+                if (user == null && action == "LOGIN") users.TryGetValue(given ?? "", out user);
+                if (user == null) user = NewUser(action == "LOGIN" ? given : null, null);
                 user["emailID"] = email;
             }
-            else users.TryGetValue((string)req["userID"] ?? "", out user);
+            // A player registered before this server started (it keeps nothing between runs) keeps his userID and AC.
+            else if (!users.TryGetValue(given ?? "", out user) && action == "SYNC_DATA" && !string.IsNullOrEmpty(given))
+                user = NewUser(given, (string)req["AC"]);
 
             string userID = (string)user?["userID"] ?? "";
 
@@ -211,14 +209,21 @@ namespace GameServer
             return reply;
         }
 
+        JObject NewUser(string id, string ac)
+        {
+            for (int n = users.Count; string.IsNullOrEmpty(id) || users.ContainsKey(id); n++) id = (100001 + n).ToString();
+            return users[id] = new JObject { ["userID"] = id, ["AC"] = ac ?? Guid.NewGuid().ToString("N"), ["profile"] = new JObject() };
+        }
+
         // An asset bundle, as the AssetBundle stand-in reads one: the names of its assets, a line each (the assets
         // themselves come from Resources). The gear bundle: each item's icon (s) and texture (t), "<constantID><s|t><Itemid>".
         static string Bundle(string name)
         {
             IEnumerable<string> names = new string[0];
-            if (name == "AllGears")   // how many items of each kind the shipped GearData has
-                names = new Dictionary<string, int> { ["gd_"] = 2, ["mt_"] = 5, ["mb_"] = 4, ["ms_"] = 4, ["ft_"] = 4, ["fb_"] = 4, ["fs_"] = 3 }
-                    .SelectMany(kind => Enumerable.Range(1, kind.Value).SelectMany(i => new[] { kind.Key + "s" + i, kind.Key + "t" + i }));
+            if (name == "AllGears")   // the items of the shipped GearData
+                names = JObject.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "BowlingData", "GearData.asset")))
+                    .Descendants().OfType<JObject>().Where(item => item["constantID"] != null)
+                    .SelectMany(item => new[] { (string)item["constantID"] + "s" + (int)item["Itemid"], (string)item["constantID"] + "t" + (int)item["Itemid"] }).Distinct();
             else if (name == "AI")
                 names = new[] { "Base", "", "Perfect" }.SelectMany(t => new[] { "Right", "Left" }.Select(h => ("AI Engine Database Set " + h + " " + t).Trim()));
             else if (name == "BowlingData")

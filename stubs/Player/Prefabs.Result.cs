@@ -1,6 +1,7 @@
 // Stand-in for the game's prefabs under Resources that the result screen and the match's end load (the level-up pop-up,
-// the ball-unlock panel and its ball cards, the starter-pack pop-up, the game-play toast), built in code: the fewest
-// objects and game components that the code needs.
+// the ball-unlock panel and its ball cards, the starter-pack pop-up, the result screen's chat buttons) and the game-play
+// toasts over a match (the rival left, the bonus pins' hint), built in code: the fewest objects and game components that
+// the code needs.
 using System.Collections.Generic;
 using Com.Quavovel.Bowling.GameUI;
 using UnityEngine;
@@ -18,6 +19,8 @@ namespace Player
             Resources.Register("UI/ProBallUnlockElement", () => Add<BallUnlockElement>("ProBallUnlockElement").gameObject);
             Resources.Register(StringConstant.ChatButtonAtResultScreen, ChatButtonAtResultScreen);
             Resources.Register(StringConstant.StarterPackPopUp, () => Add<StarterPopUpManager>("StarterPackPopUp").gameObject);
+            Resources.Register(StringConstant.Gameplay_Toast, () => Add<GameplayToast>("Gameplay Toast").gameObject);
+            Resources.Register("UI/GameplayInfoToast", () => Add<GamePlayInfoToast>("GameplayInfoToast").gameObject);
         }
 
         // The level-up canvas: the pop-up with the new level, its diamonds and the claim button.

@@ -21,14 +21,20 @@ namespace Bowling.Tests
         {
             Directory.CreateDirectory(dataDir);
             Environment.SetEnvironmentVariable("BOWLING_DATA_DIR", dataDir);
+            NewProcess();
+        }
+
+        // As a new process starts: an empty engine; the game's statics and PlayerPrefs (read again at their first use).
+        static void NewProcess()
+        {
             Engine.Reset();
-            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly.GetTypes().Append(typeof(PlayerPrefs)));
         }
 
         // The game's statics (singletons, flags) as a new process has them: defaults, then the static initialisers.
-        static void ResetStatics(Assembly game)
+        static void ResetStatics(IEnumerable<Type> types)
         {
-            foreach (var type in game.GetTypes())
+            foreach (var type in types)
             {
                 if (type.ContainsGenericParameters) continue;
                 var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
@@ -63,6 +69,14 @@ namespace Bowling.Tests
             host = Host.Start();
         }
 
+        // The game quit and started again, a new process on the same saved data.
+        protected void RestartGame()
+        {
+            host.Dispose();
+            NewProcess();
+            host = Host.Start();
+        }
+
         // The player's saved profile, and what the server stand-in holds of it.
         protected static Com.Quavovel.Bowling.Api.userStatsData Stats { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
         protected static Com.Quavovel.Bowling.Api.UserStash Stash { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }
@@ -74,14 +88,24 @@ namespace Bowling.Tests
         // What the player sees: each active text, "name: text".
         protected static List<string> ScreenLines() { return Host.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
 
-        // A throw: the turn's start (the pin setter's animation events), the player's throw button or the bot's or rival's
+        // A throw: the turn's start (the pin setter's animation events), the player's flick or the bot's or rival's
         // recorded shot, the throw animation's event that lets the ball go, then what physics reports: pins leave their
         // stands, the ball reaches the pit; on its way, the ball may pass an object (a gutter, a bonus pin).
         protected void Throw(bool player, int firstPin, int pins, string passes = null)
         {
+            StartTurn();
+            if (player) Flick(1.2f);
+            Roll(firstPin, pins, passes);
+        }
+
+        protected static void StartTurn()
+        {
             Host.Tap("GameController.SetPlayerTypeInput");
             Host.Tap("InputManager.StartControls");
-            if (player) Host.Tap("CanvasGamePlay.ThrowBall");
+        }
+
+        protected void Roll(int firstPin, int pins, string passes = null)
+        {
             Engine.Run(2);
             Host.Tap("Avatar.ThrowBall_1");
             if (passes != null) host.Command("trigger enter " + passes + " Player");
@@ -90,12 +114,20 @@ namespace Bowling.Tests
             Engine.Run(5);
         }
 
+        // The player's flick, read by the phone's motion sensor: the phone thrust forward (user acceleration in z, in g)
+        // while it rotates about x, for a few frames, then at rest.
+        protected static void Flick(float strength)
+        {
+            Host.Gyro(new Vector3(0, 0, strength), new Vector3(-3, 0, 0), 0.1f);
+            Host.Gyro(Vector3.zero, Vector3.zero, 0);
+        }
+
         // From the home screen, with the hourly bonus's 2,500 coins, to a match against the bot in the first arena
         // (Toronto: 3 frames, fee 100, prize 200), and its three frames: the player knocks 3 + 4 pins a frame, the bot
         // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
         protected void PlayTheFirstArenaAgainstTheBot()
         {
-            EnterArenaAgainstTheBot(0);
+            StartArenaAgainstTheBot(0);
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
                 Throw(true, 1, 3);
@@ -106,17 +138,32 @@ namespace Bowling.Tests
             Engine.Run(10);
         }
 
+        // A practice game of the first choice (3 frames) from the home screen: the player knocks 3 + 4 pins a frame, 21.
+        protected void PlayAPracticeGame()
+        {
+            Host.Tap("HomeScreen.PracticeModeButton");
+            Engine.Run(1);
+            Host.Tap("HomeScreen.StartPractice");
+            Engine.Run(3);
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+            }
+            Engine.Run(10);
+        }
+
         // From the home screen, with the hourly bonus's 2,500 coins, through an arena card's play button to its match
         // against the bot (the hub's circle with a bot).
-        protected void EnterArenaAgainstTheBot(int arena)
+        protected void StartArenaAgainstTheBot(int arena)
         {
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Com.Quavovel.Bowling.GameUI.ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[arena].OnSelectedAreana();
+            Host.Press("Arena " + arena.ToString("00"));   // the arena's card
             Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
             Engine.Run(5);
         }
 

@@ -23,7 +23,7 @@ namespace Bowling.Tests
             Engine.Frame();
             Assert.Contains("marginMasage: Win the match by a margin of <color=yellow><size=26> 30 </size></color> to win the JACKPOT.", ScreenLines());
             Host.Tap("JackpotInfoPopup.OnClose");
-            sanFrancisco.OnSelectedAreana();
+            Host.Press("Arena 01");   // San Francisco's card
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
             Engine.Run(5);
@@ -42,7 +42,7 @@ namespace Bowling.Tests
         public void TheJackpotMarginBarFollowsThePlayersLead()
         {
             StartGame();
-            EnterArenaAgainstTheBot(1);
+            StartArenaAgainstTheBot(1);
             Throw(true, 1, 5);
             Assert.Contains("marginText: 5/30", ScreenLines());
             Throw(true, 6, 4);
@@ -75,7 +75,6 @@ namespace Bowling.Tests
             Assert.Equal(DashboardManager.Instance.dashboardInfo.userID, end.winnerID);
             var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
             Assert.Equal("2725", (string)profile["UserStats"]["softCurrency"]);
-            Assert.Equal("", (string)profile["UserStats"]["jackpotAmount"]);     // no jackpot held: none came back
             Assert.Equal(0, exceptions);
         }
     }

@@ -14,7 +14,7 @@ namespace Bowling.Tests
         public void AGutterBallScoresADashAndABonusPinsPointsReachTheScore()
         {
             StartGame();
-            EnterArenaAgainstTheBot(0);
+            StartArenaAgainstTheBot(0);
             Throw(true, 1, 0, "Gutter_Left");
             Assert.Contains("Board 1 Frame 1 Turn 1: -", ScreenLines());
             Throw(true, 1, 4);

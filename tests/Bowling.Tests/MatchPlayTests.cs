@@ -15,7 +15,7 @@ namespace Bowling.Tests
         public void ThePlayerWinsTorontoMatchPlayFrameByFrameAndInTheSuperFrame()
         {
             StartGame();
-            EnterArenaAgainstTheBot(6);
+            StartArenaAgainstTheBot(6);
             foreach (var (first, mine, bots) in new[] { (1, 9, 3), (1, 2, 5), (1, 4, 4), (5, 2, 2) })
             {
                 Throw(true, first, mine);

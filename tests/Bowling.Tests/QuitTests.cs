@@ -13,7 +13,7 @@ namespace Bowling.Tests
         public void ThePlayerWhoQuitsAMatchPaysTheFee()
         {
             StartGame();
-            EnterArenaAgainstTheBot(0);
+            StartArenaAgainstTheBot(0);
             Throw(true, 1, 3);
             Host.Tap("GamePlayUI.OnQuit");
             Host.Tap("QuitPopUp.OnQuitYesButton");

@@ -98,7 +98,8 @@ namespace UnityEngine
                     // Unity copies what it serializes; a stand-in component's state is copied whole.
                     bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly;
                     if (!serialized && t.Assembly != typeof(Object).Assembly) continue;
-                    f.SetValue(to, serialized ? CopyValue(f.GetValue(from), map, 0) : f.GetValue(from));
+                    var value = f.GetValue(from);
+                    f.SetValue(to, serialized ? CopyValue(value, map, 0) : value is Events.UnityEventBase e ? e.Copy(to, map) : value);
                 }
         }
 
@@ -228,12 +229,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var c in components.ToArray()) Engine.Call(c, methodName, value);
-        }
-
         public static GameObject Find(string name)
         {
             var path = name.TrimStart('/').Split('/');
@@ -306,8 +301,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
         internal override void DestroyNow()
         {
