@@ -130,5 +130,48 @@ namespace Bowling.Tests
             Assert.Equal(("chatDataForGameResult", "Well played!"), ((string)told["dataPacketType"], (string)told["chatMessage"]));
             Assert.Equal(0, exceptions);
         }
+
+        // The rival leaves mid-match (the player server's PlayerLeft): a toast, then the result: this player won the prize.
+        [Fact]
+        public void WhenTheRivalLeavesMidMatchThePlayerWinsThePrize()
+        {
+            StartGame();
+            JoinTorontoAgainstARival();
+            Throw(true, 1, 3);
+            host.Command("socket PlayerLeft {}");
+            Engine.Frame();
+            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
+            Engine.Run(5);
+            var screen = ScreenLines();
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("coinsText: 2,600", screen);
+            var end = ServerDatabase.instance.gameStatsAtEnd;
+            Assert.Equal(("N", "Y", "100"), (end.player1Quit, end.player2Quit, end.credsEarned1));
+            Assert.Equal(0, exceptions);
+        }
+
+        // The rival doesn't throw: each of his turns times out after the turn's 30 s and the 3 s of grace (a miss); at his
+        // second time-out he counts as gone, and this player wins.
+        [Fact]
+        public void WhenTheRivalLetsHisTurnsTimeOutThePlayerWins()
+        {
+            StartGame();
+            JoinTorontoAgainstARival();
+            Throw(true, 1, 3);
+            Throw(true, 4, 4);
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("Board 2 Frame 1 Turn 1: -", ScreenLines());
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
+            Engine.Run(5);
+            var screen = ScreenLines();
+            Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("coinsText: 2,600", screen);
+            Assert.Equal(("Y", "100"), (ServerDatabase.instance.gameStatsAtEnd.player2Quit, ServerDatabase.instance.gameStatsAtEnd.credsEarned1));
+            Assert.Equal(0, exceptions);
+        }
     }
 }
