@@ -24,15 +24,20 @@ namespace Bowling.Tests
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());
             Engine.Run(8);                     // the bot takes it within its 2-6 s
-            Assert.Contains("rematchText: Let's play again", ScreenLines());
             Assert.False(ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf);
             Assert.True(AIAlgorithm.instance.isRematch);
             var screen = ScreenLines();
+            Assert.DoesNotContain("resultText: YOU WON", screen);       // the closed result screen's texts are gone
             Assert.Contains("Board 1 Total: 0", screen);               // the board reset
             Assert.Contains("Board 2 Total: 0", screen);
             Assert.Contains("coinsText: 2,600", screen);               // the fee is settled at the match's end, not at its start
             Throw(true, 1, 3);
             Assert.Contains("Board 1 Frame 1 Turn 1: 3", ScreenLines());
+            Throw(true, 4, 4);
+            StartTurn();                       // the bot's turn: his shot from the AI database, his avatar shown
+            Engine.Run(2);
+            var avatar = ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.avatar;
+            Assert.True(avatar.activeSelf && avatar.name.EndsWith("Avatar 2"), avatar.name);
             Assert.Equal(0, exceptions);
         }
 
