@@ -34,7 +34,8 @@ namespace Bowling.Tests
             Assert.Contains("resultText: YOU WON", screen);
             Assert.Contains("myScoreText: 2", screen);
             Assert.Contains("opponentScoreText: 1", screen);
-            Assert.Contains("coinsText: 2,600", screen);
+            Assert.Contains("credsEarnedText: +100", screen);
+            Assert.Equal("2600", ServerStat(host, "softCurrency"));
             Assert.Equal(0, exceptions);
         }
     }

@@ -144,7 +144,8 @@ namespace Bowling.Tests
             Engine.Run(5);
             var screen = ScreenLines();
             Assert.Contains("resultText: YOU WON", screen);
-            Assert.Contains("coinsText: 2,600", screen);
+            Assert.Contains("credsEarnedText: +100", screen);
+            Assert.Equal("2600", ServerStat(host, "softCurrency"));
             var end = ServerDatabase.instance.gameStatsAtEnd;
             Assert.Equal(("N", "Y", "100"), (end.player1Quit, end.player2Quit, end.credsEarned1));
             Assert.Equal(0, exceptions);
@@ -169,7 +170,8 @@ namespace Bowling.Tests
             var screen = ScreenLines();
             Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
             Assert.Contains("resultText: YOU WON", screen);
-            Assert.Contains("coinsText: 2,600", screen);
+            Assert.Contains("credsEarnedText: +100", screen);
+            Assert.Equal("2600", ServerStat(host, "softCurrency"));
             Assert.Equal(("Y", "100"), (ServerDatabase.instance.gameStatsAtEnd.player2Quit, ServerDatabase.instance.gameStatsAtEnd.credsEarned1));
             Assert.Equal(0, exceptions);
         }
