@@ -23,10 +23,10 @@ namespace Player
             Resources.Register("UI/GameplayInfoToast", () => Add<GamePlayInfoToast>("GameplayInfoToast").gameObject);
         }
 
-        // The level-up canvas: the pop-up with the new level, its diamonds and the claim button.
+        // The level-up canvas: the pop-up with the new level, its diamonds and the claim button; gone once claimed.
         static GameObject LevelUpPopUp()
         {
-            var canvas = new GameObject("CanvasLevelUp");
+            var canvas = Add<DestroyByCall>("CanvasLevelUp").gameObject;
             var popUp = Add<LevelpopUpManager>("Level Up PopUp", canvas.transform);
             Add<RectTransform>(popUp.claimButton);
             return canvas;

@@ -172,7 +172,10 @@ namespace Player
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
-            Add<ChatFromResult>("Chat From Result", uiModelNew.resultScreen.transform).chatOffTime = 3f;
+            var resultChat = Add<ChatFromResult>("Chat From Result", uiModelNew.resultScreen.transform);
+            resultChat.chatOffTime = 3f;
+            resultChat.playerChatText.transform.SetParent(resultChat.playerChatPopUp.transform, false);
+            resultChat.oppChatText.transform.SetParent(resultChat.oppChatPopUp.transform, false);
             uiModelNew.practiceModeScreen = Add<PracticeMode>("Practice Mode Screen").gameObject;
             Add<UIView>("UI View");
             Add<UIController>("UI Controller");

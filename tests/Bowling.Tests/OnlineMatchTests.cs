@@ -29,10 +29,10 @@ namespace Bowling.Tests
 
         // From the home screen, with the hourly bonus's 2,500 coins, into Toronto (3 frames, fee 100, prize 200) against
         // the human rival R2, this player first.
-        string JoinTorontoAgainstARival()
+        string JoinTorontoAgainstARival(bool fromTheStart = true)
         {
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
+            Engine.Run(fromTheStart ? 5 : 3);
+            Host.Tap(fromTheStart ? "HomeScreen.OnBonusCollectionButton" : "UIController.ButtonGoHome");   // 2,500 coins; or home from a result
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
             Host.Press("Arena 00");                                // Toronto: 3 frames, fee 100, prize 200
@@ -102,8 +102,9 @@ namespace Bowling.Tests
         }
 
         // After the match, on the result screen: the player's chat button goes to the rival, the rival's message shows.
+        // Then the rival lets his turns time out in a second match.
         [Fact]
-        public void OnTheResultScreenThePlayersChatGoesToTheRivalAndTheRivalsShows()
+        public void OnTheResultScreenTheChatGoesBothWaysThenInANewMatchTheRivalTimesOut()
         {
             StartGame();
             JoinTorontoAgainstARival();
@@ -128,6 +129,25 @@ namespace Bowling.Tests
             Assert.Contains("oppChatText: Rematch?", screen);
             var told = host.Server.SocketReceived.Where(e => e.name == "Tell").Select(e => JObject.Parse(e.data.str)).Last();
             Assert.Equal(("chatDataForGameResult", "Well played!"), ((string)told["dataPacketType"], (string)told["chatMessage"]));
+
+            // Home, and a second match: the rival doesn't throw. Each of his turns times out after the turn's 30 s (in a
+            // player's first two matches) and 3 s of grace, a miss; at his second time-out he counts as gone: this player
+            // wins, once (the first match's end doesn't end this one again).
+            JoinTorontoAgainstARival(false);
+            Throw(true, 1, 3);
+            Throw(true, 4, 4);
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("Board 2 Frame 1 Turn 1: -", ScreenLines());
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
+            Engine.Run(5);
+            screen = ScreenLines();
+            Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Equal("2700", ServerStat(host, "softCurrency"));    // + 100 a match
+            Assert.Equal(("Y", "100"), (ServerDatabase.instance.gameStatsAtEnd.player2Quit, ServerDatabase.instance.gameStatsAtEnd.credsEarned1));
             Assert.Equal(0, exceptions);
         }
 
@@ -148,31 +168,6 @@ namespace Bowling.Tests
             Assert.Equal("2600", ServerStat(host, "softCurrency"));
             var end = ServerDatabase.instance.gameStatsAtEnd;
             Assert.Equal(("N", "Y", "100"), (end.player1Quit, end.player2Quit, end.credsEarned1));
-            Assert.Equal(0, exceptions);
-        }
-
-        // The rival doesn't throw: each of his turns times out after the turn's 30 s and the 3 s of grace (a miss); at his
-        // second time-out he counts as gone, and this player wins.
-        [Fact]
-        public void WhenTheRivalLetsHisTurnsTimeOutThePlayerWins()
-        {
-            StartGame();
-            JoinTorontoAgainstARival();
-            Throw(true, 1, 3);
-            Throw(true, 4, 4);
-            StartTurn();
-            Engine.Run(40);
-            Assert.Contains("Board 2 Frame 1 Turn 1: -", ScreenLines());
-            StartTurn();
-            Engine.Run(40);
-            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
-            Engine.Run(5);
-            var screen = ScreenLines();
-            Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
-            Assert.Contains("resultText: YOU WON", screen);
-            Assert.Contains("credsEarnedText: +100", screen);
-            Assert.Equal("2600", ServerStat(host, "softCurrency"));
-            Assert.Equal(("Y", "100"), (ServerDatabase.instance.gameStatsAtEnd.player2Quit, ServerDatabase.instance.gameStatsAtEnd.credsEarned1));
             Assert.Equal(0, exceptions);
         }
     }

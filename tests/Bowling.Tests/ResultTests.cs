@@ -26,8 +26,10 @@ namespace Bowling.Tests
             Host.Tap("LevelpopUpManager.onClaimClick");              // the claim button: the level's diamonds
             Engine.Run(5);
             Assert.Equal(diamonds + 3, Stats.HardCurrency);
-            Assert.Contains("ballName: MAPLE", ScreenLines());
-            Assert.Contains("levelRequired: 3", ScreenLines());
+            screen = ScreenLines();
+            Assert.DoesNotContain("levelnumber: 3", screen);            // the level-up pop-up is gone
+            Assert.Contains("ballName: MAPLE", screen);
+            Assert.Contains("levelRequired: 3", screen);
             Host.Tap("BallUnlockResult.OnContinueButton");
             Assert.Equal(1, Stash.notificationCountOfProBalls);
             Assert.Equal(0, exceptions);

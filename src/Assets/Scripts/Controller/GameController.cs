@@ -1398,6 +1398,7 @@ namespace Com.Quavovel.Bowling.Gameplay
 
             //Reset Super Frame On Match Over
             GameManager.CreateFactory().frameType = GameModel.FrameType.NormalFrame ;
+            isMatchCompleted = false;
 
             ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.ChangeAvatar();
  
