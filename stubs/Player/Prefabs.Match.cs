@@ -80,6 +80,7 @@ namespace Player
             ball.tag = "Player";
             Add<Rigidbody>(ball.gameObject);
             Add<BoxCollider>(ball.gameObject);
+            Add<AudioSource>(ball.gameObject);  // its rolling sound, paused while the tutorial shows the tilt
             var mesh = Add<PlayerMeshParent>("Player Mesh");
             Add<PlayerMesh>("Ball Mesh", mesh.transform);
             Add<FollowBall>("Follow Ball").playerMeshParentScript = mesh;
@@ -267,6 +268,7 @@ namespace Player
             var ui = Add<GamePlayUI>("GamePlay UI", canvas.transform);
             canvas.gamePlayUI = ui.gameObject;
             Add<UnityEngine.UI.Image>(ui.maskPanel);
+            PausePanel(ui);
             var effects = Add<PinResultEffects>(ui.gameObject);
             effects.textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             effects.textEffects.AddRange(new Sprite[17]);        // strike .. ten in a row, perfect game, spare, gutter, miss, time out

@@ -39,6 +39,7 @@ namespace Player
         static partial void RegisterGearPrefabs();
         static partial void RegisterTutorialPrefabs();
         static partial void RegisterResultPrefabs();
+        static partial void AddSettings(HomeScreen home);
 
         static GameObject ArenaScreen()
         {
@@ -78,7 +79,6 @@ namespace Player
             Add<NetworkManager>("Network Manager");
             Add<CanvasBowlingChamp>("Canvas Bowling Champ");
             Add<LoadingScreen>("Loading Screen");
-            Add<AudioManager>("Audio Manager");
             Add<DailyBonusPrefabScript>("Daily Bonus");
         }
 
@@ -163,6 +163,7 @@ namespace Player
             home.numberOfInboxNotifications.transform.SetParent(Add<Transform>("Inbox Badge", home.transform), false);
             home.avatarIcon_Ticker.transform.SetParent(Add<Transform>("Avatar Badge", home.transform), false);
             home.achievementIcon_Ticker.transform.SetParent(Add<Transform>("Achievement Badge", home.transform), false);
+            AddSettings(home);
             var credBonus = Add<CredBonusManager>("Cred Bonus Manager");
             Add<Image>(credBonus.collectCoinButton.gameObject);
             credBonus.collectCoinButton.onClick.AddPersistentListener(credBonus.OnOKOrClaimClick);

@@ -39,7 +39,9 @@ namespace UnityEngine
             SceneManagement.SceneManager.Reset();
             Input.Reset();
             Random.Reset();
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;   // the device's network, on at a launch
             Resources.Reset();
+            Application.quitRequested = false;
         }
 
         /// <summary>Runs frames for the given simulated seconds.</summary>
