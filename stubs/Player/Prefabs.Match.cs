@@ -35,6 +35,7 @@ namespace Player
                     Resources.Register("AI Engine Database Set " + hand + set.Item2, () => AIEngineDatabase(set.Item1, hand));
             Resources.Register("UI/ChatButton", ChatButton);
             Resources.Register("Environment/Current Match Status", CurrentMatchStatus);
+            Resources.Register("Bonus/Bonus Positive", BonusPositive);
         }
 
         // The match's status: for an online match, what was asked for and told of each turn (ten frames, three turns).
@@ -65,7 +66,9 @@ namespace Player
             Add<Bots>("Bots");
             Add<NetworkBot>("Network Bot");
             Add<BallChargeDetectorForUser>("Ball Charge Detector");
-            Add<BonusController>("Bonus Controller");
+            Add<BonusController>("Bonus Controller").bonusPins = true;
+            foreach (var side in new[] { "Gutter_Left", "Gutter_Right" })       // host report: `trigger enter Gutter_Left Player`
+                Add<BoxCollider>(Add<GutterCheckPoint>(side).gameObject);
             Add<Dead>("Dead").gameObject.AddComponent<BoxCollider>();
             Add<BackWall>("Back Wall");
             var camera = Add<CameraController>("Main Camera");
@@ -103,11 +106,20 @@ namespace Player
             }
         }
 
+        // A bonus pin over the lane: its score goes to the player whose ball passes it (`trigger enter Bonus Positive(Clone) Player`).
+        static GameObject BonusPositive()
+        {
+            var bonus = Add<BonusObject>("Bonus Positive");
+            bonus.tag = StringConstant.Tag_Positive_Bounus;
+            Add<BoxCollider>(bonus.gameObject);
+            return bonus.gameObject;
+        }
+
         // The user's game-state recorder: a record per turn of each frame (two turns, the last frame three).
         static GameObject RecorderForUser(int frames)
         {
             var recorder = Add<GameStateRecorderController>("GSRC User " + frames);
-            recorder.gameRecordedDatabase = Records(frames);
+            recorder.gameRecordedDatabase = Records(frames, true);
             // the packet of one zone of a shot told to the rival: the turn with one pin's states
             recorder.gameRecordedDatabaseForOpponent = new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(1) };
             return recorder.gameObject;
@@ -117,7 +129,7 @@ namespace Player
         static GameObject RecorderForOpponent(int frames)
         {
             var recorder = Add<GameStateRecorderControllerForOpponent>("GSRC Opponent " + frames);
-            recorder.gameRecordedDatabaseForOpponent = Records(frames);
+            recorder.gameRecordedDatabaseForOpponent = Records(frames, true);
             return recorder.gameObject;
         }
 
@@ -138,7 +150,8 @@ namespace Player
             return button.gameObject;
         }
 
-        static GameStateRecorderController.GameRecordedDatabase Records(int frames)
+        // A record per turn of each frame (two turns, the last frame three), and of match play's super frames (at most two).
+        static GameStateRecorderController.GameRecordedDatabase Records(int frames, bool superFrames = false)
         {
             var records = new GameStateRecorderController.GameRecordedDatabase { frame = new List<GameStateRecorderController.FrameAttributes>() };
             for (int f = 0; f < frames; f++)
@@ -148,6 +161,7 @@ namespace Player
                     frame.turn.Add(new GameStateRecorderController.TurnAttributes { shotRecordedState = ShotState(10) });
                 records.frame.Add(frame);
             }
+            if (superFrames) records.frame.AddRange(Records(2).frame);
             return records;
         }
 
@@ -155,7 +169,7 @@ namespace Player
         static GameObject ArtificialIntelligence(int frames)
         {
             var ai = Add<ArtificialIntelligenceController>("Artificial Intelligence Frame " + frames);
-            ai.aIRecordDatabase = Records(frames);
+            ai.aIRecordDatabase = Records(frames, true);
             return ai.gameObject;
         }
 
@@ -258,12 +272,15 @@ namespace Player
             var effects = Add<PinResultEffects>(ui.gameObject);
             effects.textForPinCount.AddRange(new Sprite[10]);    // a sprite per pin count
             effects.textEffects.AddRange(new Sprite[17]);        // strike .. ten in a row, perfect game, spare, gutter, miss, time out
+            effects.textForBonus.AddRange(new Sprite[2]);         // the bonus texts shown in turn
+            Add<UnityEngine.UI.Image>(effects.bonusScore);
             Add<UIBoard>("UI Board", canvas.transform);
             var practiceResult = Add<PracticeResultScreen>("Practice Result Screen", canvas.transform);    // shown at a practice's end
             Add<RectTransform>(practiceResult.divider);
             canvas.practiceResultScreen = practiceResult.gameObject;
             canvas.practiceResultScreen.SetActive(false);
-            Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;       // a message shows 5 s over its player
+            Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;
+            Add<JackpotMarginUpdate>("Jackpot Margin", ui.transform);     // the lead against the arena's jackpot margin       // a message shows 5 s over its player
             canvas.ballCharge = new GameObject[100];      // a pip per charge of the fullest ball
             for (int i = 0; i < canvas.ballCharge.Length; i++)
                 canvas.ballCharge[i] = Add<Transform>("Charge " + (i + 1), canvas.transform).gameObject;
@@ -295,6 +312,19 @@ namespace Player
                 }
                 scoreBoard.ruleBoardUI.Add(board);
             }
+            // match play's board: the panels of the first and second super frames, each with a board per player
+            canvas.scoreboard_Modern = Add<Transform>("Score Board Modern", canvas.transform).gameObject;
+            scoreBoard.superShot_1 = Add<Transform>("Super Shot 1", canvas.scoreboard_Modern.transform).gameObject;
+            scoreBoard.superShot_2 = Add<Transform>("Super Shot 2", canvas.scoreboard_Modern.transform).gameObject;
+            scoreBoard.superFrameBoardUI = new List<RuleBoardUI>();
+            for (int b = 0; b < 4; b++)
+            {
+                var board = Add<RuleBoardUI>("Super Frame Board " + (b + 1), (b < 2 ? scoreBoard.superShot_1 : scoreBoard.superShot_2).transform);
+                var frame = Add<RuleBoardUIFrame>("Super Frame " + (b + 1), board.transform);
+                frame.turnScore = new List<UnityEngine.UI.Text> { Add<UnityEngine.UI.Text>("Super Frame Board " + (b + 1) + " Shot", frame.transform) };
+                board.frameList = new List<RuleBoardUIFrame> { frame };
+                scoreBoard.superFrameBoardUI.Add(board);
+            }
             return canvas.gameObject;
         }
 
@@ -321,7 +351,17 @@ namespace Player
                 }
                 board.ruleBoardUI.Add(ui);
             }
+            // match play's super frames (at most two): a frame of one shot each
+            board.superFrameBoard = new List<RuleEngineModel.RuleBoard> { SuperFrames(), SuperFrames() };
             return board.gameObject;
+        }
+
+        static RuleEngineModel.RuleBoard SuperFrames()
+        {
+            var data = new RuleEngineModel.RuleBoard { frame = new List<RuleEngineModel.FrameAttributes>() };
+            for (int f = 0; f < 2; f++)
+                data.frame.Add(new RuleEngineModel.FrameAttributes { turn = new List<RuleEngineModel.TurnAttributes> { new RuleEngineModel.TurnAttributes() } });
+            return data;
         }
 
         // A player's score data: per frame two turns, the last frame three.

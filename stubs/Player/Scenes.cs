@@ -30,6 +30,7 @@ namespace Player
             RegisterMatchPrefabs();
             RegisterGearPrefabs();
             RegisterTutorialPrefabs();
+            RegisterResultPrefabs();
         }
 
         static partial void RegisterShopPrefabs();
@@ -37,6 +38,7 @@ namespace Player
         static partial void RegisterMatchPrefabs();
         static partial void RegisterGearPrefabs();
         static partial void RegisterTutorialPrefabs();
+        static partial void RegisterResultPrefabs();
         static partial void AddSettings(HomeScreen home);
 
         static GameObject ArenaScreen()
@@ -124,6 +126,7 @@ namespace Player
             new GameObject("Arena Parent") { tag = "Arena Parent" };
             Add<GameController>("Game Controller").totalNumberOfChance = 2;     // two throws a frame
             Add<AIAlgorithm>("AI Algorithm");
+            Add<AIAlgorithmModern>("AI Algorithm Modern");
             Add<AI.AIEngineDataController>("AI Engine Data Controller");
             Add<BotQuitAlgorithm>("Bot Quit Algorithm");
             Add<GameView>("Game View");
@@ -170,6 +173,10 @@ namespace Player
             var uiModelNew = Add<UIModelNew>("UI Model New");
             uiModelNew.homeScreen = home.gameObject;
             uiModelNew.resultScreen = Add<GameResult>("Result Screen").gameObject;
+            var resultChat = Add<ChatFromResult>("Chat From Result", uiModelNew.resultScreen.transform);
+            resultChat.chatOffTime = 3f;
+            resultChat.playerChatText.transform.SetParent(resultChat.playerChatPopUp.transform, false);
+            resultChat.oppChatText.transform.SetParent(resultChat.oppChatPopUp.transform, false);
             uiModelNew.practiceModeScreen = Add<PracticeMode>("Practice Mode Screen").gameObject;
             Add<UIView>("UI View");
             Add<UIController>("UI Controller");

@@ -58,7 +58,7 @@ namespace Bowling.Tests
             Host.Press("Auto Recharge");   // the only ball that has one: Striker's toggle
             Assert.Equal("Y", Stash.myBalls.Single(b => b.ballName == "Striker").autoRecharge);
 
-            StartTheFirstArenaAgainstTheBot();
+            StartArenaAgainstTheBot(0);
             int coins = Stats.SoftCurrency;
             Throw(true, 1, 3);   // the match takes its charge: the ball is empty, and recharged for 100 coins
             Assert.Equal(50, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);

@@ -37,6 +37,24 @@ namespace Bowling.Tests
             Engine.Run(10);
         }
 
+        // The game-play bar shows the player's lead against San Francisco's jackpot margin (30) as the scores change.
+        [Fact]
+        public void TheJackpotMarginBarFollowsThePlayersLead()
+        {
+            StartGame();
+            StartArenaAgainstTheBot(1);
+            Throw(true, 1, 5);
+            Assert.Contains("marginText: 5/30", ScreenLines());
+            Throw(true, 6, 4);
+            Throw(false, 1, 3);
+            Throw(false, 4, 2);
+            Assert.Contains("marginText: 4/30", ScreenLines());      // 9 to 5
+            Throw(true, 1, 10);
+            Assert.Contains("marginText: 14/30", ScreenLines());
+            Assert.Equal(14f / 30, JackpotMarginUpdate.instance.marginFillBar.fillAmount, 3);
+            Assert.Equal(0, exceptions);
+        }
+
         // The game decides no jackpot itself: at the match's end it reports each player's stake (the arena's share, 25) to
         // the server with the scores (ServerDatabase's MATCH_END); a carried or won jackpot reaches the player only in the
         // profile the server gives back. The creds are the fee less the share.

@@ -27,12 +27,12 @@ namespace Bowling.Tests
             }
         }
 
-        [Fact]
-        public void ThePlayerBeatsAHumanRivalOnlineAndTheRivalHearsEveryShotAndChat()
+        // From the home screen, with the hourly bonus's 2,500 coins, into Toronto (3 frames, fee 100, prize 200) against
+        // the human rival R2, this player first.
+        string JoinTorontoAgainstARival(bool fromTheStart = true)
         {
-            StartGame();
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");       // 2,500 coins
+            Engine.Run(fromTheStart ? 5 : 3);
+            Host.Tap(fromTheStart ? "HomeScreen.OnBonusCollectionButton" : "UIController.ButtonGoHome");   // 2,500 coins; or home from a result
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
             Host.Press("Arena 00");                                // Toronto: 3 frames, fee 100, prize 200
@@ -44,6 +44,14 @@ namespace Bowling.Tests
             Engine.Run(2);
             host.Command("socket CircleClosed " + circle);         // both joined: this player first
             Engine.Run(5);
+            return me;
+        }
+
+        [Fact]
+        public void ThePlayerBeatsAHumanRivalOnlineAndTheRivalHearsEveryShotAndChat()
+        {
+            StartGame();
+            string me = JoinTorontoAgainstARival();
             for (int f = 0; f < 3; f++)
                 for (int t = 0; t < 2; t++)                         // the rival asks for each of this player's shots
                     host.Server.Send("Listen", ServerDataController.instance.CreateCallForShotDataPacket(new GameStateRecorderController.TurnAttributes { frame = f, turn = t }));
@@ -90,6 +98,76 @@ namespace Bowling.Tests
             Assert.Contains(told, p => (string)p["dataPacketType"] == "callForShot" && (int)p["shotRecordedDatabaseTurn"]["frame"] == 2);
             Assert.Equal(new[] { "Hi!", "GameCompletedOnOpponentSide" },
                 told.Where(p => (string)p["dataPacketType"] == "chatDataForGamePlay").Select(p => (string)p["chatMessage"]));
+            Assert.Equal(0, exceptions);
+        }
+
+        // After the match, on the result screen: the player's chat button goes to the rival, the rival's message shows.
+        // Then the rival lets his turns time out in a second match.
+        [Fact]
+        public void OnTheResultScreenTheChatGoesBothWaysThenInANewMatchTheRivalTimesOut()
+        {
+            StartGame();
+            JoinTorontoAgainstARival();
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 3);
+                Throw(true, 4, 4);
+                RivalShot(f, 0, 2);
+                Throw(false, 1, 2);
+                RivalShot(f, 1, 2);
+                Throw(false, 3, 2);
+            }
+            host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForGamePlayScreen("GameCompletedOnOpponentSide"));
+            Engine.Run(10);
+            Assert.Contains("resultText: YOU WON", ScreenLines());
+
+            host.Command("tap ChatButtonAtResultScreen.OnSendChatMessage ChatButtonAtResultScreen1");
+            host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForResultScreen("Rematch?"));
+            Engine.Run(1);
+            var screen = ScreenLines();
+            Assert.Contains("playerChatText: Well played!", screen);
+            Assert.Contains("oppChatText: Rematch?", screen);
+            var told = host.Server.SocketReceived.Where(e => e.name == "Tell").Select(e => JObject.Parse(e.data.str)).Last();
+            Assert.Equal(("chatDataForGameResult", "Well played!"), ((string)told["dataPacketType"], (string)told["chatMessage"]));
+
+            // Home, and a second match: the rival doesn't throw. Each of his turns times out after the turn's 30 s (in a
+            // player's first two matches) and 3 s of grace, a miss; at his second time-out he counts as gone: this player
+            // wins, once (the first match's end doesn't end this one again).
+            JoinTorontoAgainstARival(false);
+            Throw(true, 1, 3);
+            Throw(true, 4, 4);
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("Board 2 Frame 1 Turn 1: -", ScreenLines());
+            StartTurn();
+            Engine.Run(40);
+            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
+            Engine.Run(5);
+            screen = ScreenLines();
+            Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Equal("2700", ServerStat(host, "softCurrency"));    // + 100 a match
+            Assert.Equal(("Y", "100"), (ServerDatabase.instance.gameStatsAtEnd.player2Quit, ServerDatabase.instance.gameStatsAtEnd.credsEarned1));
+            Assert.Equal(0, exceptions);
+        }
+
+        // The rival leaves mid-match (the player server's PlayerLeft): a toast, then the result: this player won the prize.
+        [Fact]
+        public void WhenTheRivalLeavesMidMatchThePlayerWinsThePrize()
+        {
+            StartGame();
+            JoinTorontoAgainstARival();
+            Throw(true, 1, 3);
+            host.Command("socket PlayerLeft {}");
+            Engine.Frame();
+            Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
+            Engine.Run(5);
+            var screen = ScreenLines();
+            Assert.Contains("resultText: YOU WON", screen);
+            Assert.Contains("credsEarnedText: +100", screen);
+            Assert.Equal("2600", ServerStat(host, "softCurrency"));
+            var end = ServerDatabase.instance.gameStatsAtEnd;
+            Assert.Equal(("N", "Y", "100"), (end.player1Quit, end.player2Quit, end.credsEarned1));
             Assert.Equal(0, exceptions);
         }
     }

@@ -40,7 +40,7 @@ namespace Bowling.Tests
             Host.Tap("BuyBalls.ActiveMyBall");
             BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker").OnUseMyBag();
             int charge = Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining;
-            StartTheFirstArenaAgainstTheBot();
+            StartArenaAgainstTheBot(0);
 
             // A new player is left-handed: dragged to the left, aimed to the right, a soft flick.
             Assert.Equal(PlayerStats.HandType.Left, MyStats.instance.currentUsingHand);
