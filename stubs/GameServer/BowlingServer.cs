@@ -1,6 +1,7 @@
 // Stand-in for the game's server (not a rebuild of it): an HttpListener on 127.0.0.1 that answers each request the game
 // posts to APIConst's URLs with a success status and the data the game posted for that player (kept in memory by userID),
-// in the shape the game's response classes read; and, through the SocketIO stand-in's seam, its socket side, which
+// in the shape the game's response classes read (its boards ranked by what each player posted; its clock, the machine's
+// run ahead by BOWLING_SERVER_DAYS_AHEAD days; the leaderboard rewards that the host or a test hands it); and, through the SocketIO stand-in's seam, its socket side, which
 // acknowledges joins, keeps who is online on the friend monitor sockets and passes friend challenges between them, and
 // delivers to the game only what a test or the host sends with Send.
 using System;
@@ -28,6 +29,7 @@ namespace GameServer
         readonly Dictionary<SocketIOComponent, string> online = new Dictionary<SocketIOComponent, string>();   // monitor socket -> its I_AM_ONLINE fbID
         int challenges;
         string address;
+        readonly int daysAhead = int.TryParse(Environment.GetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD"), out int days) ? days : 0;
 
         /// <summary>Every event the game emitted on its sockets, in order.</summary>
         public List<SocketIOEvent> SocketReceived { get { lock (gate) return socketReceived.ToList(); } }
@@ -63,6 +65,22 @@ namespace GameServer
 
         public string[] UserIDs { get { lock (gate) return users.Keys.ToArray(); } }
 
+        /// <summary>What another player's game posts to the server (a URL path and its JSON body); returns the answer.</summary>
+        public string Post(string path, string json)
+        {
+            lock (gate) return Answer(path, (string)JObject.Parse(json)["Action"] ?? path, JObject.Parse(json)).ToString(Newtonsoft.Json.Formatting.None);
+        }
+
+        /// <summary>A leaderboard reward the server decided ({rewardType, rank, totalPlayers}): kept for the player of its
+        /// userID, or for each player it holds, until his game removes it.</summary>
+        public void Reward(string json)
+        {
+            var reward = JObject.Parse(json);
+            lock (gate)
+                foreach (var user in users.Values.Where(u => reward["userID"] == null || (string)u["userID"] == (string)reward["userID"]))
+                    ((JArray)(user["rewards"] ??= new JArray())).Add(reward.DeepClone());
+        }
+
         /// <summary>Pushes an event (JSON text, or null) to every connected game socket.</summary>
         public void Send(string eventName, string json)
         {
@@ -97,7 +115,9 @@ namespace GameServer
             }
         }
 
-        static string Now() { return DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss"); }
+        DateTime Clock { get { return DateTime.UtcNow.AddDays(daysAhead); } }
+
+        string Now() { return Clock.ToString("yyyy-MM-dd HH:mm:ss"); }
 
         JObject Answer(string path, string action, JObject req)
         {
@@ -177,22 +197,35 @@ namespace GameServer
             }
             else if (action == "GET" || action == "GET_PREVIOUS")
             {
-                var entries = users.Values.Where(u => u["board"] != null).Select(u => (JObject)u["board"].DeepClone())
-                    .OrderByDescending(b => (int?)b["tournamentCurrency"] ?? 0).ToList();
-                for (int i = 0; i < entries.Count; i++) entries[i]["rank"] = i + 1;
-                var board = new JObject
+                var boards = new JObject();   // each board: the players who posted their place, by tournament currency
+                var friends = ((string)req["fbdata"] ?? "").Split(',').Select(f => f.Trim());
+                var me = (JObject)user?["board"];
+                foreach (var name in new[] { "league", "country", "world", "championship", "friends" })
                 {
-                    ["segmentSpecificData"] = new JArray(entries),
-                    ["userSpecificData"] = entries.FirstOrDefault(b => (string)b["userID"] == userID) ?? new JObject { ["userID"] = userID, ["rank"] = 0 }
-                };
-                var boards = new JObject();
-                foreach (var name in new[] { "league", "country", "world", "championship", "friends" }) boards[name] = board.DeepClone();
+                    var entries = users.Values.Where(u => u["board"] != null).Select(u => (JObject)u["board"].DeepClone())
+                        .Where(b => name == "country" ? (string)b["countryCode"] == (string)me?["countryCode"] : name != "friends" || (string)b["userID"] == userID || friends.Contains((string)b["emailID"]))
+                        .OrderByDescending(b => (int?)b["tournamentCurrency"] ?? 0).ToList();
+                    for (int i = 0; i < entries.Count; i++) entries[i]["rank"] = i + 1;
+                    boards[name] = new JObject
+                    {
+                        ["segmentSpecificData"] = new JArray(entries),
+                        ["userSpecificData"] = entries.FirstOrDefault(b => (string)b["userID"] == userID) ?? new JObject { ["userID"] = userID, ["rank"] = 0 }
+                    };
+                }
                 reply["Weekly"] = boards;
                 reply["AllTime"] = boards.DeepClone();
                 reply.Merge(boards.DeepClone());
-                var now = DateTime.UtcNow;   // the week's tournament ends next Monday 00:00 UTC
+                var now = Clock;   // the week's tournament ends next Monday 00:00 UTC
                 int days = ((int)DayOfWeek.Monday - (int)now.DayOfWeek + 7) % 7;
                 reply["tournamentRemainingTime_InSecond"] = (now.Date.AddDays(days == 0 ? 7 : days) - now).TotalSeconds;
+            }
+            else if (action == "GET_REWARD")
+            {
+                reply["rewards"] = user?["rewards"]?.DeepClone() ?? new JArray();
+            }
+            else if (action == "REMOVE_REWARD")
+            {
+                (user?["rewards"] as JArray)?.Where(r => (string)r["rewardType"] == (string)req["rewardType"]).ToList().ForEach(r => r.Remove());
             }
             else if (action.EndsWith("_RANK"))
             {

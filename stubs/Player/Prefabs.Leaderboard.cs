@@ -69,8 +69,8 @@ namespace Player
             return row;
         }
 
-        // A tab button: LeaderBoradUI lights its child 2 and picks the board by the button's name (the code itself opens
-        // "Leagues" and "Friends"; the other tabs are the player's).
+        // A tab button (it hands itself to LeaderBoradUI.OnButtonsClick): the screen lights its child 2 and picks the
+        // board by the button's name.
         static Button TabButton(string name, Transform parent)
         {
             var button = Add<Button>(name, parent);
@@ -84,6 +84,9 @@ namespace Player
             var t = board.transform;
             board.leagueButton = TabButton("Leagues", t);
             board.friendsbtn = TabButton("Friends", t);
+            TabButton("Country", t);
+            TabButton("World", t);
+            board.championShipbtn = TabButton("Playoffes", t);
             board.selected = new GameObject[0];     // the tabs' highlights: none here
             board.infoBtn = Add<Button>("Info", Add<Button>("Info Frame", t).transform);
             board.weeklybtn = Add<Transform>("Weekly", t);

@@ -64,6 +64,8 @@ namespace Player
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
+                case "post": Console.WriteLine(Server.Post(a[0], rest.Substring(a[0].Length).Trim())); break;
+                case "reward": Server.Reward(rest); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
                 case "screen": Console.WriteLine(Screen()); break;
                 case "quit": Application.Quit(); return false;
@@ -100,6 +102,7 @@ namespace Player
         {
             if (t.IsEnum) return Enum.Parse(t, s);
             if (t == typeof(GameObject)) return Find(s);
+            if (typeof(Component).IsAssignableFrom(t)) return Find(s).GetComponent(t);
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
