@@ -63,6 +63,15 @@ namespace Bowling.Tests
             host = Host.Start();
         }
 
+        // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
+        protected static void SavedProfile(Action<Com.Quavovel.Bowling.Api.ProfileData> played)
+        {
+            var info = new Com.Quavovel.Bowling.Api.DashboardInfo();
+            JsonUtility.FromJsonOverwrite(((TextAsset)Resources.Load("DashboardInfo", typeof(TextAsset))).text, info);
+            played(info.UserProfileData);
+            info.save(false);
+        }
+
         // The player's saved profile, and what the server stand-in holds of it.
         protected static Com.Quavovel.Bowling.Api.userStatsData Stats { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats; } }
         protected static Com.Quavovel.Bowling.Api.UserStash Stash { get { return Com.Quavovel.Bowling.Api.DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash; } }

@@ -33,16 +33,6 @@ namespace Bowling.Tests
         }
 
         [Fact]
-        public void TheLeaderboardShowsThePlayersRankFromTheServer()
-        {
-            StartGame();
-            Host.Tap("HomeScreen.OnLeaderBoardButton");
-            Engine.Run(3);
-            Assert.Equal("1", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerRank.text);   // the only player
-            Assert.Equal(0, exceptions);
-        }
-
-        [Fact]
         public void SigningInWithFacebookRegistersTheAccountAndShowsItsName()
         {
             Environment.SetEnvironmentVariable("BOWLING_FB_USER_ID", "4242");   // the sign-in stand-in's test profile

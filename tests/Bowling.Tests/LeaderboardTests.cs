@@ -44,16 +44,17 @@ namespace Bowling.Tests
         }
 
         // The server decided last week's reward (2nd of 2 in the league: 5,000 coins); the game asks for it when the
-        // player comes back to the home screen, pays it and has the server drop it.
+        // player (past the tutorial) comes back to the home screen, pays it and has the server drop it.
         [Fact]
         public void ALeagueRewardIsCollectedWhenThePlayerComesBack()
         {
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserStats.SoftCurrency = 100; });
             StartGame();
             host.Command("reward {\"rewardType\":\"league\",\"rank\":2,\"totalPlayers\":2}");
             host.Command("pause on");
             host.Command("pause off");
-            Engine.Run(5);
-            Assert.Equal("5,000", DashboardProfile.Instance.coinsText.text);
+            Engine.Run(10);   // the bar counts up
+            Assert.Equal("5,100", DashboardProfile.Instance.coinsText.text);
             Assert.Empty(host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["rewards"]);
             Assert.Equal(0, exceptions);
         }

@@ -13,15 +13,6 @@ namespace Bowling.Tests
     /// <summary>The reward jobs (seven-day bonus, achievements, starter pack), from the start, for a returning player.</summary>
     public class RewardTests : GameTest
     {
-        // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
-        static void SavedProfile(Action<ProfileData> played)
-        {
-            var info = new DashboardInfo();
-            JsonUtility.FromJsonOverwrite(((TextAsset)Resources.Load("DashboardInfo", typeof(TextAsset))).text, info);
-            played(info.UserProfileData);
-            info.save(false);
-        }
-
         [Fact]
         public void AReturningPlayerClaimsTheSevenDayBonus()
         {
