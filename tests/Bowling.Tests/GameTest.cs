@@ -63,6 +63,15 @@ namespace Bowling.Tests
             host = Host.Start();
         }
 
+        // The game quit and started again, a new process on the same saved data.
+        protected void RestartGame()
+        {
+            host.Dispose();
+            Engine.Reset();
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly);
+            host = Host.Start();
+        }
+
         // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
         protected static void SavedProfile(Action<Com.Quavovel.Bowling.Api.ProfileData> played)
         {

@@ -13,24 +13,35 @@ namespace Bowling.Tests
     /// <summary>The reward jobs (seven-day bonus, achievements, starter pack), from the start, for a returning player.</summary>
     public class RewardTests : GameTest
     {
-        [Fact]
-        public void AReturningPlayerClaimsTheSevenDayBonus()
+        // The day's reward offered by the seven-day pop-up: its claim button pays it; the game saves the server's day.
+        static void ClaimTheDaysReward(int day, string amount)
         {
-            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 4; p.MyStash.sessionCounterForPacks = 2; p.UserStats.SoftCurrency = 100; p.UserStats.HardCurrency = 1; p.UserStats.lastDailyLockerClaim = System.DateTime.UtcNow.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "_1"; });   // claimed day 2 yesterday
-            StartGame();
             var manager = SevenDayRetentionManager._Instance;
             Assert.True(manager != null && manager.isActiveAndEnabled);
-            var day = manager.myZone.sevenDayObjects[2].GetComponent<SevenDayPrefab>();   // today: day 3, 5 diamonds
-            Assert.Equal("5", day.Amount.text);
-            Assert.True(day.GetComponent<Button>().interactable);
-
-            manager.myZone.ClaimButton.onClick.Invoke();   // the pop-up's claim button
+            Assert.Equal(amount, manager.myZone.sevenDayObjects[day - 1].GetComponent<SevenDayPrefab>().Amount.text);
+            manager.myZone.ClaimButton.onClick.Invoke();
             Engine.Run(5);   // the coins fly to the bar; the game syncs
-
             Assert.True(manager == null);   // the pop-up is gone
-            Assert.Equal("6", DashboardProfile.Instance.dimondsText.text);
-            Assert.Equal("6", ServerStat(host, "hardCurrency"));
-            Assert.EndsWith("_2", ServerStat(host, "lastDailyLockerClaim"));
+        }
+
+        // A player who has played: day 1's reward (500 coins); the same day, after a restart, no second claim; the next
+        // day (the server's clock a day on) day 2's (750).
+        [Fact]
+        public void AReturningPlayerClaimsTheSevenDayRewardOncePerDay()
+        {
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 1; p.MyStash.sessionCounterForPacks = 1; });
+            StartGame();
+            ClaimTheDaysReward(1, "500");
+            Assert.Equal("500", ServerStat(host, "softCurrency"));
+
+            RestartGame();
+            Assert.True(SevenDayRetentionManager._Instance == null);   // refused: claimed today
+
+            Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", "1");
+            try { RestartGame(); } finally { Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", null); }
+            ClaimTheDaysReward(2, "750");
+            Assert.Equal("1,250", DashboardProfile.Instance.coinsText.text);
+            Assert.Matches("^" + DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd") + ".*_1$", Stats.lastDailyLockerClaim);   // day 2 (index 1), tomorrow
             Assert.Equal(0, exceptions);
         }
 

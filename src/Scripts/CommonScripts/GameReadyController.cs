@@ -37,8 +37,14 @@ public class GameReadyController : MonoBehaviour
         while (string.IsNullOrEmpty(DashboardManager.Instance.dashboardInfo.userID))
             yield return null;
 
-        // The gear and AI bundles are read from the download also when the config is local (ClassReferencesData).
+        // The server's time now: the saved profile has the last session's (the seven day reward reads the day from it).
         string answer = null;
+        DashboardManager.Instance.GetServerTimeSync(result => answer = result);
+        while (answer == null)
+            yield return null;
+
+        // The gear and AI bundles are read from the download also when the config is local (ClassReferencesData).
+        answer = null;
         DashboardManager.Instance.GetAssetBundleURL(result => answer = result);
         while (answer == null)
             yield return null;

@@ -55,6 +55,18 @@ namespace Com.Quavovel.Bowling.Api
             }
         }
 
+        // A session ends when the app goes to the background: the saved profile counts it (the home screen's Facebook
+        // pop-up, the seven day reward and the packs read the counts).
+        void OnApplicationPause(bool pause)
+        {
+            if (pause)
+            {
+                dashboardInfo.UserProfileData.MyStash.sessionCounter++;
+                dashboardInfo.UserProfileData.MyStash.sessionCounterForPacks++;
+                dashboardInfo.save(false);
+            }
+        }
+
         // The saved profile, else the new player's profile shipped with the game.
         void LoadDashboardInfo()
         {
