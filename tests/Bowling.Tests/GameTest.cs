@@ -112,14 +112,7 @@ namespace Bowling.Tests
         // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
         protected void PlayTheFirstArenaAgainstTheBot()
         {
-            Engine.Run(5);
-            Host.Tap("HomeScreen.OnBonusCollectionButton");
-            Host.Tap("HomeScreen.Play1On1Button");
-            Engine.Run(1);
-            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
-            Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
-            Engine.Run(5);
+            ToTheFirstArenaAgainstTheBot();
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
                 Throw(true, 1, 3);
@@ -128,6 +121,18 @@ namespace Bowling.Tests
                 Throw(false, 1 + first, second);
             }
             Engine.Run(10);
+        }
+
+        protected void ToTheFirstArenaAgainstTheBot()
+        {
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            Host.Tap("ArenaDataUpdate.OnSelectedAreana");
+            Engine.Run(2);
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
+            Engine.Run(5);
         }
 
         public virtual void Dispose()

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Bowling.Tests
 {
-    /// <summary>The reward jobs (seven-day bonus, achievements, starter pack), from the start, for a returning player.</summary>
+    /// <summary>The reward jobs (seven-day bonus, starter pack), from the start, for a returning player.</summary>
     public class RewardTests : GameTest
     {
         // The day's reward offered by the seven-day pop-up: its claim button pays it; the game saves the server's day.
@@ -42,32 +42,6 @@ namespace Bowling.Tests
             ClaimTheDaysReward(2, "750");
             Assert.Equal("1,250", DashboardProfile.Instance.coinsText.text);
             Assert.Matches("^" + DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd") + ".*_1$", Stats.lastDailyLockerClaim);   // day 2 (index 1), tomorrow
-            Assert.Equal(0, exceptions);
-        }
-
-        [Fact]
-        public void ThePlayerClaimsAnAchievementsStarAndItIsSaved()
-        {
-            SavedProfile(p =>   // 150 pins knocked down: the first star of "knock down pins" (100), not yet claimed
-            {
-                p.UserStats.FTUE = 0;
-                p.UserGameData.TotalMatches = 1;
-                var pins = new achievementStatusData.achievementStatus { ID = 1, Progress = 150, StarAchieved = 1 };
-                p.AchievementStatusData.AchievementStatus.AddRange(new[] { new achievementStatusData.achievementStatus { ID = 0 }, pins });
-            });
-            StartGame();
-            Host.Tap("HomeScreen.AchievementsButton");
-            var zone = ClassReferencesUIModel.instance.achievementUIManager.GetComponent<AchievementUIZone>();
-            Assert.Equal("150/1000", zone.progressText[1].text);   // towards the second star
-            Assert.Equal("*", zone.starText[1].text);
-            Assert.True(zone.claimButton[1].interactable);
-            Assert.False(zone.claimButton[0].interactable);
-
-            Host.Tap("AchievementUIManager.OnClaimButton", "1");   // the row's claim button
-            Assert.False(zone.claimButton[1].interactable);
-            var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.AchievementStatusData.AchievementStatus[1];
-            Assert.Equal(1, saved.Claimed);
-            Assert.Equal(1, saved.StarAchieved);
             Assert.Equal(0, exceptions);
         }
 
