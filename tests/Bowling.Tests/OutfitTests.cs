@@ -10,34 +10,38 @@ namespace Bowling.Tests
     /// <summary>The gear (outfits) screen's job, from the start scene, as the player does it.</summary>
     public class OutfitTests : GameTest
     {
-        // The hourly bonus (2,500 coins), the gear screen's tops, the second top (2,000 coins) tried on from its icon and
-        // bought from its buy button and the pop-up's, then the screen closed. The game posts the purchase (PURCHASE, which
-        // the server stand-in doesn't keep) and syncs the stash at its next sync: when the player leaves the app.
+        // An item of the open tab chosen by its icon (tried on), bought from the icon's buy button and the pop-up's.
+        static void Buy(string item)
+        {
+            var icon = Object.FindObjectsOfType<IconZone>().Single(i => i.textureid + i.iconId == item);
+            icon.click.onClick.Invoke();
+            icon.OnBuyButtun();
+            Engine.Frame();
+            Host.Tap("PurchaseGearitemPopUP.OnBuyButton");
+        }
+
+        // Twice the hourly bonus (5,000 coins); on the gear screen the second top and the second trousers (2,000 coins
+        // each), then the screen closed and the app left. After a restart the home avatar wears both.
         [Fact]
-        public void BuyingATopWithCoinsPutsItOnTheAvatar()
+        public void ATopAndTrousersBoughtWithCoinsAreWornAfterARestart()
         {
             StartGame();
             Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.OnAvaterCusmotizeButton");
             Host.Tap("GearManager.OnClickJersey");
-            var top = Object.FindObjectsOfType<IconZone>().Single(i => i.textureid + i.iconId == "mt_2");
-            top.click.onClick.Invoke();
-            top.OnBuyButtun();
-            Engine.Frame();
-            Host.Tap("PurchaseGearitemPopUP.OnBuyButton");
+            Buy("mt_2");
+            Host.Tap("GearManager.OnClickShort");
+            Buy("mb_2");
             Host.Tap("GearManager.onGearClose");
-            host.Command("pause on");
+            host.Command("pause on");   // the game syncs the stash when the player leaves the app
             Engine.Run(2);
+            Assert.Equal("1000", ServerStat(host, "softCurrency"));
+            Assert.Equal(new[] { "mt_2", "mb_2" }, host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"]["MyStash"]["itemPurchased"].Select(i => (string)i).Where(i => i.EndsWith("_2")));
 
-            Assert.Equal(500, DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency);
-            Assert.Contains("mt_2", Stash.itemPurchased);
-            Assert.Equal(2, Stash.selectedMaleTopID);
-            Assert.Equal("mt_", Stash.selectedMaleTopConstant);
-            Assert.Null(Object.FindObjectOfType<GearManager>());
-            var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
-            Assert.Equal("500", (string)profile["UserStats"]["softCurrency"]);
-            Assert.Contains(profile["MyStash"]["itemPurchased"], i => (string)i == "mt_2");
-            Assert.Equal(2, (int)profile["MyStash"]["selectedMaleTopID"]);
+            RestartGame();
+            var avatar = Object.FindObjectOfType<AvatarTextureController>();
+            Assert.Equal(("mt_t2", "mb_t2"), (avatar.jerseyMaterial.sharedMaterial.mainTexture.name, avatar.pantsMaterail.sharedMaterial.mainTexture.name));
             Assert.Equal(0, exceptions);
         }
     }
