@@ -57,11 +57,17 @@ namespace Player
         }
 
         // A set of one icon (GearManager's numberOfIconInSet), the icon a level down: an icon finds its set as its
-        // grandparent and the other sets as their siblings.
+        // grandparent and the other sets as their siblings. The icon is its button (the game sets what it does); its buy
+        // button, shown while an unbought item is tried on, is wired to the icon's OnBuyButtun.
         static GameObject GearIcon()
         {
             var set = Add<GearSetZone>("GearIcon");
-            set.iconsset = new Transform[] { Add<IconZone>("Icon", Add<RectTransform>("Icons", set.transform).transform).transform };
+            var icon = Add<IconZone>("Icon", Add<RectTransform>("Icons", set.transform).transform);
+            icon.click = Add<Button>(icon.gameObject);
+            var buy = Add<Button>("Buy", icon.transform);
+            buy.onClick.AddPersistentListener(icon.OnBuyButtun);
+            icon.buyButton = buy.transform;
+            set.iconsset = new Transform[] { icon.transform };
             return set.gameObject;
         }
     }

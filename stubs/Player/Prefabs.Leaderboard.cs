@@ -59,12 +59,14 @@ namespace Player
             return go;
         }
 
-        // A row of the leaderboard (also its player's own row): its bar image, and child 0 (the rank badge).
+        // A row of the leaderboard (also its player's own row): its bar image, child 0 (the rank badge), and the row as
+        // the button that shows its player.
         static LeaderboardDetails LeaderboardElement(string name, Transform parent = null)
         {
             var row = Add<LeaderboardDetails>(name);
             if (parent != null) row.transform.SetParent(parent, false);
             Add<Image>(row.gameObject);
+            Add<Button>(row.gameObject).onClick.AddPersistentListener(row.ShowClickedUserProfile);
             Add<Transform>("Badge", row.transform);
             return row;
         }

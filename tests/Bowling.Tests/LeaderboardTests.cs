@@ -36,7 +36,7 @@ namespace Bowling.Tests
             }
 
             Host.Tap("LeaderBoradUI.OnButtonsClick", "Leagues");
-            board.scorllContent.transform.GetChild(0).GetComponent<LeaderboardDetails>().ShowClickedUserProfile();   // her row
+            Host.Press("LeaderboardElements(Clone)");   // her row, the first
             Engine.Run(2);
             var details = Object.FindObjectOfType<ProfileDetails>();
             Assert.Equal(("Grace", "7,300"), (details.playerName.text, details.conis.text));

@@ -10,13 +10,11 @@ namespace Bowling.Tests
     /// <summary>The gear (outfits) screen's job, from the start scene, as the player does it.</summary>
     public class OutfitTests : GameTest
     {
-        // An item of the open tab chosen by its icon (tried on), bought from the icon's buy button and the pop-up's.
-        static void Buy(string item)
+        // The Nth item of the open tab chosen by its icon (tried on), bought from the icon's buy button and the pop-up's.
+        static void Buy(int nth)
         {
-            var icon = Object.FindObjectsOfType<IconZone>().Single(i => i.textureid + i.iconId == item);
-            icon.click.onClick.Invoke();
-            icon.OnBuyButtun();
-            Engine.Frame();
+            Host.Press("Icon", nth);
+            Host.Press("Buy");
             Host.Tap("PurchaseGearitemPopUP.OnBuyButton");
         }
 
@@ -30,9 +28,9 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.OnAvaterCusmotizeButton");
             Host.Tap("GearManager.OnClickJersey");
-            Buy("mt_2");
+            Buy(2);
             Host.Tap("GearManager.OnClickShort");
-            Buy("mb_2");
+            Buy(2);
             Host.Tap("GearManager.onGearClose");
             host.Command("pause on");   // the game syncs the stash when the player leaves the app
             Engine.Run(2);

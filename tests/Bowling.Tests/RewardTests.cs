@@ -19,7 +19,7 @@ namespace Bowling.Tests
             var manager = SevenDayRetentionManager._Instance;
             Assert.True(manager != null && manager.isActiveAndEnabled);
             Assert.Equal(amount, manager.myZone.sevenDayObjects[day - 1].GetComponent<SevenDayPrefab>().Amount.text);
-            manager.myZone.ClaimButton.onClick.Invoke();
+            Host.Press("ClaimButton");   // the pop-up's claim button
             Engine.Run(5);   // the coins fly to the bar; the game syncs
             Assert.True(manager == null);   // the pop-up is gone
         }
