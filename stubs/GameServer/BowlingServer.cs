@@ -1,8 +1,8 @@
 // Stand-in for the game's server (not a rebuild of it): an HttpListener on 127.0.0.1 that answers each request the game
 // posts to APIConst's URLs with a success status and the data the game posted for that player (kept in memory by userID),
 // in the shape the game's response classes read (its boards ranked by what each player posted; its clock, the machine's
-// run ahead by BOWLING_SERVER_DAYS_AHEAD days; the leaderboard rewards that the host or a test hands it); and, through the SocketIO stand-in's seam, its socket side, which
-// acknowledges joins, keeps who is online on the friend monitor sockets and passes friend challenges between them, and
+// run ahead by BOWLING_SERVER_DAYS_AHEAD days; the leaderboard rewards that the host or a test hands it); and, through
+// the SocketIO stand-in's seam, its socket side, which acknowledges joins, keeps who is online on the friend monitor sockets and passes friend challenges between them, and
 // delivers to the game only what a test or the host sends with Send.
 using System;
 using System.Collections.Generic;
@@ -68,7 +68,8 @@ namespace GameServer
         /// <summary>What another player's game posts to the server (a URL path and its JSON body); returns the answer.</summary>
         public string Post(string path, string json)
         {
-            lock (gate) return Answer(path, (string)JObject.Parse(json)["Action"] ?? path, JObject.Parse(json)).ToString(Newtonsoft.Json.Formatting.None);
+            var req = JObject.Parse(json);
+            lock (gate) return Answer(path, (string)req["Action"] ?? path, req).ToString(Newtonsoft.Json.Formatting.None);
         }
 
         /// <summary>A leaderboard reward the server decided ({rewardType, rank, totalPlayers}): kept for the player of its

@@ -24,13 +24,17 @@ namespace Bowling.Tests
             Assert.True(manager == null);   // the pop-up is gone
         }
 
-        // A player who has played: day 1's reward (500 coins); the same day, after a restart, no second claim; the next
-        // day (the server's clock a day on) day 2's (750).
+        // A player who has played, in his first session: no reward yet. After he left the app once: day 1's reward (500
+        // coins); the same day, after a restart, no second claim; the next day (the server's clock a day on) day 2's (750).
         [Fact]
         public void AReturningPlayerClaimsTheSevenDayRewardOncePerDay()
         {
-            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 1; p.MyStash.sessionCounterForPacks = 1; });
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 1; });
             StartGame();
+            Assert.True(SevenDayRetentionManager._Instance == null);
+            host.Command("pause on");   // the session ends
+
+            RestartGame();
             ClaimTheDaysReward(1, "500");
             Assert.Equal("500", ServerStat(host, "softCurrency"));
 
