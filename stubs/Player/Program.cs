@@ -70,6 +70,7 @@ namespace Player
                 case "post": Console.WriteLine(Server.Post(a[0], rest.Substring(a[0].Length).Trim())); break;
                 case "reward": Server.Reward(rest); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
+                case "network": Application.internetReachability = a[0] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "screen": Console.WriteLine(Screen()); break;
                 case "quit": Application.Quit(); return false;
                 default: Console.WriteLine("! unknown command: " + words[0]); break;
