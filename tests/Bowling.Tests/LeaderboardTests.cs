@@ -48,13 +48,12 @@ namespace Bowling.Tests
         [Fact]
         public void ALeagueRewardIsCollectedWhenThePlayerComesBack()
         {
-            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserStats.SoftCurrency = 100; });
             StartGame();
             host.Command("reward {\"rewardType\":\"league\",\"rank\":2,\"totalPlayers\":2}");
             host.Command("pause on");
             host.Command("pause off");
             Engine.Run(10);   // the bar counts up
-            Assert.Equal("5,100", DashboardProfile.Instance.coinsText.text);
+            Assert.Equal("5,000", DashboardProfile.Instance.coinsText.text);
             Assert.Empty(host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["rewards"]);
             Assert.Equal(0, exceptions);
         }
