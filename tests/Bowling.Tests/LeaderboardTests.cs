@@ -11,19 +11,14 @@ namespace Bowling.Tests
     /// reward that the server decided for the player.</summary>
     public class LeaderboardTests : GameTest
     {
-        // Grace's game, on another device: registered (100002), her stats and her place on the boards (900 won this week).
-        void GraceOnTheServer()
-        {
-            host.Command("post dashboard {\"Action\":\"REGISTER\",\"emailID\":\"device-2\",\"nickName\":\"Grace\"}");
-            host.Command("post dashboard {\"Action\":\"SYNC_DATA\",\"userID\":\"100002\",\"SyncType\":\"UserStats\",\"data\":\"{\\\"nickName\\\":\\\"Grace\\\",\\\"softCurrency\\\":\\\"7300\\\"}\"}");
-            host.Command("post leaderboard {\"Action\":\"SYNC_DATA\",\"userID\":\"100002\",\"emailID\":\"device-2\",\"nickName\":\"Grace\",\"tournamentCurrency\":900,\"xp\":\"4\",\"countryCode\":\"US\"}");
-        }
-
         [Fact]
         public void EachBoardShowsTheServersRanksAndARowShowsItsPlayer()
         {
             StartGame();
-            GraceOnTheServer();
+            // Grace's game, on another device: registered (100002), her stats and her place on the boards (900 won this week).
+            host.Command("post dashboard {\"Action\":\"REGISTER\",\"emailID\":\"device-2\",\"nickName\":\"Grace\"}");
+            host.Command("post dashboard {\"Action\":\"SYNC_DATA\",\"userID\":\"100002\",\"SyncType\":\"UserStats\",\"data\":\"{\\\"nickName\\\":\\\"Grace\\\",\\\"softCurrency\\\":\\\"7300\\\"}\"}");
+            host.Command("post leaderboard {\"Action\":\"SYNC_DATA\",\"userID\":\"100002\",\"emailID\":\"device-2\",\"nickName\":\"Grace\",\"tournamentCurrency\":900,\"xp\":\"4\",\"countryCode\":\"US\"}");
             Host.Tap("HomeScreen.OnLeaderBoardButton");
             Engine.Run(3);
             var board = ClassReferencesUIModel.instance.leaderBoardUI;
