@@ -64,7 +64,7 @@ namespace Player
                 case "press": Press(rest); break;
                 case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f, a.Length > 6 ? a[5] : null, a.Length > 6 ? a[6] : null); break;
                 case "gyro": Gyro(new Vector3(Float(a[0]), Float(a[1]), Float(a[2])), new Vector3(Float(a[3]), Float(a[4]), Float(a[5])), a.Length > 6 ? Float(a[6]) : 0f); break;
-                case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[2]).GetComponent<Collider>(), Find(a[1])); Engine.Frame(); break;
+                case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[a.Length - 1]).GetComponent<Collider>(), Find(string.Join(" ", a.Skip(1).SkipLast(1)))); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "post": Console.WriteLine(Server.Post(a[0], rest.Substring(a[0].Length).Trim())); break;

@@ -17,7 +17,7 @@ namespace Bowling.Tests
         public void ThePlayerClaimsTwoAchievementsAndARestartKeepsBoth()
         {
             StartGame();
-            StartTheFirstArenaAgainstTheBot();
+            StartArenaAgainstTheBot(0);
             for (int frame = 1; frame <= 3; frame++)
             {
                 Throw(true, 1, 10);

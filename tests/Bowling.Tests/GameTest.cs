@@ -103,12 +103,12 @@ namespace Bowling.Tests
 
         // A throw: the turn's start (the pin setter's animation events), the player's flick or the bot's or rival's
         // recorded shot, the throw animation's event that lets the ball go, then what physics reports: pins leave their
-        // stands, the ball reaches the pit.
-        protected void Throw(bool player, int firstPin, int pins)
+        // stands, the ball reaches the pit; on its way, the ball may pass an object (a gutter, a bonus pin).
+        protected void Throw(bool player, int firstPin, int pins, string passes = null)
         {
             StartTurn();
             if (player) Flick(1.2f);
-            Roll(firstPin, pins);
+            Roll(firstPin, pins, passes);
         }
 
         protected static void StartTurn()
@@ -116,10 +116,11 @@ namespace Bowling.Tests
             Host.AnimationEvents("GameController.SetPlayerTypeInput", "InputManager.StartControls");
         }
 
-        protected void Roll(int firstPin, int pins)
+        protected void Roll(int firstPin, int pins, string passes = null)
         {
             Engine.Run(2);
             Host.Tap("Avatar.ThrowBall_1");
+            if (passes != null) host.Command("trigger enter " + passes + " Player");
             for (int pin = firstPin; pin < firstPin + pins; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
             host.Command("trigger enter Dead Player");
             Engine.Run(5);
@@ -138,7 +139,7 @@ namespace Bowling.Tests
         // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
         protected void PlayTheFirstArenaAgainstTheBot()
         {
-            StartTheFirstArenaAgainstTheBot();
+            StartArenaAgainstTheBot(0);
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
                 Throw(true, 1, 3);
@@ -164,13 +165,15 @@ namespace Bowling.Tests
             Engine.Run(10);
         }
 
-        protected void StartTheFirstArenaAgainstTheBot()
+        // From the home screen, with the hourly bonus's 2,500 coins, through an arena card's play button to its match
+        // against the bot (the hub's circle with a bot).
+        protected void StartArenaAgainstTheBot(int arena)
         {
             Engine.Run(5);
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            Host.Press("Arena 00");   // the first arena's card
+            Host.Press("Arena " + arena.ToString("00"));   // the arena's card
             Engine.Run(2);
             host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
             Engine.Run(5);
