@@ -59,18 +59,20 @@ namespace Player
             return go;
         }
 
-        // A row of the leaderboard (also its player's own row): its bar image, and child 0 (the rank badge).
+        // A row of the leaderboard (also its player's own row): its bar image, child 0 (the rank badge), and the row as
+        // the button that shows its player.
         static LeaderboardDetails LeaderboardElement(string name, Transform parent = null)
         {
             var row = Add<LeaderboardDetails>(name);
             if (parent != null) row.transform.SetParent(parent, false);
             Add<Image>(row.gameObject);
+            Add<Button>(row.gameObject).onClick.AddPersistentListener(row.ShowClickedUserProfile);
             Add<Transform>("Badge", row.transform);
             return row;
         }
 
-        // A tab button: LeaderBoradUI lights its child 2 and picks the board by the button's name (the code itself opens
-        // "Leagues" and "Friends"; the other tabs are the player's).
+        // A tab button (it hands itself to LeaderBoradUI.OnButtonsClick): the screen lights its child 2 and picks the
+        // board by the button's name.
         static Button TabButton(string name, Transform parent)
         {
             var button = Add<Button>(name, parent);
@@ -84,6 +86,9 @@ namespace Player
             var t = board.transform;
             board.leagueButton = TabButton("Leagues", t);
             board.friendsbtn = TabButton("Friends", t);
+            TabButton("Country", t);
+            TabButton("World", t);
+            board.championShipbtn = TabButton("Playoffes", t);
             board.selected = new GameObject[0];     // the tabs' highlights: none here
             board.infoBtn = Add<Button>("Info", Add<Button>("Info Frame", t).transform);
             board.weeklybtn = Add<Transform>("Weekly", t);

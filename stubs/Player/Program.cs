@@ -69,6 +69,8 @@ namespace Player
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "friend": (friends.TryGetValue(a[0], out var friend) ? friend : friends[a[0]] = new FriendGame(a[0])).Command(a); break;
+                case "post": Console.WriteLine(Server.Post(a[0], rest.Substring(a[0].Length).Trim())); break;
+                case "reward": Server.Reward(rest); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
                 case "network": Application.internetReachability = a[0] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "screen": Console.WriteLine(Screen()); break;

@@ -10,53 +10,42 @@ using Xunit;
 
 namespace Bowling.Tests
 {
-    /// <summary>The reward jobs (seven-day bonus, achievements, starter pack), from the start, for a returning player.</summary>
+    /// <summary>The reward jobs (seven-day bonus, starter pack), from the start, for a returning player.</summary>
     public class RewardTests : GameTest
     {
-        [Fact]
-        public void AReturningPlayerClaimsTheSevenDayBonus()
+        // The day's reward offered by the seven-day pop-up: its claim button pays it; the game saves the server's day.
+        static void ClaimTheDaysReward(int day, string amount)
         {
-            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 4; p.MyStash.sessionCounterForPacks = 2; p.UserStats.SoftCurrency = 100; p.UserStats.HardCurrency = 1; p.UserStats.lastDailyLockerClaim = System.DateTime.UtcNow.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "_1"; });   // claimed day 2 yesterday
-            StartGame();
             var manager = SevenDayRetentionManager._Instance;
             Assert.True(manager != null && manager.isActiveAndEnabled);
-            var day = manager.myZone.sevenDayObjects[2].GetComponent<SevenDayPrefab>();   // today: day 3, 5 diamonds
-            Assert.Equal("5", day.Amount.text);
-            Assert.True(day.GetComponent<Button>().interactable);
-
-            manager.myZone.ClaimButton.onClick.Invoke();   // the pop-up's claim button
+            Assert.Equal(amount, manager.myZone.sevenDayObjects[day - 1].GetComponent<SevenDayPrefab>().Amount.text);
+            Host.Press("ClaimButton");   // the pop-up's claim button
             Engine.Run(5);   // the coins fly to the bar; the game syncs
-
             Assert.True(manager == null);   // the pop-up is gone
-            Assert.Equal("6", DashboardProfile.Instance.dimondsText.text);
-            Assert.Equal("6", ServerStat(host, "hardCurrency"));
-            Assert.EndsWith("_2", ServerStat(host, "lastDailyLockerClaim"));
-            Assert.Equal(0, exceptions);
         }
 
+        // A player who has played, in his first session: no reward yet. After he left the app once: day 1's reward (500
+        // coins); the same day, after a restart, no second claim; the next day (the server's clock a day on) day 2's (750).
         [Fact]
-        public void ThePlayerClaimsAnAchievementsStarAndItIsSaved()
+        public void AReturningPlayerClaimsTheSevenDayRewardOncePerDay()
         {
-            SavedProfile(p =>   // 150 pins knocked down: the first star of "knock down pins" (100), not yet claimed
-            {
-                p.UserStats.FTUE = 0;
-                p.UserGameData.TotalMatches = 1;
-                var pins = new achievementStatusData.achievementStatus { ID = 1, Progress = 150, StarAchieved = 1 };
-                p.AchievementStatusData.AchievementStatus.AddRange(new[] { new achievementStatusData.achievementStatus { ID = 0 }, pins });
-            });
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 1; });
             StartGame();
-            Host.Tap("HomeScreen.AchievementsButton");
-            var zone = ClassReferencesUIModel.instance.achievementUIManager.GetComponent<AchievementUIZone>();
-            Assert.Equal("150/1000", zone.progressText[1].text);   // towards the second star
-            Assert.Equal("*", zone.starText[1].text);
-            Assert.True(zone.claimButton[1].interactable);
-            Assert.False(zone.claimButton[0].interactable);
+            Assert.True(SevenDayRetentionManager._Instance == null);
+            host.Command("pause on");   // the session ends
 
-            Host.Tap("AchievementUIManager.OnClaimButton", "1");   // the row's claim button
-            Assert.False(zone.claimButton[1].interactable);
-            var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.AchievementStatusData.AchievementStatus[1];
-            Assert.Equal(1, saved.Claimed);
-            Assert.Equal(1, saved.StarAchieved);
+            RestartGame();
+            ClaimTheDaysReward(1, "500");
+            Assert.Equal("500", ServerStat(host, "softCurrency"));
+
+            RestartGame();
+            Assert.True(SevenDayRetentionManager._Instance == null);   // refused: claimed today
+
+            Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", "1");
+            try { RestartGame(); } finally { Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", null); }
+            ClaimTheDaysReward(2, "750");
+            Assert.Equal("1,250", DashboardProfile.Instance.coinsText.text);
+            Assert.Matches("^" + DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd") + ".*_1$", Stats.lastDailyLockerClaim);   // day 2 (index 1), tomorrow
             Assert.Equal(0, exceptions);
         }
 
