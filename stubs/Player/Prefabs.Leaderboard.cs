@@ -76,6 +76,7 @@ namespace Player
         static Button TabButton(string name, Transform parent)
         {
             var button = Add<Button>(name, parent);
+            button.onClick.AddPersistentListener(parent.GetComponent<LeaderBoradUI>().OnButtonsClick, button);
             for (int i = 0; i < 3; i++) Add<Transform>(i == 2 ? "Selected" : "Child " + i, button.transform);
             return button;
         }
@@ -141,11 +142,12 @@ namespace Player
         {
             var go = new GameObject("Achievements");
             var zone = Add<AchievementUIZone>(go);
-            Add<AchievementUIManager>(go);
+            var manager = Add<AchievementUIManager>(go);
             int rows = 4;   // the achievements of BowlingData/AchievementData
             zone.progressText = Enumerable.Range(0, rows).Select(i => Add<Text>("Progress " + (i + 1), go.transform)).ToArray();
             zone.starText = Enumerable.Range(0, rows).Select(i => Add<Text>("Stars " + (i + 1), go.transform)).ToArray();
             zone.claimButton = Enumerable.Range(0, rows).Select(i => Add<Button>("Claim " + (i + 1), go.transform)).ToArray();
+            for (int i = 0; i < rows; i++) zone.claimButton[i].onClick.AddPersistentListener(manager.OnClaimButton, i);
             return go;
         }
 

@@ -36,7 +36,8 @@ namespace Player
         static GameObject ChatButtonAtResultScreen()
         {
             var chat = Add<ChatButtonAtResultScreen>("ChatButtonAtResultScreen");
-            Add<Button>(chat.gameObject);
+            var button = Add<Button>(chat.gameObject);
+            button.onClick.AddPersistentListener(chat.OnSendChatMessage, button);
             Add<Text>("Text", chat.transform);
             return chat.gameObject;
         }

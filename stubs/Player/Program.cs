@@ -118,7 +118,6 @@ namespace Player
         {
             if (t.IsEnum) return Enum.Parse(t, s);
             if (t == typeof(GameObject)) return Find(s);
-            if (typeof(Component).IsAssignableFrom(t)) return Find(s).GetComponent(t);
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 

@@ -31,8 +31,8 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.AchievementsButton");
             Assert.Equal(new[] { "*", "", "*", "" }, Zone().starText.Select(t => t.text));
             Assert.Equal(new[] { true, false, true, false }, Zone().claimButton.Select(b => b.interactable));
-            Host.Tap("AchievementUIManager.OnClaimButton", "0");   // each row's claim button
-            Host.Tap("AchievementUIManager.OnClaimButton", "2");
+            Host.Press("Claim 1");   // each row's claim button
+            Host.Press("Claim 3");
 
             RestartGame();
             Host.Tap("HomeScreen.AchievementsButton");

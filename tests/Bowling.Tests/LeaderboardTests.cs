@@ -24,13 +24,13 @@ namespace Bowling.Tests
             var board = ClassReferencesUIModel.instance.leaderBoardUI;
             foreach (var tab in new[] { "Leagues", "Country", "World", "Playoffes", "Friends" })
             {
-                Host.Tap("LeaderBoradUI.OnButtonsClick", tab);   // the tab's button hands itself to the screen
+                Host.Press(tab);   // the tab
                 var rows = board.scorllContent.GetComponentsInChildren<LeaderboardDetails>().Select(r => r.playerRank.text + " " + r.playerName.text);
                 Assert.Equal(tab == "Friends" ? new[] { "1 " } : new[] { "1 Grace", "2 " }, rows);   // she is no Facebook friend
                 Assert.Equal(tab == "Friends" ? "1" : "2", board.userPrefabProfile.playerRank.text);
             }
 
-            Host.Tap("LeaderBoradUI.OnButtonsClick", "Leagues");
+            Host.Press("Leagues");
             Host.Press("LeaderboardElements(Clone)");   // her row, the first
             Engine.Run(2);
             var details = Object.FindObjectOfType<ProfileDetails>();

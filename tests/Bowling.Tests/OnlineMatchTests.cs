@@ -121,7 +121,7 @@ namespace Bowling.Tests
             Engine.Run(10);
             Assert.Contains("resultText: YOU WON", ScreenLines());
 
-            host.Command("tap ChatButtonAtResultScreen.OnSendChatMessage ChatButtonAtResultScreen1");
+            Host.Press("ChatButtonAtResultScreen1");
             host.Server.Send("Listen", ServerDataController.instance.CreateChatDataPacketForResultScreen("Rematch?"));
             Engine.Run(1);
             var screen = ScreenLines();

@@ -33,8 +33,28 @@ namespace UnityEngine.Events
             var copy = (UnityEventBase)System.Activator.CreateInstance(GetType());
             copy.owner = holder;
             foreach (var d in persistent)
-                copy.persistent.Add(d.Target is Object t && map.TryGetValue(t, out var m) ? System.Delegate.CreateDelegate(d.GetType(), m, d.Method) : d);
+                copy.persistent.Add(d.Target is IArgumentCall call ? call.Copy(map) : Remap(d, map));
             return copy;
+        }
+
+        static System.Delegate Remap(System.Delegate d, Dictionary<Object, Object> map)
+        {
+            return d.Target is Object t && map.TryGetValue(t, out var m) ? System.Delegate.CreateDelegate(d.GetType(), m, d.Method) : d;
+        }
+
+        interface IArgumentCall { UnityAction Copy(Dictionary<Object, Object> map); }
+
+        // A persistent listener with the argument the scene gives it; a copy's points at the copy's objects.
+        protected sealed class ArgumentCall<T> : IArgumentCall
+        {
+            internal UnityAction<T> call;
+            internal T argument;
+            internal void Invoke() { call(argument); }
+            public UnityAction Copy(Dictionary<Object, Object> map)
+            {
+                var copied = argument is Object a && map.TryGetValue(a, out var m) ? (T)(object)m : argument;
+                return new ArgumentCall<T> { call = (UnityAction<T>)Remap(call, map), argument = copied }.Invoke;
+            }
         }
 
         protected System.Delegate[] Calls() { return persistent.Concat(listeners).ToArray(); }
@@ -45,6 +65,8 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { if (call != null) listeners.Add(call); }
         /// <summary>Stand-in only: what the editor's UnityEventTools.AddPersistentListener does (the host's prefab table).</summary>
         public void AddPersistentListener(UnityAction call) { persistent.Add(call); }
+        /// <summary>Stand-in only: UnityEventTools' Add{Int|String|Object}PersistentListener (a listener with an argument).</summary>
+        public void AddPersistentListener<T>(UnityAction<T> call, T argument) { persistent.Add((UnityAction)new ArgumentCall<T> { call = call, argument = argument }.Invoke); }
         public void Invoke() { foreach (var d in Calls()) ((UnityAction)d)(); }
     }
 
