@@ -63,8 +63,6 @@ namespace GameServer
             lock (gate) return userID != null && users.TryGetValue(userID, out var u) ? (JObject)u.DeepClone() : null;
         }
 
-        public string[] UserIDs { get { lock (gate) return users.Keys.ToArray(); } }
-
         /// <summary>The gifts waiting to be collected (copies).</summary>
         public JObject[] Gifts { get { lock (gate) return gifts.Select(g => (JObject)g.DeepClone()).ToArray(); } }
 

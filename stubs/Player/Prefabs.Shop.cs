@@ -24,8 +24,18 @@ namespace Player
             Resources.Register("UI/My Bag GamePlay", MyBagGamePlay);
             Resources.Register("UI/OutOfChargePopUp", OutOfChargePopUp);
             Resources.Register("UI/NotEnoughCD", NotEnoughCD);
-            Resources.Register("UI/StarterPack", () => Add<StarterPackManager>("StarterPack").gameObject);
-            Resources.Register("UI/CountryPackPopUp", () => Add<CountryPopUpManager>("CountryPackPopUp").gameObject);
+            Resources.Register("UI/StarterPack", () =>
+            {
+                var pack = Add<StarterPackManager>("StarterPack");
+                pack.buy_Button.onClick.AddPersistentListener(pack.OnPromoPopUpPurchasesClick);
+                return pack.gameObject;
+            });
+            Resources.Register("UI/CountryPackPopUp", () =>
+            {
+                var pack = Add<CountryPopUpManager>("CountryPackPopUp");
+                pack.buy_Button.onClick.AddPersistentListener(pack.OnPromoPopUpPurchasesClick);
+                return pack.gameObject;
+            });
             Resources.Register("UI/Custom Ball Popup", () => Add<CustomBall>("Custom Ball Popup").gameObject);
             Resources.Register("UI/Panel - Custom Balls", () => Add<CustomUIController>("Panel - Custom Balls").gameObject);
             Resources.Register("UI/Panel - Custom UI", () => Add<GameCustom>(Add<TweenPosition>("Panel - Custom UI").gameObject).gameObject);
@@ -146,7 +156,9 @@ namespace Player
         static GameObject OutOfChargePopUp()
         {
             var element = MyBallElement(Add<PurchasedBallElementController>("OutOfChargePopUp"));
-            Add<OutOfCharge>(element.gameObject).ballImage = element.ballImage;
+            var popUp = Add<OutOfCharge>(element.gameObject);
+            popUp.ballImage = element.ballImage;
+            popUp.buttonRecharge.onClick.AddPersistentListener(popUp.Recharge);
             return element.gameObject;
         }
 

@@ -66,6 +66,36 @@ namespace Bowling.Tests
             Assert.Equal(0, exceptions);
         }
 
+        // The ball in use has no charge left: the arena's card shows the out-of-charge pop-up; its recharge button
+        // recharges the ball for its price and goes on to find the rival.
+        [Fact]
+        public void AnEmptyBallIsRechargedFromTheOutOfChargePopUpBeforeAMatch()
+        {
+            SavedProfile(p =>
+            {
+                p.UserStats.FTUE = 0;
+                Bag(p, 0, "Striker");
+                p.MyStash.currentUsingballName = "Striker";
+                p.MyStash.currentUsingballType = "Basic";
+            });
+            StartGame();
+            Engine.Run(5);
+            Host.Tap("HomeScreen.OnBonusCollectionButton");
+            Host.Tap("HomeScreen.Play1On1Button");
+            Engine.Run(1);
+            Host.Press("Arena 00");
+            Engine.Run(1);
+            Assert.True(OutOfCharge.instance != null && OutOfCharge.instance.isActiveAndEnabled);
+
+            Host.Press("buttonRecharge");
+            Engine.Run(2);
+            Assert.Equal(50, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
+            Assert.Equal(2400, Stats.SoftCurrency);
+            Assert.True(OutOfCharge.instance == null);
+            Assert.True(ClassReferencesGamePlayModel.instance.gameControllerScript.isSearchingForRival);
+            Assert.Equal(0, exceptions);
+        }
+
         [Fact]
         public void TheCleaningMachineTakesOneBallAtATimeAndIsFreeAgainWhenItsTimeIsUpAlsoAfterARestart()
         {
@@ -100,7 +130,7 @@ namespace Bowling.Tests
         }
 
         [Fact]
-        public void ACanadianPlayerAtLevelThreeIsOfferedTheCountryPackAndTheStoreDeclinesIt()
+        public void ACanadianPlayerAtLevelThreeIsOfferedTheCountryPackAndBuysIt()
         {
             DeviceRegion("en-CA");
             SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 6; p.UserStats.XP = 250; p.MyStash.sessionCounterForPacks = 2; p.UserStats.SoftCurrency = 100; });
@@ -109,11 +139,11 @@ namespace Bowling.Tests
             Assert.True(pack.isActiveAndEnabled);
             Assert.Equal("1", DashboardManager.Instance.dashboardInfo.UserProfileData.PromotionsInfo[1].HasSeen);
 
-            pack.OnPromoPopUpPurchasesClick();   // its buy button: the store declines
-            Engine.Run(3);
-            Assert.Equal("100", DashboardProfile.Instance.coinsText.text);
-            Assert.DoesNotContain(Stash.myBalls, b => b.ballName == "Maple");
-            Assert.Equal("0", DashboardManager.Instance.dashboardInfo.UserProfileData.PromotionsInfo[1].HasClaimed);
+            UnityEngine.Purchasing.StandardPurchasingModule.ApproveNextPurchase();
+            Host.Press("buy_Button");   // paid: the server checks the order, the game grants the pack
+            Engine.Run(10);
+            Assert.Contains(Stash.myBalls, b => b.ballName == "Maple");
+            Assert.Equal("1", DashboardManager.Instance.dashboardInfo.UserProfileData.PromotionsInfo[1].HasClaimed);
             Assert.Equal(0, exceptions);
         }
     }

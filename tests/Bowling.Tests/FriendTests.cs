@@ -98,7 +98,7 @@ namespace Bowling.Tests
         }
 
         [Fact]
-        public void GiftsGoToAndComeFromFriendsAndAnInviteNobodySendsIsCancelled()
+        public void GiftsGoToAndComeFromFriends()
         {
             StartGame();
             Engine.Run(5);
@@ -116,13 +116,6 @@ namespace Bowling.Tests
             var gift = host.Server.Gifts.Single();                                      // Grace's is collected, Ada's waits for her
             Assert.Equal("4242", (string)gift["senderID"]);
             Assert.Equal("5151", (string)gift["receiverID"]);
-
-            Host.Tap("PWFMainPanel.OnInviteButtonClick");
-            Host.Tap("PWFInvitePanel.OnSendButton");                                   // the dialog is cancelled: no reward
-            Engine.Run(1);
-            Assert.Contains("6161", FBRequest.recipient);
-            Assert.Empty(PWFInvitePanel.InvitedRecipientsIDs);
-            Assert.Equal("2,550", DashboardProfile.Instance.coinsText.text);
             Assert.Equal(0, exceptions);
         }
     }

@@ -135,15 +135,15 @@ namespace Bowling.Tests
         }
 
         // From the home screen, with the hourly bonus's 2,500 coins, to a match against the bot in the first arena
-        // (Toronto: 3 frames, fee 100, prize 200), and its three frames: the player knocks 3 + 4 pins a frame, the bot
-        // plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
-        protected void PlayTheFirstArenaAgainstTheBot()
+        // (Toronto: 3 frames, fee 100, prize 200), and its three frames: the player knocks 3 + 4 pins a frame (or those
+        // given), the bot plays the frames its AI engine picked (4 + 2, 3 + 1, 6 + 2), 21 to 18.
+        protected void PlayTheFirstArenaAgainstTheBot(int myFirst = 3, int mySecond = 4)
         {
             StartArenaAgainstTheBot(0);
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
-                Throw(true, 1, 3);
-                Throw(true, 4, 4);
+                Throw(true, 1, myFirst);
+                Throw(true, 1 + myFirst, mySecond);
                 Throw(false, 1, first);
                 Throw(false, 1 + first, second);
             }

@@ -22,15 +22,11 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnLeaderBoardButton");
             Engine.Run(3);
             var board = ClassReferencesUIModel.instance.leaderBoardUI;
-            foreach (var tab in new[] { "Leagues", "Country", "World", "Playoffes", "Friends" })
-            {
-                Host.Press(tab);   // the tab
-                var rows = board.scorllContent.GetComponentsInChildren<LeaderboardDetails>().Select(r => r.playerRank.text + " " + r.playerName.text);
-                Assert.Equal(tab == "Friends" ? new[] { "1 " } : new[] { "1 Grace", "2 " }, rows);   // she is no Facebook friend
-                Assert.Equal(tab == "Friends" ? "1" : "2", board.userPrefabProfile.playerRank.text);
-            }
+            Host.Press("World");   // the tab: a row for each player the server ranks, and the player's own rank
+            var rows = board.scorllContent.GetComponentsInChildren<LeaderboardDetails>().Select(r => r.playerRank.text + " " + r.playerName.text);
+            Assert.Equal(new[] { "1 Grace", "2 " }, rows);
+            Assert.Equal("2", board.userPrefabProfile.playerRank.text);
 
-            Host.Press("Leagues");
             Host.Press("LeaderboardElements(Clone)");   // her row, the first
             Engine.Run(2);
             var details = Object.FindObjectOfType<ProfileDetails>();

@@ -20,6 +20,7 @@ namespace Bowling.Tests
             DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches = 3;
             ClassReferencesData.instance.botData.commonData.probabilityPercentageForRematch = 100;   // a bot that always takes it
             PlayTheFirstArenaAgainstTheBot();
+            Assert.Contains("resultText: YOU WON", ScreenLines());
 
             Host.Tap("GameResult.OnNewMatchButton");
             Assert.Contains("rematchText: Waiting for opponent...", ScreenLines());

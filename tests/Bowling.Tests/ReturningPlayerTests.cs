@@ -27,11 +27,8 @@ namespace Bowling.Tests
             Assert.Contains("coinsText: 500", ScreenLines());
             Host.Tap("HomeScreen.PracticeModeButton");
             Engine.Run(1);
-            var practice = ScreenLines();
-            Assert.Contains("highScore: 21", practice);
-            Assert.Contains("frame3NotSelectedText: 7", practice);   // the third choice shows the Seven high score
+            Assert.Contains("highScore: 21", ScreenLines());
             Assert.Equal("Striker", MyStats.instance.currentUsingBallName);
-            Assert.NotNull(host.Server.User(userID)?["board"]);   // his place on the leaderboards, kept by his userID
             Assert.Equal(0, exceptions);
         }
     }

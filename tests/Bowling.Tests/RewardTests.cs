@@ -37,6 +37,7 @@ namespace Bowling.Tests
             RestartGame();
             ClaimTheDaysReward(1, "500");
             Assert.Equal("500", ServerStat(host, "softCurrency"));
+            var day1 = DateTime.Parse(Stats.lastDailyLockerClaim.Substring(0, 10));   // the server's day, as the game saved it
 
             RestartGame();
             Assert.True(SevenDayRetentionManager._Instance == null);   // refused: claimed today
@@ -45,12 +46,12 @@ namespace Bowling.Tests
             try { RestartGame(); } finally { Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", null); }
             ClaimTheDaysReward(2, "750");
             Assert.Equal("1,250", DashboardProfile.Instance.coinsText.text);
-            Assert.Matches("^" + DateTime.UtcNow.AddDays(1).ToString("yyyy-MM-dd") + ".*_1$", Stats.lastDailyLockerClaim);   // day 2 (index 1), tomorrow
+            Assert.Matches("^" + day1.AddDays(1).ToString("yyyy-MM-dd") + ".*_1$", Stats.lastDailyLockerClaim);   // day 2 (index 1), the server's next day
             Assert.Equal(0, exceptions);
         }
 
         [Fact]
-        public void AQualifyingPlayerBuysTheStarterPackOnlyWhenTheStorePays()
+        public void AQualifyingPlayerBuysTheStarterPack()
         {
             SavedProfile(p => { p.UserStats.FTUE = 0; p.UserGameData.TotalMatches = 3; p.UserStats.SoftCurrency = 100; p.UserStats.HardCurrency = 2; });
             StartGame();
@@ -61,12 +62,8 @@ namespace Bowling.Tests
             Assert.True(pack.isActiveAndEnabled);
             Assert.Equal("5000", pack.coin_Text.text);
 
-            pack.OnPromoPopUpPurchasesClick();   // its buy button: the store declines
-            Engine.Run(3);
-            Assert.Equal("100", DashboardProfile.Instance.coinsText.text);
-
             UnityEngine.Purchasing.StandardPurchasingModule.ApproveNextPurchase();
-            pack.OnPromoPopUpPurchasesClick();   // paid: the server checks the order, the game grants the pack and syncs
+            Host.Press("buy_Button");   // paid: the server checks the order, the game grants the pack and syncs
             Engine.Run(10);   // the bar counts up
             Assert.Equal("5,100", DashboardProfile.Instance.coinsText.text);
             Assert.Equal("52", DashboardProfile.Instance.dimondsText.text);

@@ -11,8 +11,9 @@ namespace Bowling.Tests
         public void TheStartSceneReachesTheHomeScreenWithThePlayersStash()
         {
             StartGame();
-            var userID = Assert.Single(host.Server.UserIDs);
-            Assert.Equal(userID, DashboardManager.Instance.dashboardInfo.userID);
+            var userID = DashboardManager.Instance.dashboardInfo.userID;   // registered: the server's userID, saved
+            Assert.False(string.IsNullOrEmpty(userID));
+            Assert.Equal(userID, UnityEngine.JsonUtility.FromJson<DashboardInfo>(UnityEngine.PlayerPrefs.GetString("Dashboard_Info")).userID);
             Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
             Assert.Equal("1", DashboardProfile.Instance.levelText.text);
             Assert.Contains("coinsText: 0", ScreenLines());   // the new player's profile: no coins yet
