@@ -157,6 +157,7 @@ namespace GameServer
             }
             else if ((action == "REGISTER" || action == "LOGIN") && user != null)
             {
+                bool firstFBLogin = req["firstName"] != null && user["fb"] == null;   // the first time it registers this Facebook account
                 if (req["firstName"] != null)
                     user["fb"] = new JObject { ["id"] = email, ["first_name"] = req["firstName"], ["last_name"] = req["lastName"], ["name"] = req["fullname"] };
                 reply["userID"] = userID;
@@ -167,6 +168,7 @@ namespace GameServer
                 {
                     if (user["fb"] != null) profile["fbProfileData"] = user["fb"].DeepClone();
                     if (req["fullname"] != null && profile["UserStats"] is JObject stats) stats["nickName"] = req["fullname"];   // the account's name
+                    if (firstFBLogin) profile["firstFBLogin"] = "YES";
                     var mine = gifts.Where(g => (string)g["receiverID"] == email).Select(g => g.DeepClone());
                     profile["FBGifts"] = new JObject { ["status"] = "1", ["statusMsg"] = "Success", ["gifts"] = new JArray(mine) };
                     reply["UserProfileData"] = profile;

@@ -123,7 +123,8 @@ namespace Player
             Add<SoundController>("Sound Controller");
             Add<ApplicationManager>("Application Manager");
             Add<EventManager>("Event Manager");
-            new GameObject("Arena Parent") { tag = "Arena Parent" };
+            if (GameObject.FindGameObjectWithTag("Arena Parent") == null)   // made once: it outlives the reloads, the arena screen under it
+                GameObject.DontDestroyOnLoad(new GameObject("Arena Parent") { tag = "Arena Parent" });
             Add<GameController>("Game Controller").totalNumberOfChance = 2;     // two throws a frame
             Add<AIAlgorithm>("AI Algorithm");
             Add<AIAlgorithmModern>("AI Algorithm Modern");

@@ -40,11 +40,24 @@ namespace Bowling.Tests
             try
             {
                 StartGame();
+                int diamonds = Stats.HardCurrency + ClassReferencesData.instance.quavovelData.firstLoginReward.diamond;
                 Host.Tap("HomeScreen.ShowFacebookFirstTimeLoginPopUp");
                 Host.Tap("FacebookPromoPopUp.OnFacebookLoginButton");
                 Engine.Run(5);
                 Assert.Equal("Ada Lovelace", DashboardProfile.Instance.playerName.text);
                 Assert.Equal("4242", (string)host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["emailID"]);
+                Host.Tap("HomeScreen.OnPlayerProfileButton");   // the profile pop-up pays the first sign-in's reward, once
+                Host.Tap("ProfileDetails.OnClosePopUpButton");
+                Host.Tap("HomeScreen.OnPlayerProfileButton");
+                Assert.Equal(diamonds.ToString(), DashboardProfile.Instance.dimondsText.text);
+                Host.Tap("ProfileDetails.OnClosePopUpButton");
+                Host.Tap("HomeScreen.OnLeaderBoardButton");
+                Engine.Run(3);
+                foreach (var tab in new[] { "World", "Friends" })
+                {
+                    Host.Press(tab);
+                    Assert.Equal("Ada Lovelace", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerName.text);   // his own row
+                }
                 Assert.Equal(0, exceptions);
             }
             finally

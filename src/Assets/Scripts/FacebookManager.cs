@@ -69,6 +69,7 @@ namespace Com.Quavovel.Bowling.Api
                     profile.saveFBprofileData(profileResult.RawResult);  // id, names, email
                     profile.Pro_Pic_URL = GraphUtil.GetPictureURL(profileResult.ResultDictionary) ?? string.Empty;
                     FBData.Apply(profile);
+                    PlayerPrefs.SetString("NickName", profile.fullname);   // the player's name, where the game reads it
                     GraphUtil.LoadImgFromURL(profile.Pro_Pic_URL, picture => FBData.userTexture = profile.profile_pic = picture);
 
                     if (FBManager.instance)
