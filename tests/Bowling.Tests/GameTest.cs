@@ -20,10 +20,10 @@ namespace Bowling.Tests
         protected GameTest(bool newPlayer = false)
         {
             Directory.CreateDirectory(dataDir);
-            // A player past the tutorial: the profile saved on the device has it done (FTUE 0); for the rest a new
-            // player's, registered at the start.
+            // A player past the tutorial: the profile saved on the device has it done (FTUE 0) and the new player's
+            // coins spent on its first match; for the rest a new player's, registered at the start.
             if (!newPlayer) File.WriteAllText(System.IO.Path.Combine(dataDir, "PlayerPrefs.json"), Newtonsoft.Json.JsonConvert.SerializeObject(
-                new { Dashboard_Info = "{\"UserProfileData\":{\"UserStats\":{\"ftue\":\"0\"}}}" }));
+                new { Dashboard_Info = "{\"UserProfileData\":{\"UserStats\":{\"ftue\":\"0\",\"softCurrency\":\"0\"}}}" }));
             Environment.SetEnvironmentVariable("BOWLING_DATA_DIR", dataDir);
             NewProcess();
         }
@@ -81,11 +81,13 @@ namespace Bowling.Tests
             host = Host.Start();
         }
 
-        // The profile as the game saved it on an earlier launch (the shipped new player's profile, then played on).
+        // The profile as the game saved it on an earlier launch (the shipped new player's profile, its coins spent on
+        // the first match, then played on).
         protected static void SavedProfile(Action<Com.Quavovel.Bowling.Api.ProfileData> played)
         {
             var info = new Com.Quavovel.Bowling.Api.DashboardInfo();
             JsonUtility.FromJsonOverwrite(((TextAsset)Resources.Load("DashboardInfo", typeof(TextAsset))).text, info);
+            info.UserProfileData.UserStats.SoftCurrency = 0;
             played(info.UserProfileData);
             info.save(false);
         }
@@ -140,6 +142,11 @@ namespace Bowling.Tests
         protected void PlayTheFirstArenaAgainstTheBot()
         {
             StartArenaAgainstTheBot(0);
+            PlayTheFirstArenasFrames();
+        }
+
+        protected void PlayTheFirstArenasFrames()
+        {
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
                 Throw(true, 1, 3);
@@ -175,7 +182,13 @@ namespace Bowling.Tests
             Engine.Run(1);
             Host.Press("Arena " + arena.ToString("00"));   // the arena's card
             Engine.Run(2);
-            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");   // the hub's circle with a bot
+            ABotJoins();
+        }
+
+        // The hub's circle with a bot: the match starts.
+        protected void ABotJoins()
+        {
+            host.Command("socket HUBCircleClosed {\"M_ID\":\"M1\",\"Bots\":[{\"UN\":\"Bot\"}]}");
             Engine.Run(5);
         }
 

@@ -15,7 +15,7 @@ namespace Bowling.Tests
             Assert.Equal(userID, DashboardManager.Instance.dashboardInfo.userID);
             Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
             Assert.Equal("1", DashboardProfile.Instance.levelText.text);
-            Assert.Contains("coinsText: 0", ScreenLines());   // the new player's profile: no coins yet
+            Assert.Contains("coinsText: 0", ScreenLines());   // the saved profile's coins: none
             Assert.Equal(0, exceptions);
         }
     }

@@ -22,17 +22,17 @@ namespace Bowling.Tests
             Engine.Run(1);
 
             // Line up: a finger on the set-position button drags the bowler.
-            Assert.Contains("lineUpToastMessage: " + CanvasFTUE.instance.line_up_Avatar_ToastMessage, ScreenLines());
+            Assert.Equal(FTUEController.FTUE_STATE.Line_Up, FTUEController.instance.ftueState);
             Host.Tap("LineUp.OnLineUpShown");       // the hand's tween ends
             Host.Swipe(new Vector3(540, 300), new Vector3(700, 300), 0.5f, "CanvasFTUE.SetPosition", "CanvasFTUE.RemoveTapPosition");
 
             // Flick; the tilt while the ball rolls; 7 pins down, and the spare.
-            Assert.Contains("flickUptoastMessage: " + CanvasFTUE.instance.no_Interaction_Message, ScreenLines());
+            Assert.Equal(FTUEController.FTUE_STATE.Flick, FTUEController.instance.ftueState);
             StartTurn();
             Flick(1.2f);
             Engine.Run(1);
             Host.Tap("Avatar.ThrowBall_1");
-            Assert.Contains("TiltUpUpToastMessage: " + CanvasFTUE.instance.tilt_up_ToastMessage, ScreenLines());
+            Assert.Equal(FTUEController.FTUE_STATE.Tilt, FTUEController.instance.ftueState);
             Engine.Run(4);
             for (int pin = 1; pin <= 7; pin++) host.Command("trigger exit PinStand_" + pin + " PinCollider_" + pin);
             host.Command("trigger enter Dead Player");
@@ -41,24 +41,23 @@ namespace Bowling.Tests
             Throw(true, 8, 3);
 
             // Angle: a finger on the set-angle button drags the aim; then the second frame.
-            Assert.Contains("AngleUpUpToastMessage: " + CanvasFTUE.instance.angle_up_ToastMessage, ScreenLines());
+            Assert.Equal(FTUEController.FTUE_STATE.Angle, FTUEController.instance.ftueState);
             Host.Tap("AngleUp.OnAgnleShown");       // the toast's tween ends
             Host.Swipe(new Vector3(540, 900), new Vector3(620, 900), 0.3f, "CanvasFTUE.SetAngle", "CanvasFTUE.RemoveTapAngle");
             Throw(true, 1, 5);
             Throw(true, 6, 3);
 
-            Assert.Contains("toastMessage: " + CanvasFTUE.instance.ftue_Completion_Message_At_First_Time, ScreenLines());
+            Assert.Equal(FTUEController.FTUE_STATE.Completed, FTUEController.instance.ftueState);
             Host.Tap("CompletedUp.ContinueAfterFTUE");
             Assert.True(CanvasFTUE.instance.panelChooseHand.activeSelf);
             Host.Tap("ChooseHand.RightHandChosen");
 
-            // The first match goes straight to the first arena, which a new player's coins can't pay: back home for
-            // the hourly bonus, and the match.
+            // The first match goes straight to the first arena, whose fee (100) the new player's coins pay; won: 200.
             Engine.Run(2);
-            Host.Tap("NotEnoughCoinsAndDimondManager.OnClose");
-            Host.Tap("ArenaManager.BackToHomeScreen");
-            PlayTheFirstArenaAgainstTheBot();
+            ABotJoins();
+            PlayTheFirstArenasFrames();
             Assert.Contains("resultText: YOU WON", ScreenLines());
+            Assert.Equal("200", ServerStat(host, "softCurrency"));
             Assert.Equal("0", ServerStat(host, "ftue"));
 
             RestartGame();
