@@ -77,23 +77,22 @@ namespace Bowling.Tests
                 Bag(p, 0, "Striker", "Thunder");   // both empty
             });
             StartGame();
-            BagElement("Striker").Recharge();   // its recharge button: into the machine for 30 minutes
+            BagElement("Striker");
+            Host.Press("ButtonRecharge", 2);   // Striker's recharge button (Thunder's is first): 30 minutes in the machine
             Engine.Run(1);
             Assert.True(Stash.isCleaningMachineTimerOn);
             Assert.Equal(30, Stash.cleaningTimeInMinutes);
             string started = Stats.CleaningLastDoneTime;
-            BagElement("Thunder").Recharge();   // the machine is busy: nothing happens
+            BagElement("Thunder");
+            Host.Press("ButtonRecharge");   // Thunder's: the machine is busy, nothing happens
             Engine.Run(1);
             Assert.Equal("Striker", Stash.currentCleaningBallId);
             Assert.Equal(started, Stats.CleaningLastDoneTime);
 
-            var saved = JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info"));   // the player is back 31 minutes later
-            saved.UserProfileData.UserStats.CleaningLastDoneTime = DateTime.ParseExact(started, "MM-dd-yyyy HH:mm:ss", CultureInfo.InvariantCulture).AddMinutes(-31).ToString("MM-dd-yyyy HH:mm:ss");
-            saved.save(false);
-            RestartGame();
-            Engine.Run(1);
+            Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", "1");   // the player is back the next day
+            try { RestartGame(); } finally { Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", null); }
+            BagElement("Striker");   // the first bag open: the machine is free, the cleaned ball has its charge back
             Assert.False(Stash.isCleaningMachineTimerOn);
-            BagElement("Striker");   // the bag gives the cleaned ball its charge back
             Assert.Equal(50, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
             Assert.Equal(0, Stash.myBalls.Single(b => b.ballName == "Thunder").chargeRemaining);
             Assert.Equal(0, exceptions);

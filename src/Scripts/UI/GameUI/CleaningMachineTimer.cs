@@ -31,13 +31,10 @@ namespace Com.Quavovel.Bowling.GameUI
             }
         }
 
+        // By the server's time as it arrives (FindLatestServerTime), not the frames since the start.
         void Update()
         {
-            if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.isCleaningMachineTimerOn)
-            {
-                myTimer += Time.unscaledDeltaTime;
-                CheckCleaningTime();
-            }
+            SetValues();
         }
 
         void SetValues()
