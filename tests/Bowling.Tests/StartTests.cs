@@ -16,7 +16,7 @@ namespace Bowling.Tests
             Assert.Equal(userID, UnityEngine.JsonUtility.FromJson<DashboardInfo>(UnityEngine.PlayerPrefs.GetString("Dashboard_Info")).userID);
             Assert.True(ClassReferencesUIModel.instance.homeScreenScript.isActiveAndEnabled);
             Assert.Equal("1", DashboardProfile.Instance.levelText.text);
-            Assert.Contains("coinsText: 0", ScreenLines());   // the new player's profile: no coins yet
+            Assert.Contains("coinsText: 0", ScreenLines());   // the saved profile's coins: none
             Assert.Equal(0, exceptions);
         }
     }
