@@ -142,10 +142,10 @@ namespace Bowling.Tests
         protected void PlayTheFirstArenaAgainstTheBot(int myFirst = 3, int mySecond = 4)
         {
             StartArenaAgainstTheBot(0);
-            PlayTheFirstArenasFrames();
+            PlayTheFirstArenasFrames(myFirst, mySecond);
         }
 
-        protected void PlayTheFirstArenasFrames()
+        protected void PlayTheFirstArenasFrames(int myFirst = 3, int mySecond = 4)
         {
             foreach (var (first, second) in new[] { (4, 2), (3, 1), (6, 2) })
             {
