@@ -69,7 +69,10 @@ namespace Player
             Add<BonusController>("Bonus Controller").bonusPins = true;
             foreach (var side in new[] { "Gutter_Left", "Gutter_Right" })       // host report: `trigger enter Gutter_Left Player`
                 Add<BoxCollider>(Add<GutterCheckPoint>(side).gameObject);
-            Add<Dead>("Dead").gameObject.AddComponent<BoxCollider>();
+            var dead = Add<Dead>("Dead");
+            dead.waitTimeToCalculateResultIfNoTrigger = 5f;     // after the spin locks, the shot's end if the ball never reaches the pit
+            Add<BoxCollider>(dead.gameObject);
+            Add<BoxCollider>("Alley").tag = "Alley";     // the lane's floor: host report `collide Player Alley`, the ball lands on it
             Add<BackWall>("Back Wall");
             var camera = Add<CameraController>("Main Camera");
             camera.tag = "MainCamera";          // Camera.main

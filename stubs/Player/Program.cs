@@ -65,10 +65,13 @@ namespace Player
                 case "press": Press(rest); break;
                 case "swipe": Swipe(new Vector3(Float(a[0]), Float(a[1])), new Vector3(Float(a[2]), Float(a[3])), a.Length > 4 ? Float(a[4]) : 0.2f, a.Length > 6 ? a[5] : null, a.Length > 6 ? a[6] : null); break;
                 case "gyro": Gyro(new Vector3(Float(a[0]), Float(a[1]), Float(a[2])), new Vector3(Float(a[3]), Float(a[4]), Float(a[5])), a.Length > 6 ? Float(a[6]) : 0f); break;
+                case "tilt": Tilt(new Vector3(Float(a[0]), Float(a[1]), Float(a[2])), a.Length > 3 ? Float(a[3]) : 0f); break;
                 case "trigger": Engine.Send(a[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", Find(a[a.Length - 1]).GetComponent<Collider>(), Find(string.Join(" ", a.Skip(1).SkipLast(1)))); Engine.Frame(); break;
                 case "collide": Engine.Send("OnCollisionEnter", new Collision(Find(a[1]).GetComponent<Collider>()), Find(a[0])); Engine.Frame(); break;
+                case "move": Find(string.Join(" ", a.SkipLast(3))).transform.position += new Vector3(Float(a[a.Length - 3]), Float(a[a.Length - 2]), Float(a[a.Length - 1])); Engine.Frame(); break;
                 case "socket": Server.Send(a[0], rest.Substring(a[0].Length).Trim()); Engine.Frame(); break;
                 case "friend": (friends.TryGetValue(a[0], out var friend) ? friend : friends[a[0]] = new FriendGame(a[0])).Command(a); break;
+                case "told": Console.WriteLine(Server.SocketReceived.LastOrDefault(e => e.name == "Tell" && e.data.str.Contains("\"dataPacketType\":\"" + rest + "\""))?.data.str); break;
                 case "post": Console.WriteLine(Server.Post(a[0], rest.Substring(a[0].Length).Trim())); break;
                 case "reward": Server.Reward(rest); break;
                 case "pause": Engine.Send("OnApplicationPause", a[0] == "on"); Engine.Frame(); break;
@@ -145,6 +148,14 @@ namespace Player
         {
             Input.gyro.userAcceleration = userAcceleration;
             Input.gyro.rotationRate = rotationRate;
+            Engine.Run(seconds);
+        }
+
+        /// <summary>The phone's tilt, read by its motion sensor: from now on the gyroscope reads this gravity (g; x > 0: tilted
+        /// to the right); the frames of the given seconds (at least one) run.</summary>
+        public static void Tilt(Vector3 gravity, float seconds)
+        {
+            Input.gyro.gravity = gravity;
             Engine.Run(seconds);
         }
 

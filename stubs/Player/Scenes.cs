@@ -90,6 +90,7 @@ namespace Player
         static GameObject BowlingAvatar(string name, ThrowPosition.UserType user, BowlingAvatar.Gender gender)
         {
             var avatar = Add<BowlingAvatar>(name);
+            avatar.startingPosition = new Vector3(0, 0, -3);     // on the approach, before the oil's end (z -0.45: LocalDatabase)
             avatar.userType = user;
             avatar.gender = gender;
             avatar.avatarScript = Add<Com.Quavovel.Bowling.Gameplay.Avatar>("Avatar", avatar.transform);

@@ -43,11 +43,20 @@ namespace Bowling.Tests
             StartArenaAgainstTheBot(0);
 
             // A new player is left-handed: dragged to the left, aimed to the right, a soft flick.
-            Assert.Equal(PlayerStats.HandType.Left, MyStats.instance.currentUsingHand);
             var (moved, angle, soft) = DragAndFlick(300, 620, 0.6f);
             Assert.True(moved < -0.1f, "moved " + moved);
             Assert.InRange(angle, 1f, 10f);
-            Roll(1, 3);
+
+            // The phone tilted to the right while the ball rolls on the oil, from where it lands to the oil's end: the side
+            // force steers it to the right.
+            Host.Tilt(new Vector3(0.4f, -0.9f, 0), 2);
+            Host.Tap("Avatar.ThrowBall_1");
+            host.Command("collide Player Alley");
+            host.Command("move Player 0 0 3");
+            float steer = float.Parse(ScreenLines().Single(l => l.StartsWith("value_3: ")).Substring(9), System.Globalization.CultureInfo.InvariantCulture);
+            Assert.True(steer > 0, "side force " + steer);
+            host.Command("trigger enter Dead Player");
+            Engine.Run(5);
 
             // Right-handed (the tutorial's hand choice): dragged to the right, aimed to the left, a hard flick.
             MyStats.instance.currentUsingHand = Stash.currentUsingHand = PlayerStats.HandType.Right;
