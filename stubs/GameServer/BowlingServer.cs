@@ -239,9 +239,9 @@ namespace GameServer
             {
                 foreach (var b in new[] { "AllGears", "AI", "AIExtension", "BowlingData" }) reply[b + "URL"] = address + "/bundles/" + b + "?version:1";
             }
-            else if (action == "SAVE_ORDER")
+            else if (action == "SAVE_ORDER")   // valid only for a transaction of that product that the store was paid for (the server asks the store)
             {
-                reply["inAppValid"] = string.IsNullOrEmpty((string)req["transactionID"]) ? "0" : "1";
+                reply["inAppValid"] = UnityEngine.Purchasing.Security.CrossPlatformValidator.issued.TryGetValue((string)req["transactionID"] ?? "", out string paid) && paid == (string)req["productID"] ? "1" : "0";
             }
             return reply;
         }

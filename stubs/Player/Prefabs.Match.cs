@@ -277,6 +277,9 @@ namespace Player
             Add<UIBoard>("UI Board", canvas.transform);
             var practiceResult = Add<PracticeResultScreen>("Practice Result Screen", canvas.transform);    // shown at a practice's end
             Add<RectTransform>(practiceResult.divider);
+            var playAgain = Add<UnityEngine.UI.Button>("Play Again", practiceResult.transform);     // wired to the game-play UI's PlayAgain
+            playAgain.onClick.AddPersistentListener(ui.PlayAgain);
+            practiceResult.playAgainText.transform.SetParent(playAgain.transform, false);
             canvas.practiceResultScreen = practiceResult.gameObject;
             canvas.practiceResultScreen.SetActive(false);
             Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;

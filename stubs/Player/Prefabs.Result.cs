@@ -19,7 +19,7 @@ namespace Player
             Resources.Register("UI/ProBallUnlockElement", () => Add<BallUnlockElement>("ProBallUnlockElement").gameObject);
             Resources.Register(StringConstant.ChatButtonAtResultScreen, ChatButtonAtResultScreen);
             Resources.Register(StringConstant.StarterPackPopUp, () => Add<StarterPopUpManager>("StarterPackPopUp").gameObject);
-            Resources.Register(StringConstant.Gameplay_Toast, () => Add<GameplayToast>("Gameplay Toast").gameObject);
+            Resources.Register(StringConstant.Gameplay_Toast, GameplayToast);
             Resources.Register("UI/GameplayInfoToast", () => Add<GamePlayInfoToast>("GameplayInfoToast").gameObject);
         }
 
@@ -40,6 +40,15 @@ namespace Player
             button.onClick.AddPersistentListener(chat.OnSendChatMessage, button);
             Add<Text>("Text", chat.transform);
             return chat.gameObject;
+        }
+
+        // The game-play toast: its message slides up from below the screen (its tween's start) and back down when hidden.
+        static GameObject GameplayToast()
+        {
+            var toast = Add<GameplayToast>("Gameplay Toast");
+            toast.toastMessage.transform.SetParent(toast.toastTween.transform, false);
+            toast.toastTween.from = new Vector3(0, -Screen.height, 0);
+            return toast.gameObject;
         }
 
         // The ball-unlock panel: one or two ball cards (a slot for each ball the new level unlocks).

@@ -115,15 +115,16 @@ namespace Player
             return element;
         }
 
-        // A bag's element: its recharge button puts the ball in the cleaning machine (the new recharge system), which logs
-        // the charge icon's sprite as the fifth child of the charge bar's grandparent (the charge panel); its auto-recharge
-        // toggle.
+        // A bag's element: its use button; its recharge button puts the ball in the cleaning machine (the new recharge
+        // system), which logs the charge icon's sprite as the fifth child of the charge bar's grandparent (the charge panel);
+        // its auto-recharge toggle.
         static PurchasedBallElementController CleaningMachineElement(PurchasedBallElementController element)
         {
             MyBallElement(element).useNewBallRechargeSystem = true;
             var charge = Add<RectTransform>("Charge", element.transform);
             element.chargeRemaingFillBar.transform.SetParent(Add<RectTransform>("Charge Bar", charge), false);
             foreach (var part in new Component[] { element.powerFillBar, element.control, element.accuracy, element.chargeImage }) part.transform.SetParent(charge, false);
+            Add<Button>(element.useButton).onClick.AddPersistentListener(element.OnUseMyBag);
             Add<Button>(element.ButtonRecharge).onClick.AddPersistentListener(element.Recharge);
             element.autoRecharge = Add<Toggle>("Auto Recharge", element.transform);
             element.autoRecharge.onValueChanged.AddPersistentListener(element.AutoRecharge);

@@ -102,10 +102,14 @@ namespace Player
             Engine.Frame();
         }
 
+        // What the game's buttons call on the IAP manager; the store's and the validation's callbacks are not a button's.
+        static readonly string[] purchaseButtons = { "PurchesProduct", "RestorePurchases" };
+
         static object Call(string typeAndMethod, string arg = null)
         {
             int dot = typeAndMethod.LastIndexOf('.');
             string typeName = typeAndMethod.Substring(0, dot), methodName = typeAndMethod.Substring(dot + 1);
+            if (typeName == nameof(IAPManager) && !purchaseButtons.Contains(methodName)) throw new ArgumentException("no button calls " + typeAndMethod + ": the store does");
             var type = typeof(Scenes).Assembly.GetReferencedAssemblies().Select(Assembly.Load).Append(typeof(Scenes).Assembly)
                 .SelectMany(x => x.GetTypes()).FirstOrDefault(t => t.Name == typeName || t.FullName == typeName)
                 ?? throw new ArgumentException("no type " + typeName);
@@ -148,12 +152,18 @@ namespace Player
             Engine.Run(seconds);
         }
 
-        /// <summary>Each active Text and UILabel with its object's name.</summary>
+        /// <summary>Each active Text and UILabel on the screen (not one that a tween moved off it) with its object's name.</summary>
         public static string Screen()
         {
-            var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Select(t => t.name + ": " + t.text)
-                .Concat(UnityEngine.Object.FindObjectsOfType<UILabel>().Select(l => l.name + ": " + l.text));
+            var texts = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Where(t => WithinScreen(t.transform)).Select(t => t.name + ": " + t.text)
+                .Concat(UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => WithinScreen(l.transform)).Select(l => l.name + ": " + l.text));
             return string.Join(Environment.NewLine, texts);
+        }
+
+        // Within the screen, centred on the origin.
+        static bool WithinScreen(Transform t)
+        {
+            return Math.Abs(t.position.x) <= UnityEngine.Screen.width / 2f && Math.Abs(t.position.y) <= UnityEngine.Screen.height / 2f;
         }
     }
 }

@@ -51,11 +51,12 @@ namespace Player
             return arena.gameObject;
         }
 
-        // An arena card: the card is its button, wired in the prefab to its OnSelectedAreana.
+        // An arena card: the card is its button, wired in the prefab to its OnSelectedAreana; its jackpot info button.
         static GameObject ArenaCard(string name)
         {
             var card = Add<ArenaDataUpdate>(name);
             Add<Button>(card.gameObject).onClick.AddPersistentListener(card.OnSelectedAreana);
+            Add<Button>("JackpotInfoButton", card.transform).onClick.AddPersistentListener(card.JackpotInfoButton);
             return card.gameObject;
         }
 

@@ -44,7 +44,7 @@ namespace UnityEngine.Purchasing.Security
 
     public class CrossPlatformValidator
     {
-        // TransactionID -> product id, for each purchase the stand-in store let pay.
+        // TransactionID -> product id, for each purchase the stand-in store let pay (the server stand-in checks orders against it).
         internal static readonly ConcurrentDictionary<string, string> issued = new ConcurrentDictionary<string, string>();
 
         public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId) { }

@@ -18,9 +18,7 @@ namespace Bowling.Tests
             Host.Tap("HomeScreen.OnBonusCollectionButton");
             Host.Tap("HomeScreen.Play1On1Button");
             Engine.Run(1);
-            var sanFrancisco = ClassReferencesUIModel.instance.arenaManagerScript.arenaDataUpdateObjects[1];
-            sanFrancisco.JackpotInfoButton();
-            Engine.Frame();
+            Host.Press("Arena 01/JackpotInfoButton");   // San Francisco's card's
             Assert.Contains("marginMasage: Win the match by a margin of <color=yellow><size=26> 30 </size></color> to win the JACKPOT.", ScreenLines());
             Host.Tap("JackpotInfoPopup.OnClose");
             Host.Press("Arena 01");   // San Francisco's card

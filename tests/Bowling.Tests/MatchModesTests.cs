@@ -56,6 +56,17 @@ namespace Bowling.Tests
             Assert.Contains("coinsText: 2,500", screen);
             var profile = host.Server.User(DashboardManager.Instance.dashboardInfo.userID)["profile"];
             Assert.Equal("2500", (string)profile["UserStats"]["softCurrency"]);
+
+            Host.Press("Play Again");          // a second game on fresh boards: 5 + 4 pins a frame
+            Engine.Run(3);
+            Assert.Contains("Board 1 Total: 0", ScreenLines());
+            for (int f = 0; f < 3; f++)
+            {
+                Throw(true, 1, 5);
+                Throw(true, 6, 4);
+            }
+            Engine.Run(10);
+            Assert.Contains("newHighScore: 27", ScreenLines());
             Assert.Equal(0, exceptions);
         }
     }

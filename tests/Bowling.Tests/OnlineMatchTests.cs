@@ -140,10 +140,11 @@ namespace Bowling.Tests
             Engine.Run(40);
             Assert.Contains("Board 2 Frame 1 Turn 1: -", ScreenLines());
             StartTurn();
-            Engine.Run(40);
+            Engine.Run(35);
             Assert.Contains("toastMessage: Your Opponent has Left the Game", ScreenLines());
             Engine.Run(5);
             screen = ScreenLines();
+            Assert.DoesNotContain("toastMessage: Your Opponent has Left the Game", screen);    // hidden after 2 s
             Assert.Contains("Board 2 Frame 1 Turn 2: -", screen);
             Assert.Contains("resultText: YOU WON", screen);
             Assert.Equal("2700", ServerStat(host, "softCurrency"));    // + 100 a match

@@ -43,14 +43,13 @@ namespace Bowling.Tests
         {
             StartGame();
             BuyStriker();
-            Host.Tap("BuyBalls.ActiveMyBall");   // the shop's "my bag" tab
-            var striker = BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker");
-            striker.OnUseMyBag();                // its "use" button
-            Engine.Frame();
+            Host.Tap("BuyBalls.ActiveMyBall");   // the shop's "my bag" tab: the bought Striker in use, the Rookie, the Classic
+            Host.Press("useButton", 2);          // the Classic's "use" button (the ball in use has none)
 
-            Assert.Equal("Striker", MyStats.instance.currentUsingBallName);
-            Assert.True(striker.inUse);
-            Assert.Equal("Striker", JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.currentUsingballName);
+            var bag = BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>();
+            Assert.Equal("Classic", MyStats.instance.currentUsingBallName);
+            Assert.Equal(new[] { "Classic" }, bag.Where(e => e.inUse).Select(e => e.ballNameInList));
+            Assert.Equal("Classic", JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.currentUsingballName);
             Assert.Equal(0, exceptions);
         }
     }

@@ -36,9 +36,7 @@ namespace Bowling.Tests
         {
             StartGame();
             Engine.Run(5);
-            ShopJobsTests.BuyStriker();
-            Host.Tap("BuyBalls.ActiveMyBall");
-            BuyBalls.instance.myBagContants.GetComponentsInChildren<PurchasedBallElementController>().Single(e => e.ballNameInList == "Striker").OnUseMyBag();
+            ShopJobsTests.BuyStriker();      // a bought ball is the ball in use at once
             int charge = Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining;
             StartArenaAgainstTheBot(0);
 
