@@ -1,7 +1,8 @@
 // Stand-in for the game's tutorial (FTUE) prefabs under Resources, built in code (the host's table): the tutorial's
 // canvas with its step panels, the terms pop-up, and the first match's no-interaction canvas. Only the game's
-// components, the panels that the code shows, and the messages the prefab holds.
+// components, the panels that the code shows, the messages the prefab holds, and the buttons wired to the game's methods.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -10,7 +11,7 @@ namespace Player
         static partial void RegisterTutorialPrefabs()
         {
             Resources.Register("UI/Canvas FTUE", CanvasFTUE);
-            Resources.Register("UI/Canvas TC", () => Add<TermsAndConditions>("Canvas TC").gameObject);
+            Resources.Register("UI/Canvas TC", TermsPopUp);
             Resources.Register("UI/Canvas No Interaction", () => Add<CanvasNoInteraction>("Canvas No Interaction").gameObject);
         }
 
@@ -33,7 +34,21 @@ namespace Player
             canvas.panelAngle = Panel<AngleUp>("Angle", canvas.transform);
             canvas.panelCompleted = Panel<CompletedUp>("Completed", canvas.transform);
             canvas.panelChooseHand = Panel<ChooseHand>("Choose Hand", canvas.transform);
+            var completed = canvas.panelCompleted.GetComponent<CompletedUp>();
+            Add<Button>("Continue", completed.transform).onClick.AddPersistentListener(completed.ContinueAfterFTUE);
+            var hand = canvas.panelChooseHand.GetComponent<ChooseHand>();
+            Add<Button>("Right Hand", hand.transform).onClick.AddPersistentListener(hand.RightHandChosen);
+            Add<Button>("Left Hand", hand.transform).onClick.AddPersistentListener(hand.LeftHandChosen);
             return canvas.gameObject;
+        }
+
+        // The terms pop-up: its accept and quit buttons.
+        static GameObject TermsPopUp()
+        {
+            var terms = Add<TermsAndConditions>("Canvas TC");
+            Add<Button>("Accept", terms.transform).onClick.AddPersistentListener(terms.Accept);
+            Add<Button>("Quit", terms.transform).onClick.AddPersistentListener(terms.Quit);
+            return terms.gameObject;
         }
 
         // A step's panel with its component, hidden until its step.

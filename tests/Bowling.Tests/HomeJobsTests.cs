@@ -76,14 +76,15 @@ namespace Bowling.Tests
             var pack = ClassReferencesData.instance.shopData.shopData.First(c => c.Type == ShopItemType.DIAMONDS)
                 .ShopCatData.First(d => d.Product_ID == card.product_ID);
             int before = Stats.HardCurrency;
+            string buy = "Diamonds Scroll/Viewport/Content/" + card.transform.parent.name + "/Card/Buy Button";   // the first card's
 
-            card.click.onClick.Invoke();   // the store declines
+            Host.Press(buy);   // the store declines
             Engine.Run(3);
             Assert.Equal(before.ToString(), DashboardProfile.Instance.dimondsText.text);
             Assert.Equal(before.ToString(), ServerStat(host, "hardCurrency") ?? "0");
 
             StandardPurchasingModule.ApproveNextPurchase();
-            card.click.onClick.Invoke();   // paid: the game has the server check the order (SAVE_ORDER), then grants it
+            Host.Press(buy);   // paid: the game has the server check the order (SAVE_ORDER), then grants it
             Engine.Run(3);
             string after = (before + (int)pack.Value).ToString();
             Assert.Equal(after, DashboardProfile.Instance.dimondsText.text);

@@ -14,11 +14,11 @@ namespace Bowling.Tests
         public void ANewPlayerAcceptsTheTermsPassesEachStepAndPlaysTheFirstMatch()
         {
             StartGame();
-            Host.Tap("TermsAndConditions.Quit");    // declined: the game quits, and asks again at the next start
+            Host.Press("Quit");   // declined: the game quits, and asks again at the next start
             Engine.Run(1);
             Assert.True(Application.quitRequested);
             RestartGame();
-            Host.Tap("TermsAndConditions.Accept");
+            Host.Press("Accept");
             Engine.Run(1);
 
             // Line up: a finger on the set-position button drags the bowler.
@@ -48,9 +48,9 @@ namespace Bowling.Tests
             Throw(true, 6, 3);
 
             Assert.Equal(FTUEController.FTUE_STATE.Completed, FTUEController.instance.ftueState);
-            Host.Tap("CompletedUp.ContinueAfterFTUE");
+            Host.Press("Continue");
             Assert.True(CanvasFTUE.instance.panelChooseHand.activeSelf);
-            Host.Tap("ChooseHand.RightHandChosen");
+            Host.Press("Right Hand");
 
             // The first match goes straight to the first arena, whose fee (100) the new player's coins pay; won: 200.
             Engine.Run(2);
