@@ -42,6 +42,7 @@ namespace Player
         static GameObject CurrentMatchStatus()
         {
             var status = Add<CurrentMatchStatus>("Current Match Status");
+            Add<BallChargeDetectorForUser>(status.gameObject);      // the match's balls, each charged once a match
             status.frameStatus = new CurrentMatchStatus.FrameStatus[10];
             status.frameStatusForDataSent = new CurrentMatchStatus.FrameStatusForDataSent[10];
             for (int f = 0; f < 10; f++)
@@ -65,7 +66,6 @@ namespace Player
             Add<GameOption>("Game Option");
             Add<Bots>("Bots");
             Add<NetworkBot>("Network Bot");
-            Add<BallChargeDetectorForUser>("Ball Charge Detector");
             Add<BonusController>("Bonus Controller").bonusPins = true;
             foreach (var side in new[] { "Gutter_Left", "Gutter_Right" })       // host report: `trigger enter Gutter_Left Player`
                 Add<BoxCollider>(Add<GutterCheckPoint>(side).gameObject);
@@ -283,6 +283,9 @@ namespace Player
             var playAgain = Add<UnityEngine.UI.Button>("Play Again", practiceResult.transform);     // wired to the game-play UI's PlayAgain
             playAgain.onClick.AddPersistentListener(ui.PlayAgain);
             practiceResult.playAgainText.transform.SetParent(playAgain.transform, false);
+            var quit = Add<UnityEngine.UI.Button>("Quit", practiceResult.transform);     // wired to the result's OnQuit: home
+            quit.onClick.AddPersistentListener(practiceResult.OnQuit);
+            practiceResult.quitText.transform.SetParent(quit.transform, false);
             canvas.practiceResultScreen = practiceResult.gameObject;
             canvas.practiceResultScreen.SetActive(false);
             Add<ChatManager>("Chat", ui.transform).chatOffTime = 5f;

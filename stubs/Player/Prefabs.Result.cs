@@ -18,7 +18,12 @@ namespace Player
             Resources.Register("UI/BasicBallUnlockElement", () => Add<BallUnlockElement>("BasicBallUnlockElement").gameObject);
             Resources.Register("UI/ProBallUnlockElement", () => Add<BallUnlockElement>("ProBallUnlockElement").gameObject);
             Resources.Register(StringConstant.ChatButtonAtResultScreen, ChatButtonAtResultScreen);
-            Resources.Register(StringConstant.StarterPackPopUp, () => Add<StarterPopUpManager>("StarterPackPopUp").gameObject);
+            Resources.Register(StringConstant.StarterPackPopUp, () =>
+            {
+                var pack = Add<StarterPopUpManager>("StarterPackPopUp");
+                pack.buy_Button.onClick.AddPersistentListener(pack.OnPromoPopUpPurchasesClick);
+                return pack.gameObject;
+            });
             Resources.Register(StringConstant.Gameplay_Toast, GameplayToast);
             Resources.Register("UI/GameplayInfoToast", () => Add<GamePlayInfoToast>("GameplayInfoToast").gameObject);
         }

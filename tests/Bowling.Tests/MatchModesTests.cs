@@ -68,6 +68,10 @@ namespace Bowling.Tests
             }
             Engine.Run(10);
             Assert.Contains("newHighScore: 27", ScreenLines());
+            Host.Press("Quit");                // home, no coins taken
+            Engine.Run(3);
+            Assert.True(ClassReferencesUIModel.instance.uIModelnewScript.homeScreen.activeSelf);
+            Assert.Contains("coinsText: 2,500", ScreenLines());
             Assert.Equal(0, exceptions);
         }
     }

@@ -66,6 +66,15 @@ namespace Bowling.Tests
 
             // One charge of the ball for the match, not one a throw, and saved.
             Assert.Equal(charge - 1, JsonUtility.FromJson<DashboardInfo>(PlayerPrefs.GetString("Dashboard_Info")).UserProfileData.MyStash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
+
+            // The next match with the same ball takes one more.
+            Host.Tap("GamePlayUI.OnQuit");
+            Host.Tap("QuitPopUp.OnQuitYesButton");
+            Engine.Run(5);
+            Host.Tap("UIController.ButtonGoHome");
+            StartArenaAgainstTheBot(0);
+            Throw(true, 1, 3);
+            Assert.Equal(charge - 2, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
             Assert.Equal(0, exceptions);
         }
     }
