@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Bowling.Tests
 {
-    /// <summary>What the result screen brings after a match: the level-up, the ball the new level unlocks, the chat.</summary>
+    /// <summary>What the result screen brings after a match: the level-up, the ball the new level unlocks, the starter offer.</summary>
     public class ResultTests : GameTest
     {
         // 240 XP (level 2) and the first arena's 21 points: level 3 (250 XP), which unlocks the pro ball Maple.
@@ -32,6 +32,23 @@ namespace Bowling.Tests
             Assert.Contains("levelRequired: 3", screen);
             Host.Tap("BallUnlockResult.OnContinueButton");
             Assert.Equal(1, Stash.notificationCountOfProBalls);
+            Assert.Equal(0, exceptions);
+        }
+
+        // A new player's first matches bring the starter offer: its buy button pays, the pack is granted, the offer closes.
+        [Fact]
+        public void TheStarterOfferAfterAMatchIsBoughtAndCloses()
+        {
+            StartGame();
+            PlayTheFirstArenaAgainstTheBot();
+            Assert.Contains("coin_Text: 5000", ScreenLines());     // the offer: 5,000 coins, 50 diamonds, Comet
+            int coins = Stats.SoftCurrency;
+            UnityEngine.Purchasing.StandardPurchasingModule.ApproveNextPurchase();
+            Host.Press("buy_Button");
+            Engine.Run(10);
+            Assert.Equal(coins + 5000, Stats.SoftCurrency);
+            Assert.Contains(Stash.myBalls, b => b.ballName == "Comet");
+            Assert.DoesNotContain("coin_Text: 5000", ScreenLines());
             Assert.Equal(0, exceptions);
         }
     }

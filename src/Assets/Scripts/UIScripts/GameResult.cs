@@ -196,7 +196,7 @@ namespace Com.Quavovel.Bowling.GameUI
 			if (showStarterPack)
 				return;
 			showStarterPack = true;
-			ShowPopUp(StringConstant.StarterPackPopUp);
+			ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.starterPackPopUp = ShowPopUp(StringConstant.StarterPackPopUp);   // closed by the store once bought
 		}
 
 		// Asked after a won match, once no other pop-up is pending
@@ -206,9 +206,11 @@ namespace Com.Quavovel.Bowling.GameUI
 				NetworkManager.instance.RateUS();
 		}
 
-		void ShowPopUp(string path)
+		GameObject ShowPopUp(string path)
 		{
-			ObjectGenerator.GenerateUI(path).transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
+			GameObject popUp = ObjectGenerator.GenerateUI(path);
+			popUp.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
+			return popUp;
 		}
 		#endregion
 
