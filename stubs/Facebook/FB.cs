@@ -2,9 +2,11 @@
 // A login answers for one local test profile given by environment variables (BOWLING_FB_USER_ID, BOWLING_FB_NAME,
 // optional BOWLING_FB_EMAIL) and is cancelled when none is set. The Graph answers only from that profile and its
 // friends who play the game, listed in BOWLING_FB_FRIENDS ("id=Full Name", comma-separated), and those who don't yet,
-// whom the player can invite, in BOWLING_FB_INVITABLE (same form).
+// whom the player can invite, in BOWLING_FB_INVITABLE (same form). As the SDK keeps its access token on the device, the
+// last login's token is saved under Application.persistentDataPath (BOWLING_DATA_DIR) and restored by Init.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Newtonsoft.Json;
 
 namespace Facebook.Unity
@@ -57,7 +59,18 @@ namespace Facebook.Unity
 
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 
-        public static void Init() { IsInitialized = true; }
+        // The device's saved token: its string and its user id, a line each.
+        static string TokenFile => Path.Combine(UnityEngine.Application.persistentDataPath, "FacebookAccessToken.txt");
+
+        public static void Init()
+        {
+            IsInitialized = true;
+            if (File.Exists(TokenFile))
+            {
+                string[] saved = File.ReadAllLines(TokenFile);
+                AccessToken.CurrentAccessToken = new AccessToken(saved[0], saved[1]);
+            }
+        }
 
         public static void ActivateApp() { }
 
@@ -73,6 +86,7 @@ namespace Facebook.Unity
             else
             {
                 AccessToken.CurrentAccessToken = new AccessToken("local-test-token-" + id, id);
+                File.WriteAllLines(TokenFile, new[] { AccessToken.CurrentAccessToken.TokenString, id });
                 result.ResultDictionary["user_id"] = id;
                 result.ResultDictionary["access_token"] = AccessToken.CurrentAccessToken.TokenString;
                 result.RawResult = JsonConvert.SerializeObject(result.ResultDictionary);

@@ -28,11 +28,13 @@ namespace Bowling.Tests
             NewProcess();
         }
 
-        // As a new process starts: an empty engine; the game's statics and PlayerPrefs (read again at their first use).
+        // As a new process starts: an empty engine; the game's statics, PlayerPrefs (read again at their first use) and
+        // the Facebook SDK's sign-in (restored at its Init).
         static void NewProcess()
         {
             Engine.Reset();
-            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly.GetTypes().Append(typeof(PlayerPrefs)));
+            ResetStatics(typeof(Com.Quavovel.Bowling.Gameplay.ClassReferencesGamePlayModel).Assembly.GetTypes().Append(typeof(PlayerPrefs))
+                .Append(typeof(Facebook.Unity.FB)).Append(typeof(Facebook.Unity.AccessToken)));
         }
 
         // The game's statics (singletons, flags) as a new process has them: defaults, then the static initialisers.

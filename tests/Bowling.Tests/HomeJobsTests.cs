@@ -37,6 +37,7 @@ namespace Bowling.Tests
         {
             Environment.SetEnvironmentVariable("BOWLING_FB_USER_ID", "4242");   // the sign-in stand-in's test profile
             Environment.SetEnvironmentVariable("BOWLING_FB_NAME", "Ada Lovelace");
+            Environment.SetEnvironmentVariable("BOWLING_FB_FRIENDS", "77=Grace Hopper");
             try
             {
                 StartGame();
@@ -58,12 +59,19 @@ namespace Bowling.Tests
                     Host.Press(tab);
                     Assert.Equal("Ada Lovelace", ClassReferencesUIModel.instance.leaderBoardUI.userPrefabProfile.playerName.text);   // his own row
                 }
+
+                RestartGame();   // the next start: still signed in, his friends loaded, the reward not paid again
+                Engine.Run(5);
+                Assert.Equal("77", FBManager.instance.friendList_UsingApp.Single().userId);
+                Host.Tap("HomeScreen.OnPlayerProfileButton");
+                Assert.Equal(diamonds.ToString(), DashboardProfile.Instance.dimondsText.text);
                 Assert.Equal(0, exceptions);
             }
             finally
             {
                 Environment.SetEnvironmentVariable("BOWLING_FB_USER_ID", null);
                 Environment.SetEnvironmentVariable("BOWLING_FB_NAME", null);
+                Environment.SetEnvironmentVariable("BOWLING_FB_FRIENDS", null);
             }
         }
 

@@ -38,6 +38,7 @@ namespace Bowling.Tests
             Host.Press("Arena 00");                                // Toronto: 3 frames, fee 100, prize 200
             Engine.Run(2);
             string me = DashboardManager.Instance.dashboardInfo.userID;
+            host.Command("post dashboard {\"Action\":\"SYNC_DATA\",\"userID\":\"R2\",\"SyncType\":\"UserStats\",\"data\":\"{\\\"nickName\\\":\\\"Rival\\\"}\"}");   // R2's game synced his stats
             string circle = "{\"DN\":\"" + Environment.GetEnvironmentVariable("BOWLING_SERVER_URL") + "\",\"CID\":\"C1\",\"M_ID\":\"M1\",\"Human\":[{\"UserID\":\"" + me +
                 "\"},{\"UserID\":\"R2\",\"UN\":\"Rival\",\"PL\":1,\"GenderID\":1,\"BallName\":\"Rookie\",\"BallType\":\"Basic\"}],\"Bots\":[]}";
             host.Command("socket HUBCircleClosed " + circle);      // the hub found a human: go to the player server
@@ -52,6 +53,7 @@ namespace Bowling.Tests
         {
             StartGame();
             string me = JoinTorontoAgainstARival();
+            Assert.Contains("opponentName: RIVAL", ScreenLines());   // his profile, fetched as he joined
             for (int f = 0; f < 3; f++)
                 for (int t = 0; t < 2; t++)                         // the rival asks for each of this player's shots
                     host.Server.Send("Listen", ServerDataController.instance.CreateCallForShotDataPacket(new GameStateRecorderController.TurnAttributes { frame = f, turn = t }));

@@ -148,7 +148,7 @@ namespace Com.Quavovel.Bowling.Gameplay
                 rival.MaleShoesID, rival.FemaleShoesID, rival.GenderID, rival.MaleTopConstant, rival.FemaleTopConstant,
                 rival.MaleBottomConstant, rival.FemaleBottomConstant, rival.MaleSetConstant, rival.FemaleSetConstant,
                 rival.MaleShoesConstant, rival.FemaleShoesConstant, rival.GenderConstant, rival.opponentCurrentUsingHand, rival.opponentGender);
-            DashboardManager.Instance.opponentProfileInfo.userID = rival.UserID;
+            DashboardManager.Instance.GetOpponentProfileData(rival.UserID, null);
 
             ServerDatabase.instance.gameStatsAtStart.matchID = mpData.M_ID + "_1";
             ServerDatabase.instance.gameStatsAtEnd.matchID = mpData.M_ID + "_1";
