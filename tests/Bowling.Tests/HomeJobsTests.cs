@@ -63,6 +63,8 @@ namespace Bowling.Tests
                 RestartGame();   // the next start: still signed in, his friends loaded, the reward not paid again
                 Engine.Run(5);
                 Assert.Equal("77", FBManager.instance.friendList_UsingApp.Single().userId);
+                Assert.Contains(host.Server.SocketReceived, e => e.name == "I_AM_ONLINE" && e.data.ToString().Contains("\"fbID\":\"4242\""));
+                Assert.Contains("numberOfFriendsOnline: 0 Online", ScreenLines());   // the friend monitor socket answered
                 Host.Tap("HomeScreen.OnPlayerProfileButton");
                 Assert.Equal(diamonds.ToString(), DashboardProfile.Instance.dimondsText.text);
                 Assert.Equal(0, exceptions);

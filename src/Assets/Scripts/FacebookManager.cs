@@ -33,6 +33,10 @@ namespace Com.Quavovel.Bowling.Api
                 FB.Init();
             }
             FB.ActivateApp();
+            if (FB.IsLoggedIn && DashboardManager.Instance.dashboardInfo.UserProfileData.fbProfileData != null)
+            {
+                FBData.Apply(DashboardManager.Instance.dashboardInfo.UserProfileData.fbProfileData);   // signed in at an earlier start
+            }
         }
 
         public bool IsFBLoggedIn()

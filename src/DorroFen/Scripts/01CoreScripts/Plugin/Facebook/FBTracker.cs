@@ -16,10 +16,12 @@ public class FBTracker : MonoBehaviour
 
     void Start()
     {
+        CheckAndConnectWithFriend();
         StartCoroutine(WaitAndRefreshOnlineFriends());
     }
 
-    // Back on the home screen after a match: no friend match pending, and the monitor socket connected when signed in.
+    // At the start (signed in before) and back on the home screen after a match: no friend match pending, and the
+    // monitor socket connected when signed in.
     public void CheckAndConnectWithFriend()
     {
         FBManager.instance.playWithFriendHubServer = false;
