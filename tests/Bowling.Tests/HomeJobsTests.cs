@@ -32,6 +32,19 @@ namespace Bowling.Tests
             Assert.Equal(0, exceptions);
         }
 
+        // A player with 300,000 coins collects the bonus: once the bar has counted up it shows the exact total.
+        [Fact]
+        public void TheCoinBarCountsUpToTheExactTotal()
+        {
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.UserStats.SoftCurrency = 300000; });
+            StartGame();
+            Host.Press("freeCoinButtonOnHomeScreen");
+            Host.Press("collectCoinButton");
+            Engine.Run(20);   // the bar counts up
+            Assert.Equal(string.Format("{0:#,###0}", Stats.SoftCurrency), DashboardProfile.Instance.coinsText.text);
+            Assert.Equal(0, exceptions);
+        }
+
         [Fact]
         public void SigningInWithFacebookRegistersTheAccountAndShowsItsName()
         {

@@ -19,7 +19,10 @@ public class CoinsNDiamondCounter : MonoBehaviour {
 
 		while(_conis < totalNumber)
 		{
-			_conis = Mathf.Lerp(_conis, totalNumber, Time.deltaTime);
+			float next = Mathf.Lerp(_conis, totalNumber, Time.deltaTime);
+			if (Time.deltaTime > 0f && next <= _conis)
+				break;
+			_conis = next;
 			DashboardProfile.Instance.noOfcoins.text = string.Format("{0:#,###0}", _conis);
 			yield return null;
 		}
