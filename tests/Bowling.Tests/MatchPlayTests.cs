@@ -38,5 +38,19 @@ namespace Bowling.Tests
             Assert.Equal("2600", ServerStat(host, "softCurrency"));
             Assert.Equal(0, exceptions);
         }
+
+        // A saved profile with no recent Toronto Match Play games yet (an empty list): the game fills the list with the
+        // arena's default scores at its start, and the match against the bot starts and plays.
+        [Fact]
+        public void TorontoMatchPlayStartsForAProfileWithNoRecentMatchPlayGames()
+        {
+            SavedProfile(p => { p.UserStats.FTUE = 0; p.MyStash.recentGamesScore.Game_1_Arena_Modern = new Com.Quavovel.Bowling.Api.ModernGames[0]; });
+            StartGame();
+            StartArenaAgainstTheBot(6);
+            Throw(true, 1, 9);
+            Throw(false, 1, 3);
+            Assert.Contains("Board 1 Total: 1", ScreenLines());     // the player won frame 1, 9 to 3
+            Assert.Equal(0, exceptions);
+        }
     }
 }

@@ -356,6 +356,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_1_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_1_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_1_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_1, BallStatsZone.RuleEngine.Modern);
@@ -386,6 +390,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_2_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_2_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_2_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_2, BallStatsZone.RuleEngine.Modern);
@@ -416,6 +424,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_3_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_3_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_3_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_3, BallStatsZone.RuleEngine.Modern);
@@ -446,6 +458,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_4_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_4_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_4_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_4, BallStatsZone.RuleEngine.Modern);
@@ -476,6 +492,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_5_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_5_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_5_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_5, BallStatsZone.RuleEngine.Modern);
@@ -506,6 +526,10 @@ public class AIAlgorithmModern : MonoBehaviour
         if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_6_Arena_Modern.Length == 0)
         {
             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_6_Arena_Modern = new ModernGames[defaultArenaSize];
+            for (int k = 0; k < defaultArenaSize; k++)
+            {
+                DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.recentGamesScore.Game_6_Arena_Modern[k] = new ModernGames();
+            }
         }
 
         int selectedArenaId = GetArenaIndexInArenaData(ArenaCategory.ArenaType.Type_6, BallStatsZone.RuleEngine.Modern);
