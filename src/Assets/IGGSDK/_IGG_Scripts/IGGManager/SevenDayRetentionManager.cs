@@ -156,7 +156,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 				myZone.sevenDayObjects [count].GetComponent<Image> ().sprite = myZone.weekDayOff;
 				myZone.sevenDayObjects [count].GetComponent<SevenDayPrefab> ().mshowValues ();
 
-				while (tr.localEulerAngles.y >1f) {
+				while (Mathf.DeltaAngle (0f, tr.localEulerAngles.y) > 1f) {
 					tr.localEulerAngles -= new Vector3 (0, 25f, 0);
 					yield return new WaitForEndOfFrame ();
 				}
@@ -176,7 +176,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 				myZone.sevenDayObjects [count].GetComponent<Image> ().sprite = myZone.weekDayDone;
 				myZone.sevenDayObjects [count].GetComponent<SevenDayPrefab> ().hideValues ();
                 
-				while (tr.localEulerAngles.y > 1f) {
+				while (Mathf.DeltaAngle (0f, tr.localEulerAngles.y) > 1f) {
 					tr.localEulerAngles -= new Vector3(0,15, 0);
 					yield return new WaitForEndOfFrame ();
 				}
