@@ -41,7 +41,7 @@ namespace Com.Quavovel.Bowling.Gameplay
 
             if (currentRotation.x > minimumRotationInX)
             {
-                newAngles = new Vector3(transform.eulerAngles.x - rotateSpeed, transform.eulerAngles.y, transform.eulerAngles.z);
+                newAngles = new Vector3(Mathf.Max(transform.eulerAngles.x - rotateSpeed, minimumRotationInX), transform.eulerAngles.y, transform.eulerAngles.z);
                 transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, newAngles, rotateSpeed);
             }
             else
@@ -71,10 +71,10 @@ namespace Com.Quavovel.Bowling.Gameplay
 
             if (currentRotation.x > minimumRotationInX)
             {
-                newAngles = new Vector3(transform.eulerAngles.x - throwRotationSpeed, transform.eulerAngles.y, transform.eulerAngles.z);
+                newAngles = new Vector3(Mathf.Max(transform.eulerAngles.x - throwRotationSpeed, minimumRotationInX), transform.eulerAngles.y, transform.eulerAngles.z);
                 transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, newAngles, rotateSpeed * throwRotationSpeed);
             }
-            else
+            if (currentRotation.x <= minimumRotationInX || newAngles.x <= minimumRotationInX)
             {
                 if (throwBall)
                 {
