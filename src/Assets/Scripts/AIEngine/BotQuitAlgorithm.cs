@@ -57,7 +57,7 @@ public class BotQuitAlgorithm : MonoBehaviour
                 WaitForShot_Play();
             }
         }
-        else
+        else if (botReaction == BotReaction.NoReaction)
         {
             botReaction = BotReaction.Play;
         }
