@@ -15,6 +15,10 @@ namespace Com.Quavovel.Bowling.Gameplay
             {
                 MuteAudio();
             }
+            else if (SoundController.instance)
+            {
+                UnmuteAudio();
+            }
         }
 
         private void OnDisable()

@@ -15,6 +15,10 @@ namespace Com.Quavovel.Bowling.Gameplay
             {
                 MuteMusic();
             }
+            else
+            {
+                UnmuteMusic();
+            }
         }
 
         private void OnDisable()
