@@ -191,6 +191,7 @@ namespace Com.Quavovel.Bowling.Gameplay
         private void FixedUpdate()
         {
             BallUpdate();
+            ApplyBooster();
 
             if (canApplyForce)
             {
