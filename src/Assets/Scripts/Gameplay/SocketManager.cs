@@ -415,7 +415,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             Debug.Log("[SocketIO] : " + e.name + " " + e.data);
             DateTime dt = System.DateTime.UtcNow;
             DateTime newTime = DateTime.Parse(dt.ToString());
-            int diff = newTime.Second - DateTime.Parse(ClassReferencesGamePlayModel.instance.gameControllerScript.lastTime.ToString()).Second;
+            int diff = (int)(newTime - DateTime.Parse(ClassReferencesGamePlayModel.instance.gameControllerScript.lastTime.ToString())).TotalSeconds;
             Debug.Log("Time Interval SocketManager" + diff);
             if (ClassReferencesGamePlayModel.instance.gameControllerScript.isSearchingForRival)
             {
