@@ -483,7 +483,7 @@ namespace Com.Quavovel.Bowling.Gear
                     gzone.fjersey.mainTexture = getTextureOnclick(DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopConstant, DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID);
                     gzone.fjersey.SetTexture("_EmissionMap", gzone.fjersey.mainTexture);
                     gzone.fjersey.SetTexture("_DetailAlbedoMap", gzone.fjersey.mainTexture);
-                    if (ClassReferencesData.instance.gearData.femaleData.bottom[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
+                    if (ClassReferencesData.instance.gearData.femaleData.top[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
                     {
                         gzone._ftshirtMesh[0].SetActive(true);
                     }
@@ -537,7 +537,7 @@ namespace Com.Quavovel.Bowling.Gear
                     gzone.fjersey.mainTexture = getTextureOnclick(DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopConstant, DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID);
                     gzone.fjersey.SetTexture("_EmissionMap", gzone.fjersey.mainTexture);
                     gzone.fjersey.SetTexture("_DetailAlbedoMap", gzone.fjersey.mainTexture);
-                    if (ClassReferencesData.instance.gearData.femaleData.bottom[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
+                    if (ClassReferencesData.instance.gearData.femaleData.top[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
                     {
                         gzone._ftshirtMesh[0].SetActive(true);
                     }
@@ -591,7 +591,7 @@ namespace Com.Quavovel.Bowling.Gear
                     gzone.fjersey.mainTexture = getTextureOnclick(DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopConstant, DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID);
                     gzone.fjersey.SetTexture("_EmissionMap", gzone.fjersey.mainTexture);
                     gzone.fjersey.SetTexture("_DetailAlbedoMap", gzone.fjersey.mainTexture);
-                    if (ClassReferencesData.instance.gearData.femaleData.bottom[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
+                    if (ClassReferencesData.instance.gearData.femaleData.top[DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.selectedFemaleTopID - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
                     {
                         gzone._ftshirtMesh[0].SetActive(true);
                     }
@@ -759,7 +759,7 @@ namespace Com.Quavovel.Bowling.Gear
                 paidTopid = id;
                 AudioManager.instance.PlayOneShotSound("ButtonClick");
             }
-            if (ClassReferencesData.instance.gearData.femaleData.bottom[id - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
+            if (ClassReferencesData.instance.gearData.femaleData.top[id - 1].ClothCurrentType == ClothType.FemaleSimple_Tshirt)
             {
                 gzone._ftshirtMesh[0].SetActive(true);
             }
