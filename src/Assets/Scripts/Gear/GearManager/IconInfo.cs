@@ -2,6 +2,7 @@ using UnityEngine;
 
 namespace Com.Quavovel.Bowling.Gear
 {
+    [System.Serializable]
     public class IconInfo
     {
         [SerializeField]
