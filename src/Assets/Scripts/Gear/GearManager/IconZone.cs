@@ -228,7 +228,7 @@ namespace Com.Quavovel.Bowling.Gear
                 ExtensionMethods.SetActive(glow, true);
                 for (int i = 0; i < gameObject.transform.parent.parent.parent.childCount; i++)
                 {
-                    for (int j = 0; j < gameObject.transform.parent.parent.GetComponent<GearSetZone>().iconsset.Length; j++)
+                    for (int j = 0; j < gameObject.transform.parent.parent.parent.GetChild(i).GetComponent<GearSetZone>().iconsset.Length; j++)
                     {
                         gameObject.transform.parent.parent.parent.GetChild(i).GetComponent<GearSetZone>().iconsset[j].GetComponent<IconZone>().DeactiveAll(gameObject.transform.parent.parent.parent.GetChild(i).GetComponent<GearSetZone>().iconsset[j].GetComponent<IconZone>().itemid, gameObject.transform.parent.parent.parent.GetChild(i).GetComponent<GearSetZone>().iconsset[j].GetComponent<IconZone>().infoinCode);
                     }
