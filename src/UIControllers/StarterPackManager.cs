@@ -121,6 +121,7 @@ public class StarterPackManager : BallDataModel
         else if (ballType == BallType.Pro)
         {
             ballName.text = ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[ballIndex].ballDisplayName;
+            ballImage.sprite = ClassReferencesData.instance.ballDataReferences.ballDatabase[1].ballInfoList[ballIndex].ballSprite;
 
             thisIndex = ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[ballIndex].stats.power - 1;
             powerFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];

@@ -1,6 +1,8 @@
 using System.Linq;
 using Com.Quavovel.Bowling.Api;
 using Com.Quavovel.Bowling.GameUI;
+using Com.Quavovel.Bowling.Data;
+using Com.Quavovel.Bowling.Gameplay;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -49,6 +51,17 @@ namespace Bowling.Tests
             Assert.Equal(coins + 5000, Stats.SoftCurrency);
             Assert.Contains(Stash.myBalls, b => b.ballName == "Comet");
             Assert.DoesNotContain("coin_Text: 5000", ScreenLines());
+            Assert.Equal(0, exceptions);
+        }
+
+        // The starter offer's ball is the pro ball Comet: the offer shows its picture.
+        [Fact]
+        public void TheStarterOfferAfterAMatchShowsItsProBall()
+        {
+            StartGame();
+            PlayTheFirstArenaAgainstTheBot();
+            var offer = ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.starterPackPopUp.GetComponent<StarterPopUpManager>();
+            Assert.Same(ClassReferencesData.instance.ballDataReferences.ballDatabase[1].ballInfoList[0].ballSprite, offer.ballImage.sprite);
             Assert.Equal(0, exceptions);
         }
     }

@@ -108,6 +108,7 @@ public class StarterPopUpManager : BallDataModel
 			thisIndex = ClassReferencesData.instance.ballData.ballDatabase [0].ballInfoList [ballIndexInList].stats.accuracy - 1;
 			accuracy.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue [thisIndex];
 		} else if (value == BallType.Pro) {
+			ballImage.sprite = ClassReferencesData.instance.ballDataReferences.ballDatabase [1].ballInfoList [ballIndexInList].ballSprite;
 			ballName.text = ClassReferencesData.instance.ballData.ballDatabase [1].ballInfoList [ballIndexInList].ballDisplayName;
 
 			thisIndex = ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[ballIndexInList].stats.power - 1;
@@ -146,7 +147,9 @@ public class StarterPopUpManager : BallDataModel
 		AudioManager.instance.PlayOneShotSound ("CloseClip");
 		CheckShopNotification.instance.ShopNotification ();
 		EventManager.ParticleDestroyOnClosed ();
-		GoogleAnalyticsV4.instance.LogScreen (" Game Result Screen");
+		if (GoogleAnalyticsV4.instance != null) {
+			GoogleAnalyticsV4.instance.LogScreen (" Game Result Screen");
+		}
 
 
 		if ((PlayerPrefs.GetInt (LocalDatabase.instance.is_PushNotificationPopUpShow) == 0) && (PlayerPrefs.GetInt (LocalDatabase.instance.is_FirstStarterPackPermission) == 1)) {
