@@ -245,7 +245,8 @@ namespace Com.Quavovel.Bowling.GameUI {
 
 			if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.buyBallPanel == null && ClassReferencesData.panelsActive) {
 				if (ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.childCount > 0) {
-					ballPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.FindChild ("BuyBallPanel(Clone)").gameObject;
+					Transform foundBallPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.FindChild ("BuyBallPanel(Clone)");
+					ballPanel = foundBallPanel != null ? foundBallPanel.gameObject : null;
 
 					if (ballPanel != null) {
 						ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.buyBallPanel = ballPanel;
@@ -270,7 +271,8 @@ namespace Com.Quavovel.Bowling.GameUI {
 
 			if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.buyBallPanel == null && ClassReferencesData.panelsActive) {
 				if (ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.childCount > 0) {
-					ballPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.FindChild ("BuyBallPanel(Clone)").gameObject;
+					Transform foundBallPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().ballBtnPanel.transform.FindChild ("BuyBallPanel(Clone)");
+					ballPanel = foundBallPanel != null ? foundBallPanel.gameObject : null;
 
 					if (ballPanel != null) {
 						ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.buyBallPanel = ballPanel;
@@ -303,7 +305,8 @@ namespace Com.Quavovel.Bowling.GameUI {
 		public void ShowCurrencyScreen () {
 			if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.currencyPanel == null && ClassReferencesData.panelsActive) {
 				if (ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().currencyBtnPanel.transform.childCount > 0) {
-					currencyPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().currencyBtnPanel.transform.FindChild ("CurrencyPanel(Clone)").gameObject;
+					Transform foundCurrencyPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().currencyBtnPanel.transform.FindChild ("CurrencyPanel(Clone)");
+					currencyPanel = foundCurrencyPanel != null ? foundCurrencyPanel.gameObject : null;
 
 					if (currencyPanel != null) {
 						ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.currencyPanel = currencyPanel;
@@ -338,7 +341,8 @@ namespace Com.Quavovel.Bowling.GameUI {
 		public void ShowPacksScreen () {
 			if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.packsPanel == null && ClassReferencesData.panelsActive) {
 				if (ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().packsbtnPanel.transform.childCount > 0) {
-					packsPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().packsbtnPanel.transform.FindChild ("PacksPanel(Clone)").gameObject;
+					Transform foundPacksPanel = ClassReferencesData.instance.shopScreen.GetComponent<ShopScreen> ().packsbtnPanel.transform.FindChild ("PacksPanel(Clone)");
+					packsPanel = foundPacksPanel != null ? foundPacksPanel.gameObject : null;
 
 					if (packsPanel != null) {
 						ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.packsPanel = packsPanel;
