@@ -186,6 +186,8 @@ public class RivalProfile : PlayerStats
 	{
 		BallType ballTypeValue;
 		string ballName;
+		basicBallIndexList.Clear();
+		proBallIndexList.Clear();
 		for (int i = 0; i < ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList.Count; i++)
 		{
 			ballTypeValue = ClassReferencesData.instance.ballData.ballDatabase[0].ballInfoList[i].ballType;
