@@ -321,6 +321,7 @@ namespace Com.Quavovel.Bowling.GameUI
 					}
 					else                                                           
 					{
+						finalOldJackpotAmount = 0;
 						ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaIsJackpotGiveUp = true;
 						OnGiveUpJackpot();
 					}
