@@ -206,6 +206,7 @@ namespace Com.Quavovel.Bowling.Gameplay
                     }
                 }
             }
+            selectedBonusPattern.Sort((a, b) => a.frameNumber.CompareTo(b.frameNumber));
         }
 
         private bool isFrameAvailable(int thisFrameNumber)
