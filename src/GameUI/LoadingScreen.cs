@@ -27,6 +27,7 @@ namespace Com.Quavovel.Bowling.GameUI
 			Debug.Log ("Show Loading");
 			loadingMessage.text = thisLoadingMessage;
 			loadingAnimation.SetActive (true);
+			StopCoroutine ("WaitAndHide");
 			StopCoroutine ("DotAnimation");
 			StartCoroutine ("DotAnimation");
 		}
