@@ -53,6 +53,21 @@ namespace Com.Quavovel.Bowling.Gameplay
         public void StopShake()
         {
             StopCoroutine("WaitAndShake");
+
+            if (isShakeRunning)
+            {
+                if (shakePosition)
+                {
+                    transform.position = OriginalPos;
+                }
+
+                if (shakeRotation)
+                {
+                    transform.rotation = OriginalRot;
+                }
+
+                isShakeRunning = false;
+            }
         }
 
         IEnumerator WaitAndShake()
