@@ -128,6 +128,34 @@ namespace Bowling.Tests
             Assert.Equal(0, exceptions);
         }
 
+        // A pro ball in the cleaning machine (Striker was cleaned earlier): when its time is up, the bag opens without
+        // error and gives Striker no charge of Comet's.
+        [Fact]
+        public void APlayerCleaningAProBallDoesNotRechargeTheBallCleanedBefore()
+        {
+            SavedProfile(p =>
+            {
+                p.UserStats.FTUE = 0;
+                p.UserGameData.TotalMatches = 1;
+                p.UserStats.HardCurrency = 100;
+                Bag(p, 0, "Striker");
+                p.MyStash.myBalls.Add(new MyBall { ballType = "Pro", ballName = "Comet", chargeRemaining = 0, autoRecharge = "N" });
+                p.MyStash.currentCleaningBallId = "Striker";
+            });
+            StartGame();
+            BagElement("Comet");
+            Host.Press("ButtonRecharge");   // Comet's (Striker's is second): 60 minutes in the machine
+            Engine.Run(1);
+            Assert.Equal(60, Stash.cleaningTimeInMinutes);
+
+            Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", "1");
+            try { RestartGame(); } finally { Environment.SetEnvironmentVariable("BOWLING_SERVER_DAYS_AHEAD", null); }
+            BagElement("Comet");
+            Assert.False(Stash.isCleaningMachineTimerOn);
+            Assert.Equal(0, Stash.myBalls.Single(b => b.ballName == "Striker").chargeRemaining);
+            Assert.Equal(0, exceptions);
+        }
+
         [Fact]
         public void ACanadianPlayerAtLevelThreeIsOfferedTheCountryPackAndBuysIt()
         {

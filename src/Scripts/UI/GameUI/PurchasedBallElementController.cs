@@ -653,6 +653,7 @@ namespace Com.Quavovel.Bowling.GameUI
                     }
                     else if (ballType == BallType.Pro)
                     {
+                        DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.currentCleaningBallId = ballNameInList;
                         if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.HardCurrency >= rechargePrice)
                         {
                             DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.isCleaningMachineTimerOn = true;
@@ -793,7 +794,7 @@ namespace Com.Quavovel.Bowling.GameUI
             }
             else if (currentCleaningBallType == BallType.Pro)
             {
-                Debug.LogError("Pro Ball From SO-> " + ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[(MyBag.instance.GetBallIndexInList(BallType.Basic, ballNameInList))].ballNameText);
+                Debug.LogError("Pro Ball From SO-> " + ClassReferencesData.instance.ballData.ballDatabase[1].ballInfoList[(MyBag.instance.GetBallIndexInList(BallType.Pro, ballNameInList))].ballNameText);
             }
         }
 
@@ -851,7 +852,7 @@ namespace Com.Quavovel.Bowling.GameUI
             RefreshChargeButtons();
             CheckForAutoRecharge();
             MoveOnTopInUse();
-            if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.isBallCleaned && useNewBallRechargeSystem)
+            if (DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.isBallCleaned && useNewBallRechargeSystem && ballNameInList == DashboardManager.Instance.dashboardInfo.UserProfileData.MyStash.currentCleaningBallId)
             {
                 RefreshObjectRefrences();
                 CheckIfRechargeBasicBall();
