@@ -105,7 +105,10 @@ public class CountryPopUpManager : BallDataModel
             {
                 SliderManager.instance.OnSliderEnable();
             }
-            GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+            if (GoogleAnalyticsV4.instance != null)
+            {
+                GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+            }
         }
         EventManager.ParticleDestroyOnClosed();
         Destroy(gameObject);

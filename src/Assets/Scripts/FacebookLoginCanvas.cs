@@ -69,7 +69,7 @@ public class LoginWithFB : MonoBehaviour
 
         PackParticlesOn();
 
-        GoogleAnalyticsV4.instance.LogScreen(GoogleAnalyticsV4.prevCacheTitleFaceBook);
+        if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen(GoogleAnalyticsV4.prevCacheTitleFaceBook);
 
         if (!ClassReferencesUIModel.instance.uIModelnewScript.resultScreen.activeSelf)
         {

@@ -719,7 +719,7 @@ namespace Com.Quavovel.Bowling.GameUI
 		{
 			if (playerProfile)
 			{
-				GoogleAnalyticsV4.instance.LogScreen(GoogleAnalyticsV4.prevCacheTitleProfile);
+				if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen(GoogleAnalyticsV4.prevCacheTitleProfile);
 				playerProfile = false;
 			}
 

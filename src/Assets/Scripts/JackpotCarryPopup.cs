@@ -27,7 +27,7 @@ public class JackpotCarryPopup : MonoBehaviour
             GoogleAnalyticsV4.instance.LogScreen("CarryOver_Yes");
         }
 
-        GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+        if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
 
 
         Destroy(gameObject);
@@ -46,7 +46,7 @@ public class JackpotCarryPopup : MonoBehaviour
             GoogleAnalyticsV4.instance.LogScreen("CarryOver_No");
         }
 
-        GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+        if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
         PlayerPrefs.SetInt(LocalDatabase.instance.is_Jackpot_Continue_First_Time, 0);
         Destroy(gameObject);
     }

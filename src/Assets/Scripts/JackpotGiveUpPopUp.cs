@@ -28,7 +28,7 @@ public class JackpotGiveUpPopUp : MonoBehaviour
         {
             GoogleAnalyticsV4.instance.LogScreen("GiveUp_Yes");
         }
-        GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+        if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
         Destroy(gameObject);
     }
     public void OnCanvelJackpot()
@@ -46,7 +46,7 @@ public class JackpotGiveUpPopUp : MonoBehaviour
 
         PlayerPrefs.SetInt(LocalDatabase.instance.is_Jackpot_Giveup_First_Time, 0);
 
-        GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+        if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
         Destroy(gameObject);
     }
 }

@@ -42,7 +42,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 {
                     SliderManager.instance.OnSliderEnable();
                 }
-                GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
 
             }
 

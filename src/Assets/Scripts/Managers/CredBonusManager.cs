@@ -222,7 +222,7 @@ namespace Com.Quavovel.Bowling.GameUI
             }
             if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE != 1)
             {
-                GoogleAnalyticsV4.instance.LogScreen("Home Screen");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Home Screen");
             }
             if (PlayerPrefs.GetInt(LocalDatabase.instance.is_PushNotificationPopUpShow) == 0 && PlayerPrefs.GetInt(LocalDatabase.instance.is_FirstHourlyBonusPermission) == 1 && isBonusCollected)
             {

@@ -258,10 +258,10 @@ namespace Com.Quavovel.Bowling.GameUI
             {
                 //1ST KPI
                 DashboardManager.Instance.AnalyticsScreenEvent("Tap on continue on Ball unlocked popup");
-                GoogleAnalyticsV4.instance.LogScreen("Tap on continue on Ball unlocked popup");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Tap on continue on Ball unlocked popup");
             }
             // 9th KPI..
-            GoogleAnalyticsV4.instance.LogScreen(" Game Result Screen");
+            if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen(" Game Result Screen");
             if (SliderManager.instance != null)
             {
                 SliderManager.instance.StartScollingOnEnable();

@@ -98,7 +98,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 ClassReferencesUIModel.instance.uIModelnewScript.homeScreen.SetActive(true);
                 if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE != 1)
                 {
-                    GoogleAnalyticsV4.instance.LogScreen("Home Screen");
+                    if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Home Screen");
                     ClassReferencesUIModel.instance.uIModelScript.ManageCamerasInScene(ScreenName.HomeScreen);
                 }
             }
@@ -111,11 +111,11 @@ namespace Com.Quavovel.Bowling.GameUI
                 DashboardProfile.Instance.ShowDashboardElements(false, false, false, false, false, true, false, false); // show the gameplay dashboard.
                 if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() != GameModel.GameType.SinglePlayer)
                 {
-                    GoogleAnalyticsV4.instance.LogScreen("GamePlay Screen");
+                    if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("GamePlay Screen");
                 }
                 else
                 {
-                    GoogleAnalyticsV4.instance.LogScreen("PracticeMode GamePlay Screen");
+                    if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("PracticeMode GamePlay Screen");
                 }
             }
             else if (DashboardProfile.Instance.uiscreen == DashboardProfile.UIScreen.ArenaScreen)
@@ -126,7 +126,7 @@ namespace Com.Quavovel.Bowling.GameUI
                 }
                 if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE != 1)
                 {
-                    GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+                    if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
                 }
                 ClassReferencesUIModel.instance.uIModelScript.ManageCamerasInScene(ScreenName.ArenaScreen);
             }

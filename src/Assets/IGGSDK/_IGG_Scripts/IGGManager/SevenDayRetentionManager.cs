@@ -303,7 +303,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 		DashboardProfile.Instance.ShowDashBoard ();
 		AvatarRotation.instance.AllowPlayerRotion ();
 		if(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE != 1){
-			GoogleAnalyticsV4.instance.LogScreen ("Home Screen");
+			if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen ("Home Screen");
 		}
 		Destroy (this.gameObject);
 		yield return 0;

@@ -148,12 +148,12 @@ namespace Com.Quavovel.Bowling.GameUI
 
             if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.SinglePlayer)
             {
-                GoogleAnalyticsV4.instance.LogScreen("PracticeMode GamePlay Screen");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("PracticeMode GamePlay Screen");
             }
             else if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer ||
                      ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer_Bot)
             {
-                GoogleAnalyticsV4.instance.LogScreen("GamePlay Screen");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("GamePlay Screen");
             }
             Destroy(gameObject);
         }

@@ -220,7 +220,7 @@ namespace Com.Quavovel.Bowling.GameUI
             if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches == 1)
             {
                 DashboardManager.Instance.AnalyticsScreenEvent("Tap on close button to close purchase ball popup");
-                GoogleAnalyticsV4.instance.LogScreen("Tap on close button to close purchase ball popup");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Tap on close button to close purchase ball popup");
             }
             if (SliderManager.instance != null)
             {

@@ -99,7 +99,7 @@ namespace Com.Quavovel.Bowling.GameUI
             if (DashboardManager.Instance.dashboardInfo.UserProfileData.UserGameData.TotalMatches == 1)
             {
                 DashboardManager.Instance.AnalyticsScreenEvent("Tap on claim dimaond in Level up popup");
-                GoogleAnalyticsV4.instance.LogScreen("Tap on claim diamond in Level up popup");
+                if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Tap on claim diamond in Level up popup");
             }
             StartCoroutine(DestroyPanel());
 

@@ -56,7 +56,7 @@ public class NotEnoughCoinsAndDimondManager : MonoBehaviour
         if (DashboardProfile.Instance.uiscreen == DashboardProfile.UIScreen.ArenaScreen && SliderManager.instance != null)
         {
             SliderManager.instance.OnSliderEnable();
-            GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
+            if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen("Arena Screen");
         }
 
 

@@ -552,7 +552,7 @@ namespace Com.Quavovel.Bowling.GameUI
             DashboardProfile.Instance.ShowDashboardElements(false, true, false, false, false, false, false, false);
             infoPanel.SetActive(false);
 
-            GoogleAnalyticsV4.instance.LogScreen(lastCacheEvent); // Ganalytics
+            if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen(lastCacheEvent); // Ganalytics
 
             ShopScreen.instance.backButtonShop.SetActive(true);
             infoButton.SetActive(true);
