@@ -60,7 +60,7 @@ public class ServerDatabase : MonoBehaviour
             instance.gameStatsAtStart.nickName1 = DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.nickName.ToString();
             instance.gameStatsAtStart.player1eloRating = DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.EloRating.ToString();
             instance.gameStatsAtStart.nickName2 = DashboardManager.Instance.opponentProfileInfo.UserProfileData.UserStats.PlayerName;
-            instance.gameStatsAtStart.player2eloRating = DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.EloRating.ToString();
+            instance.gameStatsAtStart.player2eloRating = DashboardManager.Instance.opponentProfileInfo.UserProfileData.UserStats.EloRating.ToString();
         }
         else if (MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second)
         {
@@ -140,8 +140,8 @@ public class ServerDatabase : MonoBehaviour
         }
 
 
-        gameStatsAtEnd.player1WinJackpot = CurrentMatchStatus.instance.jackpotAmount_User_1.ToString();
-        gameStatsAtEnd.player2WinJackpot = CurrentMatchStatus.instance.jackpotAmount_User_2.ToString();
+        gameStatsAtEnd.player1WinJackpot = (MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second ? CurrentMatchStatus.instance.jackpotAmount_User_2 : CurrentMatchStatus.instance.jackpotAmount_User_1).ToString();
+        gameStatsAtEnd.player2WinJackpot = (MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second ? CurrentMatchStatus.instance.jackpotAmount_User_1 : CurrentMatchStatus.instance.jackpotAmount_User_2).ToString();
 
         if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetGameType() == GameModel.GameType.MultiPlayer_Bot)
         {
@@ -159,11 +159,13 @@ public class ServerDatabase : MonoBehaviour
 
         if (CurrentMatchStatus.instance.isOpponentLeft == true)
         {
-            gameStatsAtEnd.player2WinJackpot = "0";
+            if (MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second) gameStatsAtEnd.player1WinJackpot = "0";
+            else gameStatsAtEnd.player2WinJackpot = "0";
         }
         else if (CurrentMatchStatus.instance.isYouLeft == true)
         {
-            gameStatsAtEnd.player1WinJackpot = "0";
+            if (MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second) gameStatsAtEnd.player2WinJackpot = "0";
+            else gameStatsAtEnd.player1WinJackpot = "0";
         }
 
         if (CurrentMatchStatus.instance.isFTUE_First_Match)
@@ -251,8 +253,8 @@ public class ServerDatabase : MonoBehaviour
 
         }
 
-        instance.gameStatsAtEnd.player1WinJackpot = "0";
-        instance.gameStatsAtEnd.player2WinJackpot = ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaJackpotAmount.ToString();
+        instance.gameStatsAtEnd.player1WinJackpot = MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second ? ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaJackpotAmount.ToString() : "0";
+        instance.gameStatsAtEnd.player2WinJackpot = MyStats.instance.playerPriority == PlayerStats.PlayerPriority.Second ? "0" : ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaJackpotAmount.ToString();
 
         SetAIVariables();
 
