@@ -214,6 +214,7 @@ public class PWFDataModel : MonoBehaviour
                 }
                 else
                 {
+                    SendGiftRecipient.Clear();
                     OnSendGiftCancelled();
                 }
             });

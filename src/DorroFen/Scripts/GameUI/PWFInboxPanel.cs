@@ -265,6 +265,7 @@ namespace Com.Quavovel.Bowling.GameUI
                     else
                     {
                         Debug.LogError("Gift sent failed");
+                        AcceptAndSendList.Clear();
                     }
                 });
             }
