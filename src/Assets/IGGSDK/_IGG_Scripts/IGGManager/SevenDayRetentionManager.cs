@@ -156,7 +156,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 				myZone.sevenDayObjects [count].GetComponent<Image> ().sprite = myZone.weekDayOff;
 				myZone.sevenDayObjects [count].GetComponent<SevenDayPrefab> ().mshowValues ();
 
-				while (tr.localEulerAngles.y >1f) {
+				while (Mathf.DeltaAngle (0f, tr.localEulerAngles.y) > 1f) {
 					tr.localEulerAngles -= new Vector3 (0, 25f, 0);
 					yield return new WaitForEndOfFrame ();
 				}
@@ -176,7 +176,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 				myZone.sevenDayObjects [count].GetComponent<Image> ().sprite = myZone.weekDayDone;
 				myZone.sevenDayObjects [count].GetComponent<SevenDayPrefab> ().hideValues ();
                 
-				while (tr.localEulerAngles.y > 1f) {
+				while (Mathf.DeltaAngle (0f, tr.localEulerAngles.y) > 1f) {
 					tr.localEulerAngles -= new Vector3(0,15, 0);
 					yield return new WaitForEndOfFrame ();
 				}
@@ -303,7 +303,7 @@ public class SevenDayRetentionManager : MonoBehaviour
 		DashboardProfile.Instance.ShowDashBoard ();
 		AvatarRotation.instance.AllowPlayerRotion ();
 		if(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.FTUE != 1){
-			GoogleAnalyticsV4.instance.LogScreen ("Home Screen");
+			if (GoogleAnalyticsV4.instance != null) GoogleAnalyticsV4.instance.LogScreen ("Home Screen");
 		}
 		Destroy (this.gameObject);
 		yield return 0;
