@@ -30,7 +30,7 @@ namespace Player
             canvas.panelFlick = Panel<FlickUp>("Flick", canvas.transform);
             canvas.panelTilt = Panel<TiltUp>("Tilt", canvas.transform);
             canvas.panelSapre = Panel<SpareUp>("Spare", canvas.transform);
-            canvas.panelThreeFrames = Panel<ThreeFumaesUp>("Three Frames", canvas.transform);
+            canvas.panelThreeFrames = Panel<ThreeFramesUp>("Three Frames", canvas.transform);
             canvas.panelAngle = Panel<AngleUp>("Angle", canvas.transform);
             canvas.panelCompleted = Panel<CompletedUp>("Completed", canvas.transform);
             canvas.panelChooseHand = Panel<ChooseHand>("Choose Hand", canvas.transform);

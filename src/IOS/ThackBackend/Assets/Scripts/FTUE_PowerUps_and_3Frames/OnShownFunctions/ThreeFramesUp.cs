@@ -10,13 +10,13 @@ using UnityEngine;
 /// This script is for enabling lever for 3 frames.Called by the <see cref="TooltipTweener">TooltipTweener</see>
 /// script for the TooltipTTC animation game Object.
 /// </summary>
-public class ThreeFumaesUp : MonoBehaviour
+public class ThreeFramesUp : MonoBehaviour
 {
     //Variables
 
     #region Public Variables
 
-    public static ThreeFumaesUp instance; // holds ref. of ThreeFumaesUp
+    public static ThreeFramesUp instance; // holds ref. of ThreeFramesUp
     public TweenPosition toastTweenPosition; // holds ref. of Toast Transition Tween.
 
     #endregion
