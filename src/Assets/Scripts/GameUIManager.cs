@@ -393,8 +393,8 @@ namespace Com.Quavovel.Bowling.GameUI
 			powerFillBar.fillAmount = 0.1375f;
 			controlFillBar.fillAmount = 3.0f * 2.0f / 40.0f;
 			accuracyFillBar.fillAmount = 0.1428571f;
-			xpSlider.fillAmount = (float)0.0f;
-			achievementSlider.fillAmount = (float)0.0f;
+			xpSlider.fillAmount = 0.0f;
+			achievementSlider.fillAmount = 0.0f;
 		}
 
 		#endregion Player Profile Details
@@ -844,18 +844,18 @@ namespace Com.Quavovel.Bowling.GameUI
 			powerFillBar.sprite = accuracyFillBar.sprite = controlFillBar.sprite = ClassReferencesData.instance.ballDataReferences.commonData.basicFillBar;
 
 			// to get fill value from thisIndex of value list
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Basic].ballInfoList[indexOfThisBall].stats.power - 1;
 
 			powerFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];
 
 
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Basic].ballInfoList[indexOfThisBall].stats.control - 1;
 
 			controlFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];
 
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Basic].ballInfoList[indexOfThisBall].stats.accuracy - 1;
 
 			accuracyFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];
@@ -885,18 +885,18 @@ namespace Com.Quavovel.Bowling.GameUI
 			powerFillBar.sprite = accuracyFillBar.sprite = controlFillBar.sprite = ClassReferencesData.instance.ballDataReferences.commonData.proFillBar;
 
 			// to get fill value from thisIndex of value list
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Pro].ballInfoList[indexOfThisBall].stats.power - 1;
 
 			powerFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];
 
 
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Pro].ballInfoList[indexOfThisBall].stats.control - 1;
 
 			controlFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];
 
-			thisIndex = (int)
+			thisIndex =
 				ClassReferencesData.instance.ballData.ballDatabase[BallTypeindex.Pro].ballInfoList[indexOfThisBall].stats.accuracy - 1;
 
 			accuracyFillBar.fillAmount = ClassReferencesData.instance.ballData.ballStatsValue.fillValue[thisIndex];

@@ -391,7 +391,7 @@ namespace Com.Quavovel.Bowling.GameUI
                                 }
                                 else
                                 {
-                                    GameObject countryPack = (GameObject)ObjectGenerator.GenerateUI("UI/CountryPackPopUp");
+                                    GameObject countryPack = ObjectGenerator.GenerateUI("UI/CountryPackPopUp");
 
                                     countryPack.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
                                     countryPack.transform.SetAsFirstSibling();
@@ -457,7 +457,7 @@ namespace Com.Quavovel.Bowling.GameUI
             }
             else
             {
-                GameObject playerDetailsPopUp = (GameObject)ObjectGenerator.GenerateUI("UI/ProfileDetailsPopUp");
+                GameObject playerDetailsPopUp = ObjectGenerator.GenerateUI("UI/ProfileDetailsPopUp");
                 playerDetailsPopUp.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
                 ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.playerDetailsPopUp = playerDetailsPopUp;
                 ProfileDetails.instance.PlayerProfileDetails();
@@ -484,7 +484,7 @@ namespace Com.Quavovel.Bowling.GameUI
             }
             else
             {
-                GameObject achievementScreen = (GameObject)ObjectGenerator.GenerateUI("UI/Achievements");
+                GameObject achievementScreen = ObjectGenerator.GenerateUI("UI/Achievements");
                 achievementScreen.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
                 ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.achievemetsScreen = achievementScreen;
                 ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.achievemetsScreen.SetActive(true);

@@ -624,7 +624,7 @@ public class AIAlgorithm : MonoBehaviour
             if (totalGames > 0)
             {
                 Debug.Log("GetAveragePercentageScoreForDefault Tokyo");
-                defaultPercentage = (int)(totalScore / totalGames);
+                defaultPercentage = totalScore / totalGames;
                 return defaultPercentage;
             }
             else
@@ -649,7 +649,7 @@ public class AIAlgorithm : MonoBehaviour
             if (totalGames > 0)
             {
                 Debug.Log("GetAveragePercentageScoreForDefault Tokyo");
-                defaultPercentage = (int)(totalScore / totalGames);
+                defaultPercentage = totalScore / totalGames;
                 return defaultPercentage;
             }
             else
@@ -674,7 +674,7 @@ public class AIAlgorithm : MonoBehaviour
             if (totalGames > 0)
             {
                 Debug.Log("GetAveragePercentageScoreForDefault London");
-                defaultPercentage = (int)(totalScore / totalGames);
+                defaultPercentage = totalScore / totalGames;
                 return defaultPercentage;
             }
             else
@@ -699,7 +699,7 @@ public class AIAlgorithm : MonoBehaviour
             if (totalGames > 0)
             {
                 Debug.Log("GetAveragePercentageScoreForDefault San Fran");
-                defaultPercentage = (int)(totalScore / totalGames);
+                defaultPercentage = totalScore / totalGames;
                 return defaultPercentage;
             }
             else
@@ -724,7 +724,7 @@ public class AIAlgorithm : MonoBehaviour
             if (totalGames > 0)
             {
                 Debug.Log("GetAveragePercentageScoreForDefault Toronto");
-                defaultPercentage = (int)(totalScore / totalGames);
+                defaultPercentage = totalScore / totalGames;
                 return defaultPercentage;
             }
             else
@@ -768,7 +768,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {
@@ -790,7 +790,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {
@@ -812,7 +812,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {
@@ -834,7 +834,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {
@@ -856,7 +856,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {
@@ -878,7 +878,7 @@ public class AIAlgorithm : MonoBehaviour
 
             if (totalGames > 0)
             {
-                return (int)(totalScore / totalGames);
+                return totalScore / totalGames;
             }
             else
             {

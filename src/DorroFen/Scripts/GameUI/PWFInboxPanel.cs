@@ -192,13 +192,13 @@ namespace Com.Quavovel.Bowling.GameUI
             int giftSendTotal = 0;
             for (int i = 0; i < PWFInboxElement.GiftSenderGameObjectReference.Count; i++)
             {
-                DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency += (int)ClassReferencesData.instance.facebookData.common.coinGiftOnSendRequest;
+                DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency += ClassReferencesData.instance.facebookData.common.coinGiftOnSendRequest;
                 PWFInboxElement.GiftSenderGameObjectReference[i].GetComponent<Button>().enabled = false;
                 PWFInboxElement.GiftSenderGameObjectReference[i].GetComponent<PWFInboxElement>().tickBG.SetActive(false);
                 PWFInboxElement.GiftSenderGameObjectReference[i].GetComponent<PWFInboxElement>().tick.SetActive(false);
                 PWFInboxElement.GiftSenderGameObjectReference[i].GetComponent<PWFInboxElement>().coinValue.SetActive(false);
                 PWFInboxElement.GiftSenderGameObjectReference[i].GetComponent<PWFInboxElement>().invitedText.SetActive(true);
-                giftSendTotal += (int)ClassReferencesData.instance.facebookData.common.coinGiftOnSendRequest;
+                giftSendTotal += ClassReferencesData.instance.facebookData.common.coinGiftOnSendRequest;
             }
             numberOfPlayers = PWFInboxElement.GiftSenderGameObjectReference.Count;
             DashboardManager.Instance.AnalyticsClaimEvent("PF_GIFT_" + numberOfPlayers.ToString(), Currency.SOFTCURRENCY.ToString(), giftSendTotal.ToString());

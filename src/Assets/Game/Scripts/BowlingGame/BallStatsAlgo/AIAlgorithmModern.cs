@@ -98,7 +98,7 @@ public class AIAlgorithmModern : MonoBehaviour
             targetScore_BallStatsAlgo = averageScore;
             adjustmentFactor = (virtualAIBallStatsForFrame - userBallStats) * botData.arenaVariables[indexOfSelectedArena].ballFactorForModernGame;
             adjustmentFactor = Mathf.RoundToInt(adjustmentFactor);
-            int newAdjustmentFactor = (int)Mathf.RoundToInt(adjustmentFactor);
+            int newAdjustmentFactor = Mathf.RoundToInt(adjustmentFactor);
             Debug.LogError("newAdjustmentFactor " + newAdjustmentFactor);
             targetScore_BallStatsAlgo = targetScore_BallStatsAlgo + newAdjustmentFactor;
             Debug.LogError("targetScore " + targetScore_BallStatsAlgo);

@@ -37,7 +37,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             if (string.IsNullOrEmpty(thisBallName))
                 return;
             Texture ball = this.GetBall(thisBallType, thisBallName);
-            if ((UnityEngine.Object)ball != (UnityEngine.Object)null)
+            if (ball != null)
             {
                 MyStats.instance.ballMaterial.mainTexture = ball;
                 MyStats.instance.ballMaterial.SetTexture("_EmissionMap", ball);
@@ -48,13 +48,13 @@ namespace Com.Quavovel.Bowling.Gameplay
 
         public void SetOpponentBallTexture(BallType thisBallType, string thisBallName)
         {
-            Debug.Log((object)"************ SetOpponentBallTexture **************");
+            Debug.Log("************ SetOpponentBallTexture **************");
             if (!string.IsNullOrEmpty(thisBallName))
             {
                 Texture ball = this.GetBall(thisBallType, thisBallName);
                 RivalProfile.instance.currentUsingBallType = thisBallType;
                 RivalProfile.instance.currentUsingBallName = thisBallName;
-                if ((UnityEngine.Object)ball != (UnityEngine.Object)null)
+                if (ball != null)
                 {
                     RivalProfile.instance.ballMaterial.mainTexture = ball;
                     RivalProfile.instance.ballMaterial.SetTexture("_EmissionMap", ball);
@@ -62,20 +62,20 @@ namespace Com.Quavovel.Bowling.Gameplay
                 else
                 {
                     this.SetDefaultBallForOpponent();
-                    Debug.Log((object)("Not Getting Ball Texture " + (object)thisBallType + " of Index " + thisBallName));
+                    Debug.Log("Not Getting Ball Texture " + thisBallType + " of Index " + thisBallName);
                 }
             }
             else
-                Debug.Log((object)"Ball Name is Null or Empty for Opponent");
+                Debug.Log("Ball Name is Null or Empty for Opponent");
         }
 
         public void SetOpponentBallTexture_Only(BallType thisBallType, string thisBallName)
         {
-            Debug.Log((object)"***** >>>>> SetOpponentBallTexture_Only <<<<< ******>");
+            Debug.Log("***** >>>>> SetOpponentBallTexture_Only <<<<< ******>");
             if (!string.IsNullOrEmpty(thisBallName))
             {
                 Texture ball = this.GetBall(thisBallType, thisBallName);
-                if ((UnityEngine.Object)ball != (UnityEngine.Object)null)
+                if (ball != null)
                 {
                     RivalProfile.instance.ballMaterial.mainTexture = ball;
                     RivalProfile.instance.ballMaterial.SetTexture("_EmissionMap", ball);
@@ -83,11 +83,11 @@ namespace Com.Quavovel.Bowling.Gameplay
                 else
                 {
                     this.SetDefaultBallForOpponent();
-                    Debug.Log((object)("Not Getting Ball Texture " + (object)thisBallType + " of Index " + thisBallName));
+                    Debug.Log("Not Getting Ball Texture " + thisBallType + " of Index " + thisBallName);
                 }
             }
             else
-                Debug.Log((object)"Ball Name is Null or Empty for Opponent");
+                Debug.Log("Ball Name is Null or Empty for Opponent");
         }
 
         private Texture GetBall(BallType thisBallType, string thisBallName)
@@ -95,7 +95,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             try
             {
                 int ballIndexInList = MyBag.instance.GetBallIndexInList(thisBallType, thisBallName);
-                Texture texture = (Texture)null;
+                Texture texture = null;
                 if (thisBallType == BallType.Basic)
                     texture = ClassReferencesData.instance.ballDataReferences.ballDatabase[0].ballInfoList[ballIndexInList].ballTexture;
                 else if (thisBallType == BallType.Pro)
@@ -104,7 +104,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             }
             catch (Exception)
             {
-                return (Texture)null;
+                return null;
             }
         }
 
@@ -147,7 +147,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             try
             {
                 int ballIndexInList = MyBag.instance.GetBallIndexInList(thisBallType, thisBallName);
-                Sprite sprite = (Sprite)null;
+                Sprite sprite = null;
                 if (thisBallType == BallType.Basic)
                     sprite = ClassReferencesData.instance.ballDataReferences.ballDatabase[0].ballInfoList[ballIndexInList].ballSprite;
                 else if (thisBallType == BallType.Pro)
@@ -156,7 +156,7 @@ namespace Com.Quavovel.Bowling.Gameplay
             }
             catch (Exception)
             {
-                return (Sprite)null;
+                return null;
             }
         }
     }

@@ -121,7 +121,7 @@ namespace Com.Quavovel.Bowling.GameUI {
 			if (!FBManager.instance.playWithFriendHubServer) {
 				SocketManager.Instance.createSocketConnection ("MultiplayerHubDns");
 			}
-			ServerDataController.instance.arenaId = (int)ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaId;
+			ServerDataController.instance.arenaId = ClassReferencesUIModel.instance.arenaManagerScript.selectedArenaId;
 		}
 
 		public void PlayGame () {

@@ -22,7 +22,7 @@ public class BallElementController : BallDataModel
 
     private void Start()
     {
-        if (!((UnityEngine.Object)this.weightText != (UnityEngine.Object)null))
+        if (!(this.weightText != null))
             return;
         this.weightText.text = ClassReferencesData.instance.ballData.commonData.ballPowerText;
         this.controlText.text = ClassReferencesData.instance.ballData.commonData.ballControlText;
@@ -34,17 +34,17 @@ public class BallElementController : BallDataModel
         int ballIndexInList = MyBag.instance.GetBallIndexInList(this.ballType, this.ballNameInList);
         if (LevelManager.FindPlayerLevel(DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.XP) >= ClassReferencesData.instance.ballData.ballDatabase[this.databaseIndex].ballInfoList[ballIndexInList].levelRequiredValue)
         {
-            if ((bool)(UnityEngine.Object)this.lockPanelGO)
+            if ((bool)this.lockPanelGO)
                 this.lockPanelGO.SetActive(false);
-            if (!(bool)(UnityEngine.Object)this.buyButtonGO)
+            if (!(bool)this.buyButtonGO)
                 return;
             this.buyButtonGO.SetActive(true);
         }
         else
         {
-            if ((bool)(UnityEngine.Object)this.lockPanelGO)
+            if ((bool)this.lockPanelGO)
                 this.lockPanelGO.SetActive(true);
-            if (!(bool)(UnityEngine.Object)this.buyButtonGO)
+            if (!(bool)this.buyButtonGO)
                 return;
             this.buyButtonGO.SetActive(false);
         }
@@ -62,7 +62,7 @@ public class BallElementController : BallDataModel
                 this.newGameObject = ObjectGenerator.GenerateUI("UI/Basic Ball Element Purchase pop up");
             else if (this.ballType == BallType.Pro)
                 this.newGameObject = ObjectGenerator.GenerateUI("UI/Pro Ball Element Purchase pop up");
-            this.newGameObject.transform.SetParent((Transform)ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
+            this.newGameObject.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
             PurchaseActions component = this.newGameObject.GetComponent<PurchaseActions>();
             component.SetPurchaseScreenType(true, false);
             component.ballNameInList = this.ballNameInList;
@@ -75,7 +75,7 @@ public class BallElementController : BallDataModel
             }
             catch (Exception ex)
             {
-                Debug.Log((object)ex);
+                Debug.Log(ex);
             }
             component.fullCharge = this.fullCharge;
             component.priceType = this.priceType;
@@ -90,7 +90,7 @@ public class BallElementController : BallDataModel
             }
             catch (Exception ex)
             {
-                Debug.Log((object)ex);
+                Debug.Log(ex);
             }
             component.currentActiveObject = this.gameObject;
             component.AssignData();
@@ -100,7 +100,7 @@ public class BallElementController : BallDataModel
             if (this.priceType == BallData.currencyType.softCurrency)
             {
                 int num = this.ballPriceInSoftCurrence - DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.SoftCurrency;
-                if ((UnityEngine.Object)ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp != (UnityEngine.Object)null)
+                if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp != null)
                 {
                     ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp.SetActive(true);
                 }
@@ -110,13 +110,13 @@ public class BallElementController : BallDataModel
                     go.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
                     ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp = go;
                 }
-                if ((UnityEngine.Object)ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager != (UnityEngine.Object)null)
+                if (ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager != null)
                     ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager.NotEnoughCoins(num, "Buy");
             }
             else if (this.priceType == BallData.currencyType.hardCurrency)
             {
                 int num = this.ballPriceInHardCurrency - DashboardManager.Instance.dashboardInfo.UserProfileData.UserStats.HardCurrency;
-                if ((UnityEngine.Object)ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp != (UnityEngine.Object)null)
+                if (ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp != null)
                 {
                     ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp.SetActive(true);
                 }
@@ -126,10 +126,10 @@ public class BallElementController : BallDataModel
                     go.transform.SetParent(ClassReferencesUIModel.instance.uIModelScript.canvasPopUp.transform, false);
                     ClassReferencesGamePlayModel.instance.ObjectReferencesControllerScirpt.notEnoughCDPopUp = go;
                 }
-                if ((UnityEngine.Object)ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager != (UnityEngine.Object)null)
+                if (ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager != null)
                     ClassReferencesUIModel.instance.notEnoughCoinsAndDimondManager.NotEnoughDimond(num, "Buy");
             }
-            Debug.Log((object)"LESS COINS");
+            Debug.Log("LESS COINS");
         }
     }
 }
