@@ -442,7 +442,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 for (int j = 0; j < currentFrameList.framesList[i].frames.turn.Count; j++)
                 {
                     currentFrameList.framesList[i].frames.turn[j].shotRecordedState.sideForce =
-                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * 2.3f) /
+                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * IntigerConstant.SideForceConstant) /
                         MyBag.instance.GetTiltSenstivity(currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballType, currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballName));
                 }
             }
@@ -452,7 +452,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 for (int j = 0; j < currentFrameList.framesList[i].frames.turn.Count; j++)
                 {
                     currentFrameList.framesList[i].frames.turn[j].shotRecordedState.sideForce =
-                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * 2.3f) /
+                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * IntigerConstant.SideForceConstant) /
                         MyBag.instance.GetTiltSenstivity(currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballType, currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballName));
                 }
             }
@@ -462,7 +462,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 for (int j = 0; j < currentFrameList.framesList[i].frames.turn.Count; j++)
                 {
                     currentFrameList.framesList[i].frames.turn[j].shotRecordedState.sideForce =
-                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * 2.3f) /
+                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * IntigerConstant.SideForceConstant) /
                         MyBag.instance.GetTiltSenstivity(currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballType, currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballName));
                 }
             }
@@ -472,7 +472,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 for (int j = 0; j < currentFrameList.framesList[i].frames.turn.Count; j++)
                 {
                     currentFrameList.framesList[i].frames.turn[j].shotRecordedState.sideForce =
-                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * 2.3f) /
+                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * IntigerConstant.SideForceConstant) /
                         MyBag.instance.GetTiltSenstivity(currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballType, currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballName));
                 }
             }
@@ -482,7 +482,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 for (int j = 0; j < currentFrameList.framesList[i].frames.turn.Count; j++)
                 {
                     currentFrameList.framesList[i].frames.turn[j].shotRecordedState.sideForce =
-                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * 2.3f) /
+                        ((currentFrameList.framesList[i].frames.turn[j].shotRecordedState.shotSpin * IntigerConstant.SideForceConstant) /
                         MyBag.instance.GetTiltSenstivity(currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballType, currentFrameList.framesList[i].frames.turn[j].shotRecordedState.ballName));
                 }
             }

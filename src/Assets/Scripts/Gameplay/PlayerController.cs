@@ -141,7 +141,7 @@ namespace Com.Quavovel.Bowling.Gameplay
         {
             if (ClassReferencesGamePlayModel.instance.gameControllerScript.GetCurrentUser() == GameModel.CurrentUser.User_1)
             {
-                sideForce = (thisCurrentUserSpin * 2.3f) / ClassReferencesUIModel.instance.inputManagerScript.maximumUserSpinInX;
+                sideForce = (thisCurrentUserSpin * IntigerConstant.SideForceConstant) / ClassReferencesUIModel.instance.inputManagerScript.maximumUserSpinInX;
                 ClassReferencesUIModel.instance.canvasGamePlayScript.value_3.text = sideForce.ToString();
                 sideForce = sideForce * GameUI.InputController.instance.finalSpinAdjustment;
                 ClassReferencesUIModel.instance.canvasGamePlayScript.value_6.text = sideForce.ToString();
@@ -166,7 +166,7 @@ namespace Com.Quavovel.Bowling.Gameplay
 
         public float GetMaxSpin()
         {
-            return 2.3f;
+            return IntigerConstant.SideForceConstant;
         }
 
         public void SetFinalSpinIndicator()

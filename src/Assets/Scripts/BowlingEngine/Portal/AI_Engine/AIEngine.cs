@@ -91,7 +91,7 @@ namespace Com.Quavovel.Bowling.AIEngine
             counterNine = 0;
             counterEight = 0;
             counterLastFrame = 0;
-            previousDifference = 300;
+            previousDifference = IntigerConstant.Max_Score;
         }
 
         void Awake()
@@ -166,7 +166,7 @@ namespace Com.Quavovel.Bowling.AIEngine
                 botLevel = 0;
 
             Debug.Log("BOT Strength Database " + botLevel);
-            previousDifference = 300;
+            previousDifference = IntigerConstant.Max_Score;
             int randomness;
 
             for (int i = 0; i < botData.botStrength[botLevel].gameType[gameTypeIndex].numberOfStrike; i++)
