@@ -49,8 +49,7 @@ namespace Com.Quavovel.Bowling.Api
         string GetPromotionsSyncData(promotionsInfo pInfo)
         {
             string promotionData = JsonUtility.ToJson(pInfo);
-            string json = promotionData;
-            return json;
+            return promotionData;
         }
 
         string GetSyncData(Sync_Type syncType)

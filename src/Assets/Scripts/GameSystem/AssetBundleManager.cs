@@ -326,15 +326,14 @@ namespace Com.Quavovel.Bowling.Data
 
         public void Unload(string url, bool allObjects)
         {
-            string keyURL = url;
-            Debug.Log(keyURL);
+            Debug.Log(url);
             AssetBundleRef currentBundleRef;
-            if(dictAssetBundleRefs.TryGetValue(keyURL, out currentBundleRef))
+            if(dictAssetBundleRefs.TryGetValue(url, out currentBundleRef))
             {
                 currentBundleRef.assetBundle.Unload(allObjects);
                 currentBundleRef.assetBundle = null;
-                dictAssetBundleRefs.Remove(keyURL);
-                Debug.Log("Key removed :" + keyURL);
+                dictAssetBundleRefs.Remove(url);
+                Debug.Log("Key removed :" + url);
             }
         }
     }

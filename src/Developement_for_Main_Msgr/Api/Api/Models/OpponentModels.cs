@@ -222,9 +222,7 @@ namespace Com.Quavovel.Bowling.Api
 		{
 			try
 			{
-				string url = pic_URL;
-
-				GraphUtil.LoadImgFromURL(url, picturePic =>
+				GraphUtil.LoadImgFromURL(pic_URL, picturePic =>
 				{
 					Img.texture = picturePic;
 				});
