@@ -95,6 +95,7 @@ namespace Player
         static ShopManager ShopCards(GameObject owner)
         {
             var zone = Add<ShopZone>(owner);
+            zone.offerImages.OfferTag = new Sprite { name = "Offer Tag" };   // the tag's art, set in the prefab
             zone.ccardContainer = Add<RectTransform>("Content", Add<RectTransform>("Viewport", Add<RectTransform>("Creds Scroll", owner.transform).transform).transform);
             zone.dcardContainer = Add<RectTransform>("Content", Add<RectTransform>("Viewport", Add<RectTransform>("Diamonds Scroll", owner.transform).transform).transform);
             var set = Add<ShopSetZone>("Card Set");

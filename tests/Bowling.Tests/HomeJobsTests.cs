@@ -95,7 +95,9 @@ namespace Bowling.Tests
         {
             StartGame();
             Host.Tap("HomeScreen.OnDimondButton");   // the bar's diamond "+": the shop's diamond cards
-            var card = ShopManager._instance.sZone.dcardContainer.GetComponentsInChildren<CardZone>().First();
+            var cards = ShopManager._instance.sZone.dcardContainer.GetComponentsInChildren<CardZone>();
+            Assert.Equal(new[] { false, true, true, true }, cards.Select(c => c.offerTag2.gameObject.activeSelf));   // the offer tag on the cards that give more (+10% and up)
+            var card = cards.First();
             var pack = ClassReferencesData.instance.shopData.shopData.First(c => c.Type == ShopItemType.DIAMONDS)
                 .ShopCatData.First(d => d.Product_ID == card.product_ID);
             int before = Stats.HardCurrency;

@@ -53,6 +53,7 @@ namespace Com.Quavovel.Bowling.Shop
                 this.tagImg = getPromotionalTag(promotions.Tag, promoTags);
                 this.offerText = promotions.PromoText;
                 this.offerPrice = promotions.ValueChangePercentage;
+                this.offerImg = getOfferAvailableTag(this.offerPrice > 0 ? OfferTagType.OFFER_AVAILABLE : OfferTagType.NONE, off);
                 this.elementType = promotions.TypeOfCard;
                 this.realRewardNumber = promotions.RealRewardNumber;
             }
