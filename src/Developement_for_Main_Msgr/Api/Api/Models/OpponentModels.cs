@@ -253,15 +253,16 @@ namespace Com.Quavovel.Bowling.Api
 		}
 
 
+		private string loginPassword = string.Empty;
 		public string password
 		{
 			get
 			{
-				return PlayerPrefs.GetString("Login_Password", string.Empty);
+				return loginPassword;
 			}
 			set
 			{
-				PlayerPrefs.SetString("Login_Password", value);
+				loginPassword = value;
 			}
 		}
 
