@@ -25,6 +25,15 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
+        /// <summary>The scenes the game loads additively (the lane, the arena art) have no entry here and load empty,
+        /// so unloading one leaves nothing to destroy.</summary>
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            var op = new SceneLoad();
+            pending.Add(() => { Debug.Log("Scene unloaded: " + sceneName); op.done = true; op.InvokeCompleted(); });
+            return op;
+        }
+
         class SceneLoad : AsyncOperation
         {
             internal bool done;

@@ -6,7 +6,7 @@ using Com.Quavovel.Bowling.GameUI;
 using Com.Quavovel.Bowling.Gameplay;
 
 // Loads the game's scenes: the splash (start) scene, the game-play scene, and additively the default lane scene
-// and the arena art of each city. Lives from the splash scene on (DontDestroyOnLoad).
+// and the arena art of each city (one at a time). Lives from the splash scene on (DontDestroyOnLoad).
 public class GameSceneManager : MonoBehaviour
 {
     public const string SplashScene = "Splash";
@@ -80,6 +80,8 @@ public class GameSceneManager : MonoBehaviour
     {
         if (arenaScene == sceneName)
             return;
+        if (arenaScene != null)
+            SceneManager.UnloadSceneAsync(arenaScene);
         arenaScene = sceneName;
         StartCoroutine(LoadAsync(sceneName, LoadSceneMode.Additive, progress => { }, () => Debug.Log("Arena scene loaded " + sceneName)));
     }
